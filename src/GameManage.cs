@@ -160,6 +160,8 @@ public class GameManage : MonoBehaviour
 	public static int wdEnergize;
 	public static int wdShield;
 	public static int wdShieldKilled;
+	public static int freeOffence;
+	public static int SAextendTimer;
 	private CameraModeController camManage;
 	public static int tutorialEnabled;
 	private int curDiff = 1;
