@@ -1,0 +1,45 @@
+// The start: builds scene SCENE with SceneBuilder, then runs it frame by frame (1/60 s each) while
+// reading the input script: one line per step, `FRAMES TOKEN...`, the tokens held for FRAMES frames.
+using System;
+using System.IO;
+using UnityEngine;
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		if (args.Length < 2)
+		{
+			Console.Error.WriteLine("usage: dotnet run --project example -- SCENE INPUTFILE");
+			return 2;
+		}
+		Engine.sceneBuilder = SceneBuilder.Build;
+		Engine.LoadLevel(int.Parse(args[0]));
+		foreach (string raw in File.ReadAllLines(args[1]))
+		{
+			string[] parts = raw.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+			if (parts.Length == 0 || parts[0].StartsWith("#")) continue;
+			string[] tokens = new string[parts.Length - 1];
+			Array.Copy(parts, 1, tokens, 0, tokens.Length);
+			for (int f = int.Parse(parts[0]); f > 0 && !Engine.quit; f--)
+			{
+				UnityEngine.Input.Hold(tokens);
+				Engine.Step();
+				if (Mathf.FloorToInt(Time.time * 60 + 0.5f) % 300 == 0) Status();
+			}
+			if (Engine.quit) break;
+		}
+		Status();
+		Console.WriteLine("Run ended at " + Time.time.ToString("F2") + " s in scene " + Engine.loadedLevel + (Engine.quit ? " (quit)" : ""));
+		return 0;
+	}
+
+	/// <summary>A line of the game's state every 5 s, so a run shows what the scripts do.</summary>
+	static void Status()
+	{
+		Console.WriteLine("[" + Time.time.ToString("F2") + " s] scene " + Engine.loadedLevel + " levelstate " + GameManage.levelstate
+			+ " z " + Scene01MotionController.plcurrentz.ToString("F1") + " speed " + Ship01MotionManager.curzspeed.ToString("F3")
+			+ " gun " + Shooter.gunActive + " hp " + ColliderHandle.shipHP + " points " + GameManage.shipPoints + " shots " + GameManage.plshots
+			+ " hits " + GameManage.plhits + " kills " + GameManage.plkills + " radar " + GameManage.enemyRadar.length + " gameover " + GameManage.gameover);
+	}
+}

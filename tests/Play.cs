@@ -1,0 +1,35 @@
+// Builds a scene with the example's SceneBuilder and drives frames through the stand-in's loop.
+// Statics live on between tests as between scenes, so each start resets them as the game does.
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Play
+{
+	public static void Scene(int level)
+	{
+		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "railshooter-tests-prefs.txt");
+		File.Delete(PlayerPrefs.path);
+		Engine.sceneBuilder = SceneBuilder.Build;
+		Engine.LoadLevel(level);
+		((GameManage)GameObject.Find("OVRCameraController").GetComponent(typeof(GameManage))).unitySucks();
+		ColliderHandle.shipHP = 100;
+		GameManage.shotLevel = 1;
+	}
+
+	public static void Frames(int count, params string[] tokens)
+	{
+		for (int i = 0; i < count; i++)
+		{
+			Input.Hold(tokens);
+			Engine.Step();
+		}
+	}
+
+	public static T Get<T>(string objectName) where T : Component
+	{
+		return (T)GameObject.Find(objectName).GetComponent(typeof(T));
+	}
+}
