@@ -185,9 +185,17 @@ public static class SceneBuilder
 
 	// ---- the rail ----
 
+	/// <summary>Where the rig's rail passes at z, read off the scene's legs.</summary>
+	static Vector3 RailAt(int level, float z)
+	{
+		Vector3 s = RigStart[level];
+		if (level == 0) return new Vector3(s.x, z < -9000 ? s.y : 1950, z);
+		if (level == 1) return new Vector3(0, 0, z);
+		return new Vector3(z < -5350 ? 5550 : (z < -2600 ? 5100 : 4900), z < -3250 ? s.y : (z < -1550 ? 420 : 550), z);
+	}
+
 	static void BuildRail(int level, Vector3 start)
 	{
-		float z = start.z;
 		GameObject light = Obj("SceneLight", start + new Vector3(0, 50, 0));
 		light.AddComponent<Light>();
 		light.AddComponent<yeild>();
@@ -197,6 +205,136 @@ public static class SceneBuilder
 			Obj("Floor", start + new Vector3(0, -30, 0)).AddComponent<ScrollFloor>();
 			for (int i = 1; i <= 3; i++) Obj("Obstacle" + i, start + new Vector3(10 * i - 20, -25, 60));
 		}
+		// z of each placed object along this scene's rail.
+		float[][] marks = {
+			new float[] { -9150, -9080, -9050, -9000, -8950, -8850, -8600, -8560, -8450, -8420, -8300, -8280, -8200, -8040, -7980, -7950 },
+			new float[] { -9700, -9600, -9500, -9300, -9200, -9000, -8300, -8250, -8000, -7950, -7600, -7550, -7000, 0, -6500, -6100 },
+			new float[] { -8250, -8150, -8100, -7000, -6900, -6800, -5900, -5850, -5200, -5150, -4800, -4750, -4300, -1740, -1700, -150 } };
+		float[] m = marks[level];
+		EnemyShip01MotionManager pathShip = Enemy01("Enemy01Path", RailAt(level, m[0]));
+		pathShip.enemyPath = "up";
+		EnemyShip01MotionManager splineShip = Enemy01("Enemy01Spline", RailAt(level, m[1]));
+		splineShip.enemySplinePath = "center-pass-01";
+		GameObject container = Obj("SplinePath01", RailAt(level, m[1]));
+		container.AddComponent<pathContainerMovement>();
+		Transform[] nodes = new Transform[4];
+		for (int i = 0; i < 4; i++)
+			nodes[i] = Obj("SplineNode" + i, RailAt(level, m[1]) + new Vector3(8 - 5 * i, 3 - 2 * i, 30 - 10 * i), container).transform;
+		((shipSplineAnimator)splineShip.GetComponent(typeof(shipSplineAnimator))).splineNodes = nodes;
+		GameObject asteroid = Obj("Asteroid", RailAt(level, m[2]) + new Vector3(0, 0, 0));
+		Box(asteroid, new Vector3(3, 3, 3));
+		asteroid.AddComponent<AsteroidCollision>();
+		GameObject zone = Obj("HealthZone", RailAt(level, m[3]));
+		Box(zone, new Vector3(12, 8, 2), true);
+		zone.AddComponent<HealthZoneMotion>();
+		zone.AddComponent<HealthZoneCollision>();
+		zone.AddComponent<UnityCollisionsAreDrunk>();
+		string[] kinds = { "reload", "energize", "shield", "spread" };
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject aid = Obj("WeaponDefenseAid" + kinds[i], RailAt(level, m[4] + 15 * i));
+			aid.tag = "Powerups";
+			Box(aid, new Vector3(12, 8, 2), true);
+			aid.AddComponent<WeaponDefenseAidCollision>().powerupType = kinds[i];
+		}
+		Checkpoint("Checkpoint01", RailAt(level, m[5]));
+		Enemy(level == 0 ? "Enemy20Miniboss_Shooter" : "Enemy02Miniboss", RailAt(level, m[6]), typeof(EnemyShip02MotionManager), typeof(Enemy02ColliderHandle));
+		Checkpoint("Checkpoint02", RailAt(level, m[7]));
+		Enemy("Enemy03Miniboss", RailAt(level, m[8]), typeof(EnemyShip03MotionManager), typeof(Enemy03ColliderHandle));
+		Checkpoint("Checkpoint03", RailAt(level, m[9]));
+		GameObject e04 = Enemy("Enemy04Miniboss", RailAt(level, m[10]), typeof(EnemyShip04MotionManager), typeof(Enemy04ColliderHandle));
+		Beam("PlasmaBeam", e04);
+		Obj("Enemy04Turret", e04.transform.position, e04).AddComponent<Enemy04Turret>();
+		Checkpoint("Checkpoint04", RailAt(level, m[11]));
+		GameObject canon = Obj("EnemyCanon01", RailAt(level, m[12]) + new Vector3(0, 8, 0));
+		canon.AddComponent<EnemyCanon01Control>();
+		Beam("PlasmaBeamLong", canon);
+		if (level == 0) Boss01(RailAt(level, m[13]));
+		if (level == 2) Boss02(RailAt(level, m[13]));
+		Checkpoint(level == 0 ? "Checkpoint05" : "Checkpoint05x", RailAt(level, m[14]));
+		Checkpoint("CheckpointEndLevel", RailAt(level, m[15]));
+	}
+
+	static void Checkpoint(string name, Vector3 at)
+	{
+		GameObject g = Obj(name, at);
+		Box(g, new Vector3(30, 30, 2), true);
+		g.AddComponent<CheckpointCollision>();
+	}
+
+	static GameObject Enemy(string name, Vector3 at, params Type[] scripts)
+	{
+		GameObject g = Obj(name, at);
+		g.tag = "Enemies";
+		Box(g, new Vector3(2, 1.2f, 2));
+		for (int i = 0; i < 3; i++) g.AddComponent<AudioSource>();
+		foreach (Type t in scripts) g.AddComponent(t);
+		Obj(name + "Thrust", at, g).AddComponent(name.StartsWith("Enemy02") || name.StartsWith("Enemy20") ? typeof(Enemy02ThrustSpin) : typeof(EnemyThrustSpin));
+		return g;
+	}
+
+	static EnemyShip01MotionManager Enemy01(string name, Vector3 at)
+	{
+		GameObject g = Enemy(name, at, typeof(EnemyShip01MotionManager), typeof(Enemy01ColliderHandle), typeof(shipSplineAnimator));
+		Obj("Enemy01ThrustPlume", at, g).AddComponent<EnemyThrustSpin>();
+		EnemyShip01MotionManager motion = (EnemyShip01MotionManager)g.GetComponent(typeof(EnemyShip01MotionManager));
+		motion.projectile = Body("EnemyBullet");
+		motion.projectile2 = Body("EnemyBulletHoming");
+		return motion;
+	}
+
+	static EnemyBeamController Beam(string name, GameObject owner)
+	{
+		GameObject beam = Obj(name, owner.transform.position + new Vector3(0, 0, -20), owner);
+		beam.AddComponent<ParticleRenderer>();
+		beam.AddComponent<ParticleEmitter>();
+		beam.AddComponent<AudioSource>();
+		Box(beam, new Vector3(1, 1, 40));
+		Obj("Shaft", beam.transform.position, beam).AddComponent<BeamShaftMotion>();
+		return beam.AddComponent<EnemyBeamController>();
+	}
+
+	static void Boss01(Vector3 at)
+	{
+		GameObject boss = Enemy("EnemyBoss01", at, typeof(EnemyBoss01MotionManager), typeof(EnemyBoss01ColliderHandle));
+		foreach (string part in new[] { "scorpion-body", "scorpion-cannon", "scorpion-hitzone" }) Obj(part, at, boss);
+		Obj("BossBanner", at, boss).AddComponent<GameElementFade>();
+		EnemyBoss01MotionManager motion = (EnemyBoss01MotionManager)boss.GetComponent(typeof(EnemyBoss01MotionManager));
+		motion.projectile = Body("EnemyBossBullet01");
+		motion.projectile2 = Body("EnemyBossBullet02");
+		motion.projectile3 = Body("EnemyBossBullet01");
+		motion.canonProjectile = Body("EnemyCanonBullet");
+	}
+
+	static void Boss02(Vector3 at)
+	{
+		GameObject boss = Obj("EnemyBoss02", at);
+		for (int i = 0; i < 2; i++) boss.AddComponent<AudioSource>();
+		EnemyBoss02Manager manager = boss.AddComponent<EnemyBoss02Manager>();
+		manager.segmentOneName = "Boss02SegmentOne";
+		manager.segmentTwoName = "Boss02SegmentTwo";
+		manager.weaponBaseName = "Boss02Weapon";
+		string[] segments = { "Boss02SegmentOne", "Boss02SegmentTwo" };
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject seg = Obj(segments[i], at + new Vector3(0, 0, 6 * i), boss);
+			seg.tag = "Enemies";
+			seg.AddComponent<AudioSource>();
+			seg.AddComponent<EnemyBoss02SegmentCollider>().shipSegment = i == 0 ? "first" : "second";
+			Obj(segments[i] + "Banner", at, seg).AddComponent<GameElementFade>();
+			GameObject hull = Obj(segments[i] + "Hull", seg.transform.position, seg);
+			Box(hull, new Vector3(6, 3, 5));
+			hull.tag = "Enemies";
+			hull.AddComponent<EnemyRemoteCollision>().myParentName = segments[i];
+		}
+		Obj("Boss02SegmentOneVulnerable", at, boss);
+		foreach (string w in new[] { "SmallLeft", "SmallRight", "Large" }) Obj("Boss02Weapon" + w, at, boss).AddComponent<EnemyBoss02Turret>();
+		foreach (string d in new[] { "Center", "Left", "Right" })
+		{
+			GameObject driver = Obj("BossBeam" + d + "Driver", at, boss);
+			driver.AddComponent<EnemyBeamDriver>();
+			Beam("plasmaBeamBoss" + d, driver);
+		}
 	}
 
 	// ---- placeholders and prefab fields ----
@@ -205,7 +343,10 @@ public static class SceneBuilder
 		{ "explosionPrefab", "Explosion" }, { "explosionAltPrefab", "ExplosionRing" }, { "hitEffectPrefab", "HitEffect" },
 		{ "deathPrefab", "Explosion" }, { "destructionPrefab", "Explosion" }, { "invBubble", "InvincibilityBubble" },
 		{ "ramCharge", "EnemyCanonBullet" }, { "indicatorSpawn", "EnemyIndicatorSpawn" }, { "circleShot", "CircleShot" },
-		{ "canonProjectile", "EnemyCanonBullet" }, { "splprojectile", "Bullet" }, { "projectileSpecial1", "BulletSpecialShot" } };
+		{ "canonProjectile", "EnemyCanonBullet" }, { "splprojectile", "Bullet" }, { "projectileSpecial1", "BulletSpecialShot" },
+		{ "projectile", "EnemyBullet02" }, { "projectile2", "EnemyBullet02" }, { "projectile3", "EnemyBossBullet02" },
+		{ "rapidProjectile1", "EnemyBossBullet01" }, { "rapidProjectile2", "EnemyBossBullet02" }, { "rapidProjectile3", "EnemyBossBullet01" },
+		{ "bigProjectile", "EnemyBullet03Special" }, { "bigProjectile2", "EnemyBullet03Special" } };
 
 	/// <summary>Fills the public fields the scene would: blank clips and textures, prefabs by field name, the rig and the ship.</summary>
 	static void Wire()

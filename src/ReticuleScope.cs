@@ -44,7 +44,7 @@ public class ReticuleScope : MonoBehaviour {
 	}
 
 	public virtual void OnTriggerExit (Collider other) {
-		if (other.gameObject == lzgo) {
+		if (lzgo != null && other.gameObject == lzgo) {
 			Debug.Log("Reticule let go of " + lzgo.name);
 			lzlock = 0;
 			lzgo = null;

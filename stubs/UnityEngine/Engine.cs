@@ -113,11 +113,11 @@ namespace UnityEngine
 			if (obj.destroyed) return;
 			obj.destroyed = true;
 			GameObject g = obj as GameObject;
-			if (g != null)
+			if (!(g is null))
 			{
 				foreach (Transform child in g.transform) Kill(child.gameObject);
 				foreach (Component c in g.components) c.destroyed = true;
-				if (g.transform.parent != null) g.transform.parent.children.Remove(g.transform);
+				if (!(g.transform.parent is null)) g.transform.parent.children.Remove(g.transform);
 				scene.Remove(g);
 			}
 			else if (obj is Component)
@@ -204,7 +204,11 @@ namespace UnityEngine
 				if (r.resumeAt <= Time.time + 1e-5f && !Advance(r)) routines.Remove(r);
 			}
 			foreach (KeyValuePair<Object, float> d in destroys.ToArray())
-				if (d.Value <= Time.time + 1e-5f) { destroys.Remove(d); Kill(d.Key); }
+				if (d.Value <= Time.time + 1e-5f)
+				{
+					destroys.Remove(d);
+					try { Kill(d.Key); } catch (Exception e) { Console.WriteLine("Destroy: " + e); }
+				}
 			Input.EndFrame();
 			if (pendingLevel >= 0) LoadLevel(pendingLevel);
 		}

@@ -21,7 +21,7 @@ namespace UnityEngine
 			return an || bn ? an && bn : ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public override bool Equals(object o) { return o is Object ? this == (Object)o : (o == null && !this); }
+		public override bool Equals(object o) { return ReferenceEquals(this, o) || (o == null && !this); }
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
@@ -52,7 +52,7 @@ namespace UnityEngine
 
 		/// <summary>The object's own flag; Find and the frame loop also need every parent active.</summary>
 		public bool active { get { return activeSelf; } set { activeSelf = value; } }
-		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		public bool activeInHierarchy { get { return activeSelf && (transform.parent is null || transform.parent.gameObject.activeInHierarchy); } }
 
 		public Component AddComponent(Type type)
 		{
@@ -137,30 +137,30 @@ namespace UnityEngine
 			set
 			{
 				Vector3 p = position; Quaternion r = rotation;
-				if (parentT != null) parentT.children.Remove(this);
+				if (!(parentT is null)) parentT.children.Remove(this);
 				parentT = value;
-				if (value != null) value.children.Add(this);
+				if (!(value is null)) value.children.Add(this);
 				position = p; rotation = r;
 			}
 		}
 		public int childCount { get { return children.Count; } }
 		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 
-		internal Vector3 lossyScale { get { return parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); } }
+		internal Vector3 lossyScale { get { return parentT is null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); } }
 		public Vector3 position
 		{
-			get { return parentT == null ? localPosition : parentT.position + parentT.rotation * Vector3.Scale(parentT.lossyScale, localPosition); }
+			get { return parentT is null ? localPosition : parentT.position + parentT.rotation * Vector3.Scale(parentT.lossyScale, localPosition); }
 			set
 			{
-				if (parentT == null) { localPosition = value; return; }
+				if (parentT is null) { localPosition = value; return; }
 				Vector3 l = Quaternion.Inverse(parentT.rotation) * (value - parentT.position), s = parentT.lossyScale;
 				localPosition = new Vector3(l.x / s.x, l.y / s.y, l.z / s.z);
 			}
 		}
 		public Quaternion rotation
 		{
-			get { return parentT == null ? localRotation : parentT.rotation * localRotation; }
-			set { value = Quaternion.Normalize(value); localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
+			get { return parentT is null ? localRotation : parentT.rotation * localRotation; }
+			set { value = Quaternion.Normalize(value); localRotation = parentT is null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
