@@ -51,7 +51,7 @@ namespace UnityEngine
 		/// <summary>Drops the running scene and builds another one.</summary>
 		public static void LoadLevel(int level)
 		{
-			foreach (GameObject g in scene) Kill(g);
+			foreach (GameObject g in scene.ToArray()) Kill(g);
 			scene.Clear(); started.Clear(); routines.Clear(); destroys.Clear(); touching.Clear(); ignored.Clear();
 			pendingLevel = -1;
 			loadedLevel = level;
