@@ -30,6 +30,8 @@ public static class Program
 			if (Engine.quit) break;
 		}
 		Status();
+		// The engine writes the settings out when the player closes.
+		PlayerPrefs.Save();
 		Console.WriteLine("Run ended at " + Time.time.ToString("F2") + " s in scene " + Engine.loadedLevel + (Engine.quit ? " (quit)" : ""));
 		return 0;
 	}
