@@ -261,10 +261,8 @@ public class EnemyShip03MotionManager : MonoBehaviour {
 	   
 		  if ( ( (zdistancefromplayer <= tarspace) ) && (started == 0 ) )
 		  { 
-			// Start resets and logs the Enemy02ColliderHandle HP, while the damage check above
-			// reads Enemy03ColliderHandle.
-			Enemy02ColliderHandle.shipHP = Enemy02ColliderHandle.shipStartHP;
-			Debug.Log("Enemy miniboss 2 v0.7 ("+ gameObject.name + ") script v0.11: HP@"+Enemy02ColliderHandle.shipHP +"/"+Enemy02ColliderHandle.shipStartHP+" Start trailing player at "+trackPlayer.transform.position.z+" while I'm at "+transform.position.z);
+			Enemy03ColliderHandle.shipHP = Enemy03ColliderHandle.shipStartHP;
+			Debug.Log("Enemy miniboss 2 v0.7 ("+ gameObject.name + ") script v0.11: HP@"+Enemy03ColliderHandle.shipHP +"/"+Enemy03ColliderHandle.shipStartHP+" Start trailing player at "+trackPlayer.transform.position.z+" while I'm at "+transform.position.z);
 			GameManage.enemyRadar.push(gameObject.name);
 		    GameManage.minibosscount++;
 		    engineSound.clip = flyIn;
@@ -289,7 +287,7 @@ public class EnemyShip03MotionManager : MonoBehaviour {
 		
 		if (started == 1) {
 			
-			GameManage.minibosshp = Enemy02ColliderHandle.shipHP;
+			GameManage.minibosshp = Enemy03ColliderHandle.shipHP;
 			
 			timeexistence = timeexistence + frameincz;
 			

@@ -266,9 +266,8 @@ public class EnemyShip04MotionManager : MonoBehaviour {
                         }
 			        }
 		         else if(zdistancefromplayer<=tarspace && started==0 && startSpline==string.Empty){
-		        // This branch resets the HP of Enemy02ColliderHandle, not Enemy04.
-		        Enemy02ColliderHandle.shipHP=Enemy02ColliderHandle.shipStartHP;
-		        Debug.Log("Enemy miniboss 3 v0.8 ("+gameObject.name+") script v0.1: HP@"+Enemy02ColliderHandle.shipHP+"/"+Enemy02ColliderHandle.shipStartHP+" Start trailing player at "+trackPlayer.transform.position.z+" while I'm at "+transform.position.z);
+		        Enemy04ColliderHandle.shipHP=Enemy04ColliderHandle.shipStartHP;
+		        Debug.Log("Enemy miniboss 3 v0.8 ("+gameObject.name+") script v0.1: HP@"+Enemy04ColliderHandle.shipHP+"/"+Enemy04ColliderHandle.shipStartHP+" Start trailing player at "+trackPlayer.transform.position.z+" while I'm at "+transform.position.z);
 		        GameManage.enemyRadar.push(gameObject.name);
 		        GameManage.minibosscount++;
 		        engineSound.clip=flyIn;

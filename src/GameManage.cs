@@ -1102,6 +1102,9 @@ public class GameManage : MonoBehaviour
 		wdPowerupDuration = new UnityScript.Lang.Array();
 		wdRapidReload = 0;
 		wdEnergize = 0;
+		wdShield = 0;
+		wdShieldKilled = 0;
+		shotSpread = 0;
 		GameObject trackLoading = null;
 		trackLoading = GameObject.Find("sumCountDown1");
 		trackLoading.transform.renderer.enabled = false;

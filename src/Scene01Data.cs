@@ -31,9 +31,9 @@ public class Scene01Data : MonoBehaviour {
 		path.addMove(-8400f, 0, 0, 0, 0.0f, 0.0f, 0, 0, 0f, 1, 0);
 		path.addAct(-3.92519f, 1950f, -8400f, 1, 4);
 		path.addMove(-8100f, 0, 0, 1, 0.0f, 0.0f, 0, 0, 0f, 0, 0);
+		path.addAct(-3.92519f, 1950f, -8100f, 2, 5);
 		//Boss stop, ended early by the boss kill
 		path.addMove(0.0f, 0, 0, -1, 0.0f, 0.0f, 0, 0, 1786f, 1, 0.0f);
-		path.addAct(-3.92519f, 1950f, -8100f, 2, 5);
 		//Level end
 		path.addMove(-7900f, 0, 0, 0, 0.0f, 0.0f, 0, 0, 0f, 0, 0);
 

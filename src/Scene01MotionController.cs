@@ -212,6 +212,7 @@ public class Scene01MotionController : MonoBehaviour
                 GameManage.musicat = (int)nextact[3];
                 GameManage.messageat = (int)nextact[4];
                 moveat = (int)nextact[5];
+                moves = movecontainer.length - moveat;
             } else {
                 print("Going to reset pos");
 
@@ -240,6 +241,7 @@ public class Scene01MotionController : MonoBehaviour
                 GameManage.musicat = 0;
                 GameManage.messageat = 0;
                 moveat = 0;
+                moves = movecontainer.length;
             }
         }
     }
@@ -262,8 +264,7 @@ public class Scene01MotionController : MonoBehaviour
             plcamy = this.transform.position.y;
 
             // Loads the next leg once the previous one is done. movecontainer[moveat] needs moveat
-            // < movecontainer length; loadAct changes moveat but not moves, so jumping to an act
-            // can leave the two out of step.
+            // < movecontainer length; loadAct sets moves to the legs left from moveat on.
             if (moves > 0 && movecomplete == 1) {
                 UnityScript.Lang.Array newmove = (UnityScript.Lang.Array)movecontainer[moveat];
 

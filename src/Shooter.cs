@@ -152,9 +152,9 @@ public class Shooter : MonoBehaviour {
 			UnityScript.Lang.Array herehere = GameManage.enemyRadar;
 			
 			// Bubble sort of GameManage.enemyRadar in place by distance from
-			// pulverizerDistanceSource, nearest first. Resetting xs to 0 then incrementing
-			// restarts at index 1, so index 0 is only re-compared on the next swap. Every name
-			// must resolve to a live object or Find returns null and this throws.
+			// pulverizerDistanceSource, nearest first. After a swap the pass starts again from the
+			// first pair. Every name must resolve to a live object or Find returns null and this
+			// throws.
 			for (int xs = 0; xs < (herehere.Count-1); xs++)
 			{
 			  g0 = GameObject.Find(System.Convert.ToString(herehere[xs+0]));
@@ -166,7 +166,7 @@ public class Shooter : MonoBehaviour {
 				string cTarget1 = System.Convert.ToString(herehere[xs]);
 				herehere[xs] = herehere[xs+1];
 				herehere[xs+1] = cTarget1;
-				xs = 0;
+				xs = -1;
 			  }
 			}
 			
