@@ -221,7 +221,7 @@ public static class SceneBuilder
 		for (int i = 0; i < 4; i++)
 			nodes[i] = Obj("SplineNode" + i, RailAt(level, m[1]) + new Vector3(8 - 5 * i, 3 - 2 * i, 30 - 10 * i), container).transform;
 		((shipSplineAnimator)splineShip.GetComponent(typeof(shipSplineAnimator))).splineNodes = nodes;
-		GameObject asteroid = Obj("Asteroid", RailAt(level, m[2]) + new Vector3(0, 0, 0));
+		GameObject asteroid = Obj("Asteroid", RailAt(level, m[2]));
 		Box(asteroid, new Vector3(3, 3, 3));
 		asteroid.AddComponent<AsteroidCollision>();
 		GameObject zone = Obj("HealthZone", RailAt(level, m[3]));
@@ -251,7 +251,7 @@ public static class SceneBuilder
 		Beam("PlasmaBeamLong", canon);
 		if (level == 0) Boss01(RailAt(level, m[13]));
 		if (level == 2) Boss02(RailAt(level, m[13]));
-		Checkpoint(level == 0 ? "Checkpoint05" : "Checkpoint05x", RailAt(level, m[14]));
+		if (level == 0) Checkpoint("Checkpoint05", RailAt(level, m[14]));
 		Checkpoint("CheckpointEndLevel", RailAt(level, m[15]));
 	}
 

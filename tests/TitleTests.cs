@@ -18,7 +18,7 @@ public class TitleTests
 		Assert.Equal(0.7f, GameManage.msensitivity, 3);
 		Assert.Equal(0, GameManage.damageexists);
 		Assert.Equal("ctrltexture2", PanelTexture("titleActCtrl").name);
-		Assert.Equal("audDamageOff", ((AudioSource)Play.Get<AudioSource>("SfxHandler")).clip.name);
+		Assert.Equal("audDamageOff", Play.Get<AudioSource>("SfxHandler").clip.name);
 		GameManage.damageexists = 1;
 		// A new start reads the saved values back; one out of range falls back.
 		PlayerPrefs.SetInt("controllerKillMode", 5);

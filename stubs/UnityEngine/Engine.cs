@@ -81,7 +81,6 @@ namespace UnityEngine
 			};
 			foreach (KeyValuePair<object, object> pair in map)
 				if (pair.Key is Component) ((Component)pair.Key).CopyTo((Component)pair.Value, remap);
-			copy.transform.parent = null;
 			copy.transform.localPosition = position ?? source.transform.position;
 			copy.transform.localRotation = rotation ?? source.transform.rotation;
 			return (Object)map[original];
