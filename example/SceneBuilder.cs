@@ -63,8 +63,9 @@ public static class SceneBuilder
 		ship.AddComponent<ColliderHandle>();
 		ship.AddComponent<MouseLookCustom>();
 		Obj("ShipThrust", ship.transform.position, ship).AddComponent<ThrustSpin>();
-		GameObject scope = Obj("lookReticuleScope", ship.transform.position + new Vector3(0, 0, 20), ship);
-		Box(scope, Vector3.one, true);
+		// The scope sits where the aim points, as far ahead as MouseTarget.
+		GameObject scope = Obj("lookReticuleScope", ship.transform.position + new Vector3(0, 0, 45 - Ship01MotionManager.zspacing), ship);
+		Box(scope, new Vector3(4, 4, 10), true);
 		scope.AddComponent<ReticuleScope>();
 		Obj("MouseTarget", start + new Vector3(0, 0, 45));
 
@@ -177,7 +178,7 @@ public static class SceneBuilder
 		foreach (object[] b in GazeButtons)
 		{
 			Vector3 aim = new Vector3((float)b[2], (float)b[3], 45 - Ship01MotionManager.zspacing);
-			GameObject button = Obj((string)b[0], shipAt + aim.normalized * 20, rig);
+			GameObject button = Obj((string)b[0], shipAt + aim, rig);
 			Box(button, new Vector3(2, 2, 2), true);
 			button.AddComponent<ColliderLookCommand>().commandName = (string)b[1];
 		}
@@ -189,7 +190,7 @@ public static class SceneBuilder
 	static Vector3 RailAt(int level, float z)
 	{
 		Vector3 s = RigStart[level];
-		if (level == 0) return new Vector3(s.x, z < -9000 ? s.y : 1950, z);
+		if (level == 0) return new Vector3(s.x, System.Math.Max(1950, s.y - System.Math.Max(0, z + 9000) * 0.52f), z);
 		if (level == 1) return new Vector3(0, 0, z);
 		return new Vector3(z < -5350 ? 5550 : (z < -2600 ? 5100 : 4900), z < -3250 ? s.y : (z < -1550 ? 420 : 550), z);
 	}
@@ -205,11 +206,13 @@ public static class SceneBuilder
 			Obj("Floor", start + new Vector3(0, -30, 0)).AddComponent<ScrollFloor>();
 			for (int i = 1; i <= 3; i++) Obj("Obstacle" + i, start + new Vector3(10 * i - 20, -25, 60));
 		}
-		// z of each placed object along this scene's rail.
+		// z of each placed object along this scene's rail (NaN: none in this scene). The minibosses
+		// and their checkpoints stand at the scene's stop legs; in scene 0 the first miniboss, if it
+		// escapes, comes back as Enemy20Miniboss_Shooter at the second stop.
 		float[][] marks = {
-			new float[] { -9150, -9080, -9050, -9000, -8950, -8850, -8600, -8560, -8450, -8420, -8300, -8280, -8200, -8040, -7870, -7850 },
-			new float[] { -9700, -9600, -9500, -9300, -9200, -9000, -8300, -8250, -8000, -7950, -7600, -7550, -7000, 0, -6500, -6100 },
-			new float[] { -8250, -8150, -8100, -7000, -6900, -6800, -5900, -5850, -5200, -5150, -4800, -4750, -4300, -1740, -1700, -150 } };
+			new float[] { -9150, -9080, -9050, -9000, -8950, -8850, -8525, -8575, float.NaN, -8395, -8170, -8245, -8200, -8040, -7870, -7850 },
+			new float[] { -9700, -9600, -9500, -9300, -9200, -9000, -8300, -8250, -7520, -7595, float.NaN, -7000, -6800, 0, -6500, -6100 },
+			new float[] { -8250, -8150, -8100, -7000, -6900, -6800, -5900, -5850, float.NaN, -5150, -3720, -3795, -4300, -1740, -1700, -150 } };
 		float[] m = marks[level];
 		EnemyShip01MotionManager pathShip = Enemy01("Enemy01Path", RailAt(level, m[0]));
 		pathShip.enemyPath = "up";
@@ -238,13 +241,17 @@ public static class SceneBuilder
 			aid.AddComponent<WeaponDefenseAidCollision>().powerupType = kinds[i];
 		}
 		Checkpoint("Checkpoint01", RailAt(level, m[5]));
-		Enemy(level == 0 ? "Enemy20Miniboss_Shooter" : "Enemy02Miniboss", RailAt(level, m[6]), typeof(EnemyShip02MotionManager), typeof(Enemy02ColliderHandle));
+		Enemy("Enemy02Miniboss", RailAt(level, m[6]), typeof(EnemyShip02MotionManager), typeof(Enemy02ColliderHandle));
+		if (level == 0) Enemy("Enemy20Miniboss_Shooter", RailAt(level, -8345), typeof(EnemyShip02MotionManager), typeof(Enemy02ColliderHandle));
 		Checkpoint("Checkpoint02", RailAt(level, m[7]));
-		Enemy("Enemy03Miniboss", RailAt(level, m[8]), typeof(EnemyShip03MotionManager), typeof(Enemy03ColliderHandle));
+		if (!float.IsNaN(m[8])) Enemy("Enemy03Miniboss", RailAt(level, m[8]), typeof(EnemyShip03MotionManager), typeof(Enemy03ColliderHandle));
 		Checkpoint("Checkpoint03", RailAt(level, m[9]));
-		GameObject e04 = Enemy("Enemy04Miniboss", RailAt(level, m[10]), typeof(EnemyShip04MotionManager), typeof(Enemy04ColliderHandle));
-		Beam("PlasmaBeam", e04);
-		Obj("Enemy04Turret", e04.transform.position, e04).AddComponent<Enemy04Turret>();
+		if (!float.IsNaN(m[10]))
+		{
+			GameObject e04 = Enemy("Enemy04Miniboss", RailAt(level, m[10]), typeof(EnemyShip04MotionManager), typeof(Enemy04ColliderHandle));
+			Beam("PlasmaBeam", e04);
+			Obj("Enemy04Turret", e04.transform.position, e04).AddComponent<Enemy04Turret>();
+		}
 		Checkpoint("Checkpoint04", RailAt(level, m[11]));
 		GameObject canon = Obj("EnemyCanon01", RailAt(level, m[12]) + new Vector3(0, 8, 0));
 		canon.AddComponent<EnemyCanon01Control>();
@@ -266,7 +273,8 @@ public static class SceneBuilder
 	{
 		GameObject g = Obj(name, at);
 		g.tag = "Enemies";
-		Box(g, new Vector3(2, 1.2f, 2));
+		// Type-01 ships are small; minibosses and the boss are bigger targets.
+		Box(g, name.StartsWith("Enemy01") ? new Vector3(2, 1.2f, 2) : (name.StartsWith("EnemyBoss") ? new Vector3(10, 4, 8) : new Vector3(6, 3, 5)));
 		for (int i = 0; i < 3; i++) g.AddComponent<AudioSource>();
 		foreach (Type t in scripts) g.AddComponent(t);
 		Obj(name + "Thrust", at, g).AddComponent(name.StartsWith("Enemy02") || name.StartsWith("Enemy20") ? typeof(Enemy02ThrustSpin) : typeof(EnemyThrustSpin));

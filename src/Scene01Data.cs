@@ -27,9 +27,16 @@ public class Scene01Data : MonoBehaviour {
 		path.addAct(-3.92519f, 1996.554f, -9000f, 0, 1);
 		//Descent
 		path.addMove(-8700f, 9, 0, 0, 0f, 0.2f, 0, 1950f, 0f, 1, 0);
-		//Miniboss
+		//First miniboss: stop, ended early by Checkpoint02 on a kill
+		path.addMove(-8580f, 0, 0, 0, 0.0f, 0.0f, 0, 0, 0f, 1, 0);
+		path.addMove(0.0f, 0, 0, -1, 0.0f, 0.0f, 0, 0, 28f, 1, 0.0f);
+		//Second miniboss: stop, ended early by Checkpoint03 on a kill
 		path.addMove(-8400f, 0, 0, 0, 0.0f, 0.0f, 0, 0, 0f, 1, 0);
 		path.addAct(-3.92519f, 1950f, -8400f, 1, 4);
+		path.addMove(0.0f, 0, 0, -1, 0.0f, 0.0f, 0, 0, 25.5f, 1, 0.0f);
+		//Third miniboss: stop, ended early by Checkpoint04 when it is already down
+		path.addMove(-8250f, 0, 0, 0, 0.0f, 0.0f, 0, 0, 0f, 1, 0);
+		path.addMove(0.0f, 0, 0, -1, 0.0f, 0.0f, 0, 0, 28f, 1, 0.0f);
 		path.addMove(-8100f, 0, 0, 1, 0.0f, 0.0f, 0, 0, 0f, 0, 0);
 		path.addAct(-3.92519f, 1950f, -8100f, 2, 5);
 		//Boss stop, ended early by the boss kill

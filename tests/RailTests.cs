@@ -8,7 +8,7 @@ public class RailTests
 	{
 		Play.Scene(0);
 		for (int act = 0; act <= 3; act++) { Play.Frames(1, "Tab"); Play.Frames(1); }
-		Assert.Equal(5, Scene01MotionController.moveat);
+		Assert.Equal(10, Scene01MotionController.moveat);
 		Assert.Equal(2, Scene01MotionController.moves);
 		GameManage.damageexists = 0;
 		Play.Frames(1, "Fire1");

@@ -69,7 +69,7 @@ public class TitleTests
 		Assert.Equal(1950f, rig.y, 2);
 		Assert.Equal(-8400f, rig.z, 2);
 		Assert.Equal(-8400f + Ship01MotionManager.zspacing, GameObject.Find("Space_Shooter").transform.position.z, 2);
-		Assert.Equal(4, Scene01MotionController.moveat);
+		Assert.Equal(6, Scene01MotionController.moveat);
 		Assert.Equal(4, GameManage.messageat);
 		Assert.Equal(1, GameManage.musicat);
 	}
