@@ -28,6 +28,7 @@ public static class SceneBuilder
 	public static void Build(int level)
 	{
 		prefabs = new Dictionary<string, GameObject>();
+		Physics.IgnoreLayerCollision(PlayerShots, PlayerShots);
 		MakePrefabs();
 		Vector3 start = RigStart[level];
 
@@ -101,11 +102,15 @@ public static class SceneBuilder
 		return Engine.MakePrefab(g);
 	}
 
+	/// <summary>The layer of the player's shots, which pass through one another.</summary>
+	const int PlayerShots = 8;
+
 	static GameObject Bullet(string name, params Type[] scripts)
 	{
 		GameObject g = Prefab(name, scripts);
 		g.tag = "Bullets";
-		Box(g, new Vector3(0.4f, 0.4f, 0.8f));
+		if (!name.StartsWith("Enemy")) g.layer = PlayerShots;
+		Box(g, new Vector3(0.25f, 0.25f, 0.8f));
 		g.AddComponent<Rigidbody>();
 		return g;
 	}

@@ -10,6 +10,8 @@ public static class Play
 {
 	public static void Scene(int level)
 	{
+		// Lets go of what the last test held, so the first press here counts as a press.
+		Frames(1);
 		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "railshooter-tests-prefs.txt");
 		File.Delete(PlayerPrefs.path);
 		Engine.sceneBuilder = SceneBuilder.Build;

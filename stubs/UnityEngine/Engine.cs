@@ -91,6 +91,7 @@ namespace UnityEngine
 			GameObject copy = new GameObject(source.name);
 			copy.active = source.active;
 			copy.tag = source.tag;
+			copy.layer = source.layer;
 			map[source] = copy;
 			map[source.transform] = copy.transform;
 			foreach (Component c in source.components)
@@ -233,6 +234,8 @@ namespace UnityEngine
 		// ---- Physics: velocities, then an overlap test of collider boxes ----
 
 		internal static void Ignore(Collider a, Collider b) { ignored.Add(Tuple.Create(a, b)); ignored.Add(Tuple.Create(b, a)); }
+		/// <summary>Layer pairs that never touch, as the project's layer collision matrix sets them.</summary>
+		internal static readonly HashSet<Tuple<int, int>> ignoredLayers = new HashSet<Tuple<int, int>>();
 
 		static Rigidbody Attached(Collider c)
 		{
@@ -281,6 +284,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < n; j++)
 				{
 					if (bodies[i] == null && bodies[j] == null || bodies[i] == bodies[j]) continue;
+					if (ignoredLayers.Contains(Tuple.Create(colliders[i].gameObject.layer, colliders[j].gameObject.layer))) continue;
 					if (maxs[i].x < mins[j].x || maxs[j].x < mins[i].x || maxs[i].y < mins[j].y || maxs[j].y < mins[i].y
 						|| maxs[i].z < mins[j].z || maxs[j].z < mins[i].z) continue;
 					Tuple<Collider, Collider> pair = Tuple.Create(colliders[i], colliders[j]);
@@ -429,5 +433,10 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public static void IgnoreCollision(Collider a, Collider b) { Engine.Ignore(a, b); }
+		public static void IgnoreLayerCollision(int a, int b)
+		{
+			Engine.ignoredLayers.Add(Tuple.Create(a, b));
+			Engine.ignoredLayers.Add(Tuple.Create(b, a));
+		}
 	}
 }

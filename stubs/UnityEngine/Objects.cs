@@ -38,6 +38,7 @@ namespace UnityEngine
 		internal bool inScene = true;
 		bool activeSelf = true;
 		public string tag = "Untagged";
+		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
