@@ -9,7 +9,7 @@ using UnityEngine;
 
 public static class SceneBuilder
 {
-	static Dictionary<string, GameObject> prefabs;
+	public static Dictionary<string, GameObject> prefabs;
 	static GameObject rig, ship;
 
 	/// <summary>Where each scene's rig starts: x, y, z.</summary>
@@ -330,10 +330,13 @@ public static class SceneBuilder
 		string[] segments = { "Boss02SegmentOne", "Boss02SegmentTwo" };
 		for (int i = 0; i < 2; i++)
 		{
-			GameObject seg = Obj(segments[i], at + new Vector3(0, 0, 6 * i), boss);
+			// Segment two is the foundation under segment one, which takes no hits until it falls.
+			GameObject seg = Obj(segments[i], at + new Vector3(0, i == 0 ? 2.5f : -1, 0), boss);
 			seg.tag = "Enemies";
 			seg.AddComponent<AudioSource>();
-			seg.AddComponent<EnemyBoss02SegmentCollider>().shipSegment = i == 0 ? "first" : "second";
+			EnemyBoss02SegmentCollider part = seg.AddComponent<EnemyBoss02SegmentCollider>();
+			part.shipSegment = i == 0 ? "first" : "second";
+			part.ignoreCollisions = i == 0 ? 1 : 0;
 			Obj(segments[i] + "Banner", at, seg).AddComponent<GameElementFade>();
 			GameObject hull = Obj(segments[i] + "Hull", seg.transform.position, seg);
 			Box(hull, new Vector3(6, 3, 5));

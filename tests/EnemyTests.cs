@@ -22,4 +22,60 @@ public class EnemyTests
 			else Assert.Equal(Enemy04ColliderHandle.shipStartHP, Enemy04ColliderHandle.shipHP);
 		}
 	}
+
+	[Fact]
+	public void TypeOneShipsOnAPathAndASplineFallToThePlayersFire()
+	{
+		Play.Scene(0);
+		GameManage.damageexists = 0;
+		Play.Frames(1, "Fire1");
+		Play.Frames(15 * 60, "Fire1");
+		Assert.Null(GameObject.Find("Enemy01Path"));
+		Assert.Equal(1, GameManage.plkills);
+		Play.Frames(6 * 60, "Fire1");
+		GameManage.damageexists = 1;
+		Assert.Null(GameObject.Find("Enemy01Spline"));
+		Assert.Equal(2, GameManage.plkills);
+		Assert.True(GameManage.shipPoints >= 150);
+	}
+
+	[Fact]
+	public void EnemyShotsHitThePlayerForTheirDamageAndGo()
+	{
+		Play.Scene(0);
+		Play.Frames(1, "Fire1");
+		Play.Frames(30);
+		var kinds = new System.Collections.Generic.Dictionary<string, int> {
+			{ "EnemyBullet", EnemyBulletCollide.shotDamage }, { "EnemyBulletHoming", EnemyBulletCollide.shotDamage },
+			{ "EnemyBullet02", Enemy02BulletCollide.shotDamage }, { "EnemyBullet03Special", Enemy03BulletCollide.shotDamage },
+			{ "EnemyBossBullet01", EnemyBoss01Bullet01Collide.shotDamage }, { "EnemyBossBullet02", EnemyBoss01Bullet02Collide.shotDamage },
+			{ "EnemyCanonBullet", EnemyBoss01CanonBulletCollide.shotDamage } };
+		foreach (var kind in kinds)
+		{
+			ColliderHandle.shipHP = 100;
+			GameObject shot = Shots.At(kind.Key);
+			Play.Frames(20);
+			Assert.Equal(100 - kind.Value, ColliderHandle.shipHP);
+			Assert.False(shot);
+		}
+		// A shot that is past the camera goes without a hit.
+		GameObject late = Shots.At("EnemyBullet");
+		late.transform.position = GameObject.Find("OVRCameraController").transform.position - new Vector3(0, 0, 3);
+		Play.Frames(2);
+		Assert.False(late);
+	}
+
+	[Fact]
+	public void TheCannonFiresItsBeamsNearAndStopsThemPast()
+	{
+		Play.Scene(0);
+		for (int act = 0; act <= 2; act++) { Play.Frames(1, "Tab"); Play.Frames(1); }
+		Play.Frames(1, "Fire1");
+		Play.Frames(2);
+		Assert.True(GameObject.Find("PlasmaBeamLong").collider.enabled);
+		Transform rig = GameObject.Find("OVRCameraController").transform;
+		rig.position = new Vector3(rig.position.x, rig.position.y, -8090);
+		Play.Frames(2);
+		Assert.False(GameObject.Find("PlasmaBeamLong").collider.enabled);
+	}
 }

@@ -19,6 +19,7 @@ public static class Play
 		((GameManage)GameObject.Find("OVRCameraController").GetComponent(typeof(GameManage))).unitySucks();
 		ColliderHandle.shipHP = 100;
 		GameManage.shotLevel = 1;
+		GameManage.damageexists = 1;
 	}
 
 	public static void Frames(int count, params string[] tokens)
@@ -33,5 +34,17 @@ public static class Play
 	public static T Get<T>(string objectName) where T : Component
 	{
 		return (T)GameObject.Find(objectName).GetComponent(typeof(T));
+	}
+}
+
+public static class Shots
+{
+	/// <summary>Fires one enemy shot of the prefab named at Space_Shooter from just ahead of it.</summary>
+	public static GameObject At(string prefab)
+	{
+		Vector3 ship = GameObject.Find("Space_Shooter").transform.position;
+		GameObject shot = (GameObject)Object.Instantiate(SceneBuilder.prefabs[prefab], ship + new Vector3(0, 0, 3), Quaternion.identity);
+		shot.rigidbody.velocity = new Vector3(0, 0, -30);
+		return shot;
 	}
 }
