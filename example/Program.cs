@@ -39,9 +39,16 @@ public static class Program
 	/// <summary>A line of the game's state every 5 s, so a run shows what the scripts do.</summary>
 	static void Status()
 	{
+		Vector3 rig = GameObject.Find("OVRCameraController").transform.position;
+		GameObject ship = GameObject.Find("Space_Shooter");
+		Vector3 shipAt = ship == null ? Vector3.zero : ship.transform.position - rig;
+		Vector3 aim = GameObject.Find("MouseTarget").transform.position - rig;
 		Console.WriteLine("[" + Time.time.ToString("F2") + " s] scene " + Engine.loadedLevel + " levelstate " + GameManage.levelstate
 			+ " z " + Scene01MotionController.plcurrentz.ToString("F1") + " speed " + Ship01MotionManager.curzspeed.ToString("F3")
-			+ " gun " + Shooter.gunActive + " hp " + ColliderHandle.shipHP + " points " + GameManage.shipPoints + " shots " + GameManage.plshots
+			+ " ship " + shipAt.x.ToString("F1") + "," + shipAt.y.ToString("F1") + "," + shipAt.z.ToString("F1")
+			+ " aim " + aim.x.ToString("F1") + "," + aim.y.ToString("F1")
+			+ " gun " + Shooter.gunActive + " hp " + ColliderHandle.shipHP
+			+ " aids " + GameManage.wdRapidReload + GameManage.wdEnergize + GameManage.wdShield + GameManage.shotSpread + " points " + GameManage.shipPoints + " shots " + GameManage.plshots
 			+ " hits " + GameManage.plhits + " kills " + GameManage.plkills + " radar " + GameManage.enemyRadar.length + " gameover " + GameManage.gameover);
 	}
 }

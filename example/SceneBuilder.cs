@@ -215,7 +215,7 @@ public static class SceneBuilder
 		// and their checkpoints stand at the scene's stop legs; in scene 0 the first miniboss, if it
 		// escapes, comes back as Enemy20Miniboss_Shooter at the second stop.
 		float[][] marks = {
-			new float[] { -9150, -9080, -9050, -9000, -8950, -8850, -8525, -8575, float.NaN, -8395, -8170, -8245, -8200, -8040, -7870, -7850 },
+			new float[] { -9150, -9080, -9050, -9000, -8960, -8850, -8525, -8575, float.NaN, -8395, -8170, -8245, -8200, -8040, -7870, -7850 },
 			new float[] { -9700, -9600, -9500, -9300, -9200, -9000, -8300, -8250, -7520, -7595, float.NaN, -7000, -6800, 0, -6500, -6100 },
 			new float[] { -8250, -8150, -8100, -7000, -6900, -6800, -5900, -5850, float.NaN, -5150, -3720, -3795, -4300, -1740, -1700, -150 } };
 		float[] m = marks[level];
@@ -240,7 +240,7 @@ public static class SceneBuilder
 		string[] kinds = { "reload", "energize", "shield", "spread" };
 		for (int i = 0; i < 4; i++)
 		{
-			GameObject aid = Obj("WeaponDefenseAid" + kinds[i], RailAt(level, m[4] + 15 * i));
+			GameObject aid = Obj("WeaponDefenseAid" + kinds[i], RailAt(level, m[4] + 12 * i));
 			aid.tag = "Powerups";
 			Box(aid, new Vector3(12, 8, 2), true);
 			aid.AddComponent<WeaponDefenseAidCollision>().powerupType = kinds[i];

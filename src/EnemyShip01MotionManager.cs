@@ -549,8 +549,8 @@ public void Update() {
 			if (GameManage.deeplog == 1) {
 			Debug.Log("Enemy ship (" + gameObject.name + "): " + zdistancefromplayer + " from player, start chase");
 			}
-			// Enemy indicator target, at 3d radar
-			GameManage.enemyRadar.push(gameObject.name);
+			// Enemy indicator target, at 3d radar; a ship shot down before it starts stays off it
+			if (shipHull.shipHP != 0) GameManage.enemyRadar.push(gameObject.name);
 			// The seed is the radar length right after this ship's push.
 			myIndexSeed = GameManage.enemyRadar.length;	
 

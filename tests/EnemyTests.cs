@@ -37,6 +37,8 @@ public class EnemyTests
 		Assert.Null(GameObject.Find("Enemy01Spline"));
 		Assert.Equal(2, GameManage.plkills);
 		Assert.True(GameManage.shipPoints >= 150);
+		// Both are off the radar, the first shot down before it started.
+		Assert.Equal(0, GameManage.enemyRadar.length);
 	}
 
 	[Fact]
