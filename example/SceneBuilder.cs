@@ -331,7 +331,11 @@ public static class SceneBuilder
 		for (int i = 0; i < 2; i++)
 		{
 			// Segment two is the foundation under segment one, which takes no hits until it falls.
-			GameObject seg = Obj(segments[i], at + new Vector3(0, i == 0 ? 2.5f : -1, 0), boss);
+			// Segment one's z axis points up, so when the foundation falls it shifts down along it
+			// (261 frames of 3 × (ability - 1), 78.3 units at the default difficulty's 1.1) into
+			// the foundation's place.
+			GameObject seg = Obj(segments[i], at + new Vector3(0, i == 0 ? 77.3f : -1, 0), boss);
+			if (i == 0) seg.transform.rotation = Quaternion.Euler(-90, 0, 0);
 			seg.tag = "Enemies";
 			seg.AddComponent<AudioSource>();
 			EnemyBoss02SegmentCollider part = seg.AddComponent<EnemyBoss02SegmentCollider>();
