@@ -1,0 +1,83 @@
+using UnityEngine;
+using Xunit;
+
+public class BossTests
+{
+	static void StartAct(int level, int act)
+	{
+		Play.Scene(level);
+		GameManage.damageexists = 0;
+		Play.Frames(30);
+		// After Play.Scene's reset (unitySucks) the first Tab selects act 0.
+		for (int i = 0; i <= act; i++) { Play.Frames(1, "Tab"); Play.Frames(5); }
+		Play.Frames(2);
+		Play.Frames(1, "Fire1");
+	}
+
+	[Fact]
+	public void AMinibossEngagesAndIsShotDownOrEscapesPastTheCamera()
+	{
+		// Miniboss 02 engages at scene 0's first stop, about 40 s in.
+		StartAct(0, 0);
+		Play.Frames(40 * 60, "Fire1");
+		Assert.Contains("Enemy02Miniboss", GameManage.enemyRadar.ToString());
+		Assert.True(Enemy02ColliderHandle.shipHP < Enemy02ColliderHandle.shipStartHP);
+		int points = GameManage.shipPoints;
+		Enemy02ColliderHandle.shipHP = 1;
+		Play.Frames(5 * 60, "Fire1");
+		Assert.Equal(1, GameManage.minibosskilled);
+		Assert.True(GameManage.shipPoints > points);
+		Assert.DoesNotContain("Enemy02Miniboss", GameManage.enemyRadar.ToString());
+		Play.Frames(5 * 60);
+		Assert.Null(GameObject.Find("Enemy02Miniboss"));
+
+		// Left alone, it runs out its assault time and flies back past the camera.
+		StartAct(0, 0);
+		Play.Frames(40 * 60);
+		((EnemyShip02MotionManager)GameObject.Find("Enemy02Miniboss").GetComponent(typeof(EnemyShip02MotionManager))).zrassaultduration = 0;
+		Play.Frames(10 * 60);
+		GameManage.damageexists = 1;
+		Assert.Equal(-1, GameManage.minibosskilled);
+		Assert.Null(GameObject.Find("Enemy02Miniboss"));
+	}
+
+	[Fact]
+	public void BossOneShotDownEndsItsStopLegAndLowersTheMusic()
+	{
+		StartAct(0, 3);
+		Play.Frames(20 * 60, "Fire1");
+		Assert.Equal(11, Scene01MotionController.moveat);
+		Assert.True(EnemyBoss01ColliderHandle.shipHP < EnemyBoss01ColliderHandle.shipStartHP);
+		EnemyBoss01ColliderHandle.shipHP = 1;
+		Play.Frames(3 * 60, "Fire1");
+		Assert.Equal(1, GameManage.bosskilled);
+		Assert.Equal(0.25f, Play.Get<AudioSource>("MusicHandler").volume);
+		Play.Frames(3 * 60);
+		GameManage.damageexists = 1;
+		Assert.Equal(12, Scene01MotionController.moveat);
+	}
+
+	[Fact]
+	public void BossTwoLosesItsTurretsAndFoundationThenSegmentOneFalls()
+	{
+		StartAct(2, 3);
+		EnemyBoss02SegmentCollider two = Play.Get<EnemyBoss02SegmentCollider>("Boss02SegmentTwo");
+		EnemyBoss02SegmentCollider one = Play.Get<EnemyBoss02SegmentCollider>("Boss02SegmentOne");
+		int full = one.shipHP;
+		Play.Frames(20 * 60, "Fire1");
+		Assert.True(two.shipHP < full);
+		Assert.Equal(full, one.shipHP);
+		two.shipHP = 4001;
+		Play.Frames(60, "Fire1");
+		Assert.Null(GameObject.Find("Boss02WeaponSmallLeft"));
+		two.shipHP = 1;
+		Play.Frames(8 * 60, "Fire1");
+		Assert.True(one.shipHP < full);
+		one.shipHP = 1;
+		Play.Frames(60, "Fire1");
+		GameManage.damageexists = 1;
+		Assert.Equal(1, GameManage.bosskilled);
+		Assert.Equal(0.19f, Play.Get<AudioSource>("MusicHandler").volume);
+		Assert.NotEqual(6, Scene01MotionController.moveat);
+	}
+}
