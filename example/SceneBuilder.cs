@@ -264,14 +264,15 @@ public static class SceneBuilder
 		if (level == 0) Boss01(RailAt(level, m[13]));
 		if (level == 2) Boss02(RailAt(level, m[13]));
 		if (level == 0) Checkpoint("Checkpoint05", RailAt(level, m[14]));
-		Checkpoint("CheckpointEndLevel", RailAt(level, m[15]));
+		// Scene 1, the tunnel, is a transition level with no boss to kill.
+		Checkpoint("CheckpointEndLevel", RailAt(level, m[15])).requireObjective = level == 1 ? 0 : 1;
 	}
 
-	static void Checkpoint(string name, Vector3 at)
+	static CheckpointCollision Checkpoint(string name, Vector3 at)
 	{
 		GameObject g = Obj(name, at);
 		Box(g, new Vector3(30, 30, 2), true);
-		g.AddComponent<CheckpointCollision>();
+		return g.AddComponent<CheckpointCollision>();
 	}
 
 	static GameObject Enemy(string name, Vector3 at, params Type[] scripts)
