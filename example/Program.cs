@@ -13,6 +13,8 @@ public static class Program
 			Console.Error.WriteLine("usage: dotnet run --project example -- SCENE INPUTFILE");
 			return 2;
 		}
+		// The game's detailed log, a static its developers switched on in code.
+		if (Environment.GetEnvironmentVariable("DEEPLOG") == "1") GameManage.deeplog = 1;
 		Engine.sceneBuilder = SceneBuilder.Build;
 		Engine.LoadLevel(int.Parse(args[0]));
 		foreach (string raw in File.ReadAllLines(args[1]))
