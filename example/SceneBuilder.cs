@@ -139,7 +139,7 @@ public static class SceneBuilder
 		for (int i = 0; i < 4; i++)
 		{
 			GameObject part = Engine.MakePrefab((GameObject)UnityEngine.Object.Instantiate(prefabs["EnemyBullet"]));
-			part.name = "EnemyBullet";
+			part.name = "EnemyProtonBullet";
 			part.transform.parent = circle.transform;
 			part.transform.localPosition = Quaternion.Euler(0, 0, 90 * i) * new Vector3(1.5f, 0, 0);
 		}
@@ -217,7 +217,7 @@ public static class SceneBuilder
 		float[][] marks = {
 			new float[] { -9150, -9080, -9050, -9000, -8960, -8850, -8525, -8575, float.NaN, -8395, -8170, -8245, -8200, -8040, -7870, -7850 },
 			new float[] { -9700, -9600, -9500, -9300, -9200, -9000, -8300, -8250, -7520, -7595, float.NaN, -7000, -6800, 0, -6500, -6100 },
-			new float[] { -8250, -8150, -8100, -7000, -6900, -6800, -5900, -5850, float.NaN, -5150, -3720, -3795, -4300, -1740, -1700, -150 } };
+			new float[] { -6700, -6600, -8100, -7000, -6900, -6800, -5900, -5850, float.NaN, -5150, -3720, -3795, -4300, -1740, -1700, -150 } };
 		float[] m = marks[level];
 		EnemyShip01MotionManager pathShip = Enemy01("Enemy01Path", RailAt(level, m[0]));
 		pathShip.enemyPath = "up";
@@ -229,6 +229,13 @@ public static class SceneBuilder
 		for (int i = 0; i < 4; i++)
 			nodes[i] = Obj("SplineNode" + i, RailAt(level, m[1]) + new Vector3(8 - 5 * i, 3 - 2 * i, 30 - 10 * i), container).transform;
 		((shipSplineAnimator)splineShip.GetComponent(typeof(shipSplineAnimator))).splineNodes = nodes;
+		// With neither path nor spline a ship stalks the player; this one fires circle shots. The
+		// beamer flies its path with its beam.
+		Enemy01("Enemy01Stalker", RailAt(level, m[0] + 35)).gunType = "circle";
+		EnemyShip01MotionManager beamer = Enemy01("Enemy01Beamer", RailAt(level, m[0] - 50));
+		beamer.enemyPath = "beamer-dwell-lr";
+		beamer.gunType = "beam";
+		Beam("plasmaBeamMedium", beamer.gameObject);
 		GameObject asteroid = Obj("Asteroid", RailAt(level, m[2]));
 		Box(asteroid, new Vector3(3, 3, 3));
 		asteroid.AddComponent<AsteroidCollision>();
@@ -377,7 +384,12 @@ public static class SceneBuilder
 		shooter.projectile3 = Body("PlasmaBullet");
 		shooter.projectile2 = Body("PlasmaBulletBlue");
 		List<GameObject> all = new List<GameObject>(Engine.Objects);
-		all.AddRange(prefabs.Values);
+		foreach (GameObject p in prefabs.Values)
+		{
+			all.Add(p);
+			// The circle shot's bullets are children of its prefab.
+			foreach (Transform child in p.transform) all.Add(child.gameObject);
+		}
 		foreach (GameObject g in all)
 			foreach (Component c in g.GetComponents(typeof(MonoBehaviour)))
 				foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))

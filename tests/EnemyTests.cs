@@ -24,21 +24,42 @@ public class EnemyTests
 	}
 
 	[Fact]
-	public void TypeOneShipsOnAPathAndASplineFallToThePlayersFire()
+	public void TypeOneShipsOnAPathASplineOrStalkingFallToThePlayersFire()
 	{
 		Play.Scene(0);
 		GameManage.damageexists = 0;
 		Play.Frames(1, "Fire1");
 		Play.Frames(15 * 60, "Fire1");
+		Assert.Null(GameObject.Find("Enemy01Beamer"));
 		Assert.Null(GameObject.Find("Enemy01Path"));
-		Assert.Equal(1, GameManage.plkills);
+		Assert.Null(GameObject.Find("Enemy01Stalker"));
+		Assert.Equal(3, GameManage.plkills);
 		Play.Frames(6 * 60, "Fire1");
 		GameManage.damageexists = 1;
 		Assert.Null(GameObject.Find("Enemy01Spline"));
-		Assert.Equal(2, GameManage.plkills);
-		Assert.True(GameManage.shipPoints >= 150);
-		// Both are off the radar, the first shot down before it started.
+		Assert.Equal(4, GameManage.plkills);
+		Assert.True(GameManage.shipPoints >= 300);
+		// All are off the radar, the first shot down before it started.
 		Assert.Equal(0, GameManage.enemyRadar.length);
+	}
+
+	[Fact]
+	public void TheStalkerFiresCircleShotsAndTheBeamerItsBeam()
+	{
+		Play.Scene(0);
+		GameManage.damageexists = 0;
+		Play.Frames(1, "Fire1");
+		bool circle = false, beam = false;
+		for (int i = 0; i < 25 * 60 && !(circle && beam); i++)
+		{
+			Play.Frames(1);
+			circle |= GameObject.Find("CircleShot(Clone)") != null;
+			GameObject b = GameObject.Find("plasmaBeamMedium");
+			beam |= b != null && b.collider.enabled;
+		}
+		GameManage.damageexists = 1;
+		Assert.True(circle);
+		Assert.True(beam);
 	}
 
 	[Fact]
