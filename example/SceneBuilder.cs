@@ -329,6 +329,8 @@ public static class SceneBuilder
 
 	static void Boss02(Vector3 at)
 	{
+		// The ground of the arena, where the fallen foundation lands.
+		Box(Obj("Landscape", at + new Vector3(0, -12, 0)), new Vector3(200, 6, 200)).gameObject.AddComponent<CollisionWithTerrain>();
 		GameObject boss = Obj("EnemyBoss02", at);
 		for (int i = 0; i < 2; i++) boss.AddComponent<AudioSource>();
 		EnemyBoss02Manager manager = boss.AddComponent<EnemyBoss02Manager>();
@@ -346,6 +348,7 @@ public static class SceneBuilder
 			if (i == 0) seg.transform.rotation = Quaternion.Euler(-90, 0, 0);
 			seg.tag = "Enemies";
 			seg.AddComponent<AudioSource>();
+			seg.AddComponent<Rigidbody>().isKinematic = true;
 			EnemyBoss02SegmentCollider part = seg.AddComponent<EnemyBoss02SegmentCollider>();
 			part.shipSegment = i == 0 ? "first" : "second";
 			part.ignoreCollisions = i == 0 ? 1 : 0;

@@ -58,6 +58,19 @@ public class PlayerTests
 	}
 
 	[Fact]
+	public void TheGroundLogsWhatSmashesIntoIt()
+	{
+		Play.Scene(2);
+		System.IO.TextWriter console = System.Console.Out;
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		System.Console.SetOut(log);
+		GameObject.Find("Landscape").transform.position = GameObject.Find("Space_Shooter").transform.position;
+		Play.Frames(1);
+		System.Console.SetOut(console);
+		Assert.Contains("Smash into landscape", log.ToString());
+	}
+
+	[Fact]
 	public void CheckpointsPassOnPointsAndEndTheMinibossStopOnAKill()
 	{
 		Play.Scene(0);
