@@ -169,6 +169,9 @@ public static class SceneBuilder
 			panels.Add(set + "2D");
 		}
 		foreach (string p in panels) Obj(p, hud.transform.position, hud);
+		GameObject reticule = GameObject.Find("ReticuleHolder");
+		Obj("ReticuleCircle1", reticule.transform.position, reticule).AddComponent<CircleRotate1>();
+		Obj("ReticuleCircle2", reticule.transform.position, reticule).AddComponent<CircleRotate2>();
 		Obj("MainCamera", hud.transform.position, hud).AddComponent<Camera>();
 		Obj("HealthIcon", hud.transform.position, hud).AddComponent<HealthChecker>();
 		Obj("HealthWarning", hud.transform.position, hud).AddComponent<HealthHide>();
@@ -205,6 +208,13 @@ public static class SceneBuilder
 		GameObject light = Obj("SceneLight", start + new Vector3(0, 50, 0));
 		light.AddComponent<Light>();
 		light.AddComponent<yeild>();
+		// Far scenery keeps its distance ahead of the rig, a glow follows the ship, and the test
+		// beam's particles are off.
+		Obj("Horizon", start + new Vector3(0, 0, 900)).AddComponent<maintainSpacingFromPlayer>();
+		Obj("ShipGlow", start).AddComponent<FollowSomething>().offy = -1;
+		GameObject particles = Obj("ParticleBeam", start + new Vector3(0, 10, 60));
+		particles.AddComponent<ParticleRenderer>();
+		particles.AddComponent<beamtest>();
 		if (level == 1) Obj("SubspaceTunnel", start, rig).AddComponent<SubspaceMotion>();
 		if (level == 0)
 		{
