@@ -222,11 +222,12 @@ public static class SceneBuilder
 			for (int i = 1; i <= 3; i++) Obj("Obstacle" + i, start + new Vector3(10 * i - 20, -25, 60));
 		}
 		// z of each placed object along this scene's rail (NaN: none in this scene). The minibosses
-		// and their checkpoints stand at the scene's stop legs; in scene 0 the first miniboss, if it
-		// escapes, comes back as Enemy20Miniboss_Shooter at the second stop.
+		// and their checkpoints stand at the scene's stop legs (scene 1, the tunnel, has one, for
+		// miniboss 03); in scene 0 the first miniboss, if it escapes, comes back as
+		// Enemy20Miniboss_Shooter at the second stop.
 		float[][] marks = {
 			new float[] { -9150, -9080, -9050, -9000, -8960, -8850, -8525, -8575, float.NaN, -8395, -8170, -8245, -8200, -8040, -7870, -7850 },
-			new float[] { -9700, -9600, -9500, -9300, -9200, -9000, -8300, -8250, -7520, -7595, float.NaN, -7000, -6800, 0, -6500, -6100 },
+			new float[] { -9700, -9600, -9500, -9300, -9200, -9000, float.NaN, -8250, -7520, -7595, float.NaN, -7000, -6800, 0, -6500, -6100 },
 			new float[] { -6700, -6600, -8100, -7000, -6900, -6800, -5900, -5850, float.NaN, -5150, -3720, -3795, -4300, -1740, -1700, -150 } };
 		float[] m = marks[level];
 		EnemyShip01MotionManager pathShip = Enemy01("Enemy01Path", RailAt(level, m[0]));
@@ -263,7 +264,7 @@ public static class SceneBuilder
 			aid.AddComponent<WeaponDefenseAidCollision>().powerupType = kinds[i];
 		}
 		Checkpoint("Checkpoint01", RailAt(level, m[5]));
-		Enemy("Enemy02Miniboss", RailAt(level, m[6]), typeof(EnemyShip02MotionManager), typeof(Enemy02ColliderHandle));
+		if (!float.IsNaN(m[6])) Enemy("Enemy02Miniboss", RailAt(level, m[6]), typeof(EnemyShip02MotionManager), typeof(Enemy02ColliderHandle));
 		if (level == 0) Enemy("Enemy20Miniboss_Shooter", RailAt(level, -8345), typeof(EnemyShip02MotionManager), typeof(Enemy02ColliderHandle));
 		Checkpoint("Checkpoint02", RailAt(level, m[7]));
 		if (!float.IsNaN(m[8])) Enemy("Enemy03Miniboss", RailAt(level, m[8]), typeof(EnemyShip03MotionManager), typeof(Enemy03ColliderHandle));
