@@ -50,7 +50,8 @@ public static class Program
 			+ " ship " + shipAt.x.ToString("F1") + "," + shipAt.y.ToString("F1") + "," + shipAt.z.ToString("F1")
 			+ " aim " + aim.x.ToString("F1") + "," + aim.y.ToString("F1")
 			+ " gun " + Shooter.gunActive + " hp " + ColliderHandle.shipHP
-			+ " aids " + GameManage.wdRapidReload + GameManage.wdEnergize + GameManage.wdShield + GameManage.shotSpread + " points " + GameManage.shipPoints + " shots " + GameManage.plshots
+			+ " aids " + GameManage.wdRapidReload + GameManage.wdEnergize + GameManage.wdShield + GameManage.shotSpread
+			+ " points " + GameManage.shipPoints + " shots " + GameManage.plshots
 			+ " hits " + GameManage.plhits + " kills " + GameManage.plkills + " radar " + GameManage.enemyRadar.length + " gameover " + GameManage.gameover);
 	}
 }
