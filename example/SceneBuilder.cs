@@ -255,10 +255,11 @@ public static class SceneBuilder
 		zone.AddComponent<HealthZoneMotion>();
 		zone.AddComponent<HealthZoneCollision>();
 		zone.AddComponent<UnityCollisionsAreDrunk>();
-		string[] kinds = { "reload", "energize", "shield", "spread" };
-		for (int i = 0; i < 4; i++)
+		// Two reloads in a row: the second extends the first.
+		string[] kinds = { "reload", "reload", "energize", "shield", "spread" };
+		for (int i = 0; i < kinds.Length; i++)
 		{
-			GameObject aid = Obj("WeaponDefenseAid" + kinds[i], RailAt(level, m[4] + 12 * i));
+			GameObject aid = Obj("WeaponDefenseAid" + kinds[i], RailAt(level, m[4] + 12 * (i - 1)));
 			aid.tag = "Powerups";
 			Box(aid, new Vector3(12, 8, 2), true);
 			aid.AddComponent<WeaponDefenseAidCollision>().powerupType = kinds[i];

@@ -49,10 +49,13 @@ public class PlayerTests
 		Assert.Null(GameObject.Find("Asteroid"));
 		Assert.Equal(125, ColliderHandle.shipHP);
 		Assert.Null(GameObject.Find("HealthZone"));
-		// The reload pickup on the descent, then its expiry.
+		// The reload pickups on the descent, then their expiry after twice the time.
 		Play.Frames(7 * 60);
 		Assert.Equal(1, GameManage.wdRapidReload);
+		Assert.True(System.Convert.ToSingle(GameManage.wdPowerupDuration[0]) > 28);
 		Play.Frames(32 * 60);
+		Assert.Equal(1, GameManage.wdRapidReload);
+		Play.Frames(30 * 60);
 		GameManage.damageexists = 1;
 		Assert.Equal(0, GameManage.wdRapidReload);
 	}
