@@ -53,5 +53,20 @@ public static class Program
 			+ " aids " + GameManage.wdRapidReload + GameManage.wdEnergize + GameManage.wdShield + GameManage.shotSpread
 			+ " points " + GameManage.shipPoints + " shots " + GameManage.plshots
 			+ " hits " + GameManage.plhits + " kills " + GameManage.plkills + " radar " + GameManage.enemyRadar.length + " gameover " + GameManage.gameover);
+		// With the detailed log, the scenery's state too.
+		if (GameManage.deeplog == 1)
+			Console.WriteLine("  scenery: thrust " + Look("ShipThrust", g => g.renderer.material.GetTextureOffset("_MainTex").y.ToString("F2"))
+				+ " floor z " + Look("Floor", g => (g.transform.position.z - rig.z).ToString("F1"))
+				+ " tunnel " + Look("SubspaceTunnel", g => g.renderer.material.GetTextureOffset("_MainTex").ToString())
+				+ " light " + Look("SceneLight", g => g.light.intensity.ToString("F2"))
+				+ " circle " + Look("ReticuleCircle1", g => g.transform.localRotation.ToString())
+				+ " glow y " + Look("ShipGlow", g => (g.transform.position.y - rig.y).ToString("F1"))
+				+ " horizon " + Look("Horizon", g => (g.transform.position.z - rig.z).ToString("F1")));
+	}
+
+	static string Look(string name, Func<GameObject, string> what)
+	{
+		GameObject g = GameObject.Find(name);
+		return g == null ? "-" : what(g);
 	}
 }
