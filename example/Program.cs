@@ -61,7 +61,9 @@ public static class Program
 				+ " light " + Look("SceneLight", g => g.light.intensity.ToString("F2"))
 				+ " circle " + Look("ReticuleCircle1", g => g.transform.localRotation.ToString())
 				+ " glow y " + Look("ShipGlow", g => (g.transform.position.y - rig.y).ToString("F1"))
-				+ " horizon " + Look("Horizon", g => (g.transform.position.z - rig.z).ToString("F1")));
+				+ " horizon " + Look("Horizon", g => (g.transform.position.z - rig.z).ToString("F1"))
+				+ "\n  hud:" + string.Concat(Array.ConvertAll(new[] { "HealthWarning", "InvincibilityIcon", "TitleLogo", "GameOverPanel",
+					"TutorialPanel", "BossBanner", "Boss02SegmentTwoBanner" }, n => " " + n + " " + Look(n, g => g.renderer.enabled ? "on" : "off"))));
 	}
 
 	static string Look(string name, Func<GameObject, string> what)
