@@ -125,8 +125,7 @@ public static class SceneBuilder
 		Prefab("ExplosionRing", typeof(CannotDetroyMyself));
 		Prefab("HitEffect", typeof(DestroyMe));
 		Prefab("InvincibilityBubble", typeof(CannotDetroyMyself));
-		foreach (string n in new[] { "PlasmaBullet", "PlasmaBulletBlue" }) Bullet(n, typeof(ColliderManage));
-		Bullet("Bullet", typeof(ColliderManage)).rigidbody.velocity = new Vector3(0, 0, 90);
+		foreach (string n in new[] { "PlasmaBullet", "PlasmaBulletBlue", "Bullet" }) Bullet(n, typeof(ColliderManage));
 		Bullet("BulletSpecialShot", typeof(ColliderManageSpecial));
 		Bullet("EnemyBullet", typeof(EnemyBulletCollide));
 		Bullet("EnemyBulletHoming", typeof(EnemyBulletCollide), typeof(EnemyBulletHoming));

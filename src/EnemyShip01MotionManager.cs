@@ -551,7 +551,7 @@ public void Update() {
 			}
 			// Enemy indicator target, at 3d radar; a ship shot down before it starts stays off it
 			if (shipHull.shipHP != 0) GameManage.enemyRadar.push(gameObject.name);
-			// The seed is the radar length right after this ship's push.
+			// The seed is the radar length at this point, after this ship's push if it made one.
 			myIndexSeed = GameManage.enemyRadar.length;	
 
 			if (GameManage.deeplog == 1) {

@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The aiming scope on the object named lookReticuleScope (a trigger). It locks on an object
-/// tagged Enemies that it touches (lzlock 1, lzgo that object) and lets go when the object leaves
-/// or is destroyed. currentPanelPosition and resetPanelPosition are its distance ahead of the
+/// tagged Enemies that it touches (lzlock 1, lzgo that object) and lets go when the object leaves.
+/// currentPanelPosition and resetPanelPosition are its distance ahead of the
 /// camera rig now and at its start.
 /// </summary>
 [System.Serializable]
@@ -29,10 +29,6 @@ public class ReticuleScope : MonoBehaviour {
 
 	public virtual void Update () {
 		currentPanelPosition = transform.position.z - trackCam.transform.position.z;
-		if (lzlock == 1 && lzgo == null) {
-			lzlock = 0;
-			lzgo = null;
-		}
 	}
 
 	public virtual void OnTriggerEnter (Collider other) {

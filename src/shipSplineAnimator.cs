@@ -32,14 +32,20 @@ public class shipSplineAnimator : MonoBehaviour
 		if (enableRotation == 1 && ahead.magnitude > 0.0001f)
 		{
 			// Only the enabled axes follow the curve; the others keep the angle they have.
-			Vector3 want = eulerOf(Quaternion.LookRotation(ahead));
-			Vector3 have = eulerOf(transform.rotation);
-			transform.rotation = Quaternion.Euler(enableRotationPitch == 1 ? want.x : have.x, enableRotationYaw == 1 ? want.y : have.y, enableRotationRoll == 1 ? want.z : have.z);
+			Vector3 want = Quaternion.LookRotation(ahead).eulerAngles;
+			Vector3 have = transform.rotation.eulerAngles;
+			if (enableRotationPitch != 1)
+				want.x = have.x;
+			if (enableRotationYaw != 1)
+				want.y = have.y;
+			if (enableRotationRoll != 1)
+				want.z = have.z;
+			transform.rotation = Quaternion.Euler(want);
 		}
 	}
 
 	/// <summary>The Catmull-Rom curve through the nodes at t (0 at the first node, 1 at the last).</summary>
-	public virtual Vector3 pointAt(float t)
+	private Vector3 pointAt(float t)
 	{
 		int segments = splineNodes.Length - 1;
 		float scaled = t * segments;
@@ -50,15 +56,5 @@ public class shipSplineAnimator : MonoBehaviour
 		Vector3 p2 = splineNodes[i + 1].position;
 		Vector3 p3 = splineNodes[Math.Min(i + 2, segments)].position;
 		return 0.5f * ((2 * p1) + (p2 - p0) * u + (2 * p0 - 5 * p1 + 4 * p2 - p3) * (u * u) + (3 * p1 - p0 - 3 * p2 + p3) * (u * u * u));
-	}
-
-	private static Vector3 eulerOf(Quaternion q)
-	{
-		// Pitch about x, yaw about y and roll about z, in the engine's z-x-y order.
-		float sinx = 2 * (q.w * q.x - q.y * q.z);
-		float x = (float)Math.Asin(Math.Max(-1, Math.Min(1, sinx)));
-		float y = (float)Math.Atan2(2 * (q.w * q.y + q.x * q.z), 1 - 2 * (q.x * q.x + q.y * q.y));
-		float z = (float)Math.Atan2(2 * (q.w * q.z + q.x * q.y), 1 - 2 * (q.x * q.x + q.z * q.z));
-		return new Vector3(x, y, z) * (180 / Mathf.PI);
 	}
 }

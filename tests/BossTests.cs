@@ -53,8 +53,11 @@ public class BossTests
 		Assert.Equal(1, GameManage.bosskilled);
 		Assert.Equal(0.25f, Play.Get<AudioSource>("MusicHandler").volume);
 		Play.Frames(3 * 60);
-		GameManage.damageexists = 1;
 		Assert.Equal(12, Scene01MotionController.moveat);
+		// Then the rig flies the last leg and stops.
+		Play.Frames(14 * 60);
+		GameManage.damageexists = 1;
+		Assert.Equal(0, Scene01MotionController.moves);
 	}
 
 	[Fact]

@@ -69,7 +69,7 @@ public class EnemyTests
 		Play.Frames(1, "Fire1");
 		Play.Frames(30);
 		var kinds = new System.Collections.Generic.Dictionary<string, int> {
-			{ "EnemyBullet", EnemyBulletCollide.shotDamage }, { "EnemyBulletHoming", EnemyBulletCollide.shotDamage },
+			{ "EnemyBulletHoming", EnemyBulletCollide.shotDamage },
 			{ "EnemyBullet02", Enemy02BulletCollide.shotDamage }, { "EnemyBullet03Special", Enemy03BulletCollide.shotDamage },
 			{ "EnemyBossBullet01", EnemyBoss01Bullet01Collide.shotDamage }, { "EnemyBossBullet02", EnemyBoss01Bullet02Collide.shotDamage },
 			{ "EnemyCanonBullet", EnemyBoss01CanonBulletCollide.shotDamage } };

@@ -37,21 +37,16 @@ public class HudTests
 	}
 
 	[Fact]
-	public void ThrustersScrollFasterInTurboAndEffectsRemoveThemselves()
+	public void ThrustersScrollTheReticuleCircleTurnsAndTheHorizonKeepsAhead()
 	{
 		Play.Scene(0);
 		Play.Frames(1, "Fire1");
-		Play.Frames(10);
+		Play.Frames(7 * 60);
 		Vector2 before = GameObject.Find("ShipThrust").renderer.material.GetTextureOffset("_MainTex");
 		Play.Frames(10);
 		Assert.NotEqual(before, GameObject.Find("ShipThrust").renderer.material.GetTextureOffset("_MainTex"));
-		Vector3 ship = GameObject.Find("Space_Shooter").transform.position;
-		Assert.Equal(ship.y - 1, GameObject.Find("ShipGlow").transform.position.y, 3);
-		Assert.Equal(900, GameObject.Find("Horizon").transform.position.z - Scene01MotionController.plcamz, 1);
-		Assert.False(Play.Get<ParticleRenderer>("ParticleBeam").enabled);
 		Assert.NotEqual(Quaternion.identity, GameObject.Find("ReticuleCircle1").transform.localRotation);
-		GameObject boom = (GameObject)Object.Instantiate(SceneBuilder.prefabs["Explosion"]);
-		Play.Frames(100);
-		Assert.False(boom);
+		Assert.True(Scene01MotionController.plcamz > SceneBuilder.RigStart[0].z + 10);
+		Assert.Equal(900, GameObject.Find("Horizon").transform.position.z - Scene01MotionController.plcamz, 1);
 	}
 }

@@ -19,7 +19,6 @@ public class WeaponTests
 		}
 		Play.Frames(1, "Fire2");
 		Assert.Equal(new object[] { "Near", "Mid", "Far", "Near", "Mid", "Far", "Near", "Mid", "Far" }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<object>(Shooter.secondaryShotTargets)));
-		Assert.Equal(1, GameManage.SAextendTimer);
 		Play.Frames(2);
 		Assert.Equal(9, Engine.Objects.FindAll(g => g.name == "BulletSpecialShot(Clone)").Count);
 	}

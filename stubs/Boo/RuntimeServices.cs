@@ -17,7 +17,6 @@ namespace Boo.Lang.Runtime
 			throw new InvalidOperationException("Cannot add " + Text(a) + " and " + Text(b));
 		}
 		public static string op_Addition(string a, object b) { return a + Text(b); }
-		public static string op_Addition(object a, string b) { return Text(a) + b; }
 		public static string op_Addition(string a, string b) { return a + b; }
 
 		static string Text(object o) { return o == null ? "" : o.ToString(); }

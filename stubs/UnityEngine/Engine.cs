@@ -172,11 +172,10 @@ namespace UnityEngine
 		static void LogException(Exception e, Component where)
 		{
 			Console.WriteLine(e.GetType().Name + ": " + e.Message + " (" + where.GetType().Name + " on " + where.gameObject.name + ")");
-			if (Environment.GetEnvironmentVariable("UNITY_STUB_TRACE") == "1") Console.WriteLine(e.StackTrace);
 		}
 
 		/// <summary>Sends a message to every script on the object, as the engine does.</summary>
-		public static void SendMessage(GameObject g, string message, object arg)
+		static void SendMessage(GameObject g, string message, object arg)
 		{
 			foreach (Component c in g.components.ToArray())
 				if (c is MonoBehaviour && !c.destroyed && !g.destroyed) Call((MonoBehaviour)c, message, arg);
@@ -327,9 +326,7 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None, Space, Tab, Escape, Return, PageUp, PageDown, UpArrow, DownArrow, LeftArrow, RightArrow,
-		Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
+		Space, Tab, Escape, PageUp, PageDown, Alpha1, Alpha2, Alpha3, I, J, K, L
 	}
 
 	/// <summary>Answers from what the host holds this frame: key and button names, and axis values.</summary>

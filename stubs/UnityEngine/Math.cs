@@ -79,6 +79,19 @@ namespace UnityEngine
 
 		public static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
 
+		/// <summary>The angles Euler takes back, in degrees from 0 to 360.</summary>
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				float sinx = 2 * (w * x - y * z);
+				Vector3 e = new Vector3((float)Math.Asin(Math.Max(-1, Math.Min(1, sinx))),
+					(float)Math.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y)),
+					(float)Math.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z))) * (180 / Mathf.PI);
+				return new Vector3((e.x + 360) % 360, (e.y + 360) % 360, (e.z + 360) % 360);
+			}
+		}
+
 		public static Quaternion FromToRotation(Vector3 from, Vector3 to)
 		{
 			Vector3 f = from.normalized, t = to.normalized;
@@ -156,7 +169,6 @@ namespace UnityEngine
 	{
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) : this(r, g, b, 1) { }
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
 		public override string ToString() { return "RGBA(" + r.ToString("F3") + ", " + g.ToString("F3") + ", " + b.ToString("F3") + ", " + a.ToString("F3") + ")"; }
 	}
@@ -177,8 +189,7 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random rng = new System.Random(0);
-		static int lastSeed;
-		public static int seed { get { return lastSeed; } set { lastSeed = value; rng = new System.Random(value); } }
+		public static int seed { set { rng = new System.Random(value); } }
 		/// <summary>Whole numbers from min up to, not including, max.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		/// <summary>Any number from min to max, both included.</summary>

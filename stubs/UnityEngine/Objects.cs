@@ -40,7 +40,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -144,7 +143,6 @@ namespace UnityEngine
 				position = p; rotation = r;
 			}
 		}
-		public int childCount { get { return children.Count; } }
 		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 
 		internal Vector3 lossyScale { get { return parentT is null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); } }
@@ -163,8 +161,6 @@ namespace UnityEngine
 			get { return parentT is null ? localRotation : parentT.rotation * localRotation; }
 			set { value = Quaternion.Normalize(value); localRotation = parentT is null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public void Translate(Vector3 d) { position = position + rotation * d; }
@@ -212,9 +208,7 @@ namespace UnityEngine
 		public Texture mainTexture;
 		readonly Dictionary<string, object> props = new Dictionary<string, object>();
 		public void SetFloat(string prop, float value) { props[prop] = value; }
-		public float GetFloat(string prop) { object v; return props.TryGetValue(prop, out v) ? (float)v : 0; }
 		public void SetColor(string prop, Color value) { props[prop] = value; }
-		public Color GetColor(string prop) { object v; return props.TryGetValue(prop, out v) ? (Color)v : Color.white; }
 		public void SetTextureOffset(string prop, Vector2 offset) { props[prop + "_offset"] = offset; }
 		public Vector2 GetTextureOffset(string prop) { object v; return props.TryGetValue(prop + "_offset", out v) ? (Vector2)v : new Vector2(0, 0); }
 		internal Material Copy()
@@ -261,10 +255,9 @@ namespace UnityEngine
 		public float maxDistance = 500;
 		public AudioRolloffMode rolloffMode;
 		public bool isPlaying;
-		/// <summary>Time at which a delayed Play starts; sound is only a state here.</summary>
-		public float playAt;
-		public void Play() { isPlaying = clip != null; playAt = Time.time; }
-		public void PlayDelayed(float delay) { isPlaying = clip != null; playAt = Time.time + delay; }
+		/// <summary>Sound is only a state here.</summary>
+		public void Play() { isPlaying = clip != null; }
+		public void PlayDelayed(float delay) { isPlaying = clip != null; }
 		public void Stop() { isPlaying = false; }
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
 		{
@@ -281,6 +274,8 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public bool isKinematic;
+		/// <summary>A clone starts at rest: velocity is physics state, not kept with the object.</summary>
+		internal override void CopyTo(Component copy, Func<object, object> remap) { ((Rigidbody)copy).isKinematic = isKinematic; }
 	}
 
 	/// <summary>A box the size of `size` (times the object's scale) around the object's position.</summary>
@@ -302,7 +297,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 		public ContactPoint[] contacts { get; internal set; }
 	}
 
