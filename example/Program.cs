@@ -15,6 +15,8 @@ public static class Program
 		}
 		// The game's detailed log, a static its developers switched on in code.
 		if (Environment.GetEnvironmentVariable("DEEPLOG") == "1") GameManage.deeplog = 1;
+		// The scenes' camera mode, a field set in the editor.
+		int.TryParse(Environment.GetEnvironmentVariable("CAMERAMODE"), out SceneBuilder.cameraMode);
 		Engine.sceneBuilder = SceneBuilder.Build;
 		Engine.LoadLevel(int.Parse(args[0]));
 		foreach (string raw in File.ReadAllLines(args[1]))
@@ -63,7 +65,8 @@ public static class Program
 				+ " glow y " + Look("ShipGlow", g => (g.transform.position.y - rig.y).ToString("F1"))
 				+ " horizon " + Look("Horizon", g => (g.transform.position.z - rig.z).ToString("F1"))
 				+ "\n  hud:" + string.Concat(Array.ConvertAll(new[] { "HealthWarning", "InvincibilityIcon", "TitleLogo", "GameOverPanel",
-					"TutorialPanel", "BossBanner", "Boss02SegmentTwoBanner" }, n => " " + n + " " + Look(n, g => g.renderer.enabled ? "on" : "off"))));
+					"TutorialPanel", "BossBanner", "Boss02SegmentTwoBanner", "ScorePanel3D", "ScorePanel2D" }, n => " " + n + " " + Look(n, g => g.renderer.enabled ? "on" : "off")))
+				+ " MainCamera " + Look("MainCamera", g => g.camera.enabled ? "on" : "off") + " scheme " + GameManage.controlScheme);
 	}
 
 	static string Look(string name, Func<GameObject, string> what)

@@ -10,6 +10,8 @@ using UnityEngine;
 public static class SceneBuilder
 {
 	public static Dictionary<string, GameObject> prefabs;
+	/// <summary>The scene's camera mode (CameraModeController.cameraMode): 0 the headset, 1 a screen.</summary>
+	public static int cameraMode;
 	static GameObject rig, ship;
 
 	/// <summary>Where each scene's rig starts: x, y, z.</summary>
@@ -29,6 +31,7 @@ public static class SceneBuilder
 	{
 		prefabs = new Dictionary<string, GameObject>();
 		Physics.IgnoreLayerCollision(PlayerShots, PlayerShots);
+		Physics.IgnoreLayerCollision(EnemyShots, EnemyBeams);
 		MakePrefabs();
 		Vector3 start = RigStart[level];
 
@@ -38,6 +41,7 @@ public static class SceneBuilder
 		game.sceneNumber = level;
 		rig.AddComponent<EnemyManager>();
 		CameraModeController cams = rig.AddComponent<CameraModeController>();
+		cams.cameraMode = cameraMode;
 		cams.cam1 = Obj("CameraLeft", start, rig).AddComponent<Camera>();
 		cams.cam2 = Obj("CameraRight", start, rig).AddComponent<Camera>();
 		Scene01MotionController motion = rig.AddComponent<Scene01MotionController>();
@@ -58,7 +62,10 @@ public static class SceneBuilder
 		ship.AddComponent<AudioSource>();
 		Box(ship, new Vector3(1.5f, 0.6f, 2));
 		ship.AddComponent<Rigidbody>().isKinematic = true;
-		ship.AddComponent<Ship01MotionManager>().followObject = Obj("FollowObject", start + new Vector3(0, 0, 10), rig).transform;
+		// FollowObject rides 10 ahead of the head, which the headset turns.
+		GameObject head = Obj("Head", start, rig);
+		head.AddComponent<Headset>();
+		ship.AddComponent<Ship01MotionManager>().followObject = Obj("FollowObject", start + new Vector3(0, 0, 10), head).transform;
 		Shooter shooter = ship.AddComponent<Shooter>();
 		shooter.pulverizerDistanceSource = ship;
 		ship.AddComponent<ColliderHandle>();
@@ -102,14 +109,15 @@ public static class SceneBuilder
 		return Engine.MakePrefab(g);
 	}
 
-	/// <summary>The layer of the player's shots, which pass through one another.</summary>
-	const int PlayerShots = 8;
+	/// <summary>The layers of the player's shots, which pass through one another, and of the
+	/// enemies' shots and beams, which pass through each other.</summary>
+	const int PlayerShots = 8, EnemyShots = 9, EnemyBeams = 10;
 
 	static GameObject Bullet(string name, params Type[] scripts)
 	{
 		GameObject g = Prefab(name, scripts);
 		g.tag = "Bullets";
-		if (!name.StartsWith("Enemy")) g.layer = PlayerShots;
+		g.layer = name.StartsWith("Enemy") ? EnemyShots : PlayerShots;
 		Box(g, new Vector3(0.25f, 0.25f, 0.8f));
 		g.AddComponent<Rigidbody>();
 		return g;
@@ -227,7 +235,7 @@ public static class SceneBuilder
 		float[][] marks = {
 			new float[] { -9150, -9080, -9050, -9000, -8960, -8850, -8525, -8575, float.NaN, -8395, -8170, -8245, -8200, -8040, -7870, -7850 },
 			new float[] { -9700, -9600, -9500, -9300, -9200, -9000, float.NaN, -8250, -7520, -7595, float.NaN, -7000, -6800, 0, -6500, -6100 },
-			new float[] { -6700, -6600, -8100, -7000, -6900, -6800, -5900, -5850, float.NaN, -5150, -3720, -3795, -4300, -1740, -1700, -150 } };
+			new float[] { -6700, -6600, -8100, -7000, -6900, -6800, -5900, -5850, float.NaN, -5150, -3700, -3795, -4300, -1755, -1700, -150 } };
 		float[] m = marks[level];
 		EnemyShip01MotionManager pathShip = Enemy01("Enemy01Path", RailAt(level, m[0]));
 		pathShip.enemyPath = "up";
@@ -250,7 +258,7 @@ public static class SceneBuilder
 		Box(asteroid, new Vector3(3, 3, 3));
 		asteroid.AddComponent<AsteroidCollision>();
 		GameObject zone = Obj("HealthZone", RailAt(level, m[3]));
-		Box(zone, new Vector3(12, 8, 2), true);
+		Box(zone, new Vector3(4, 4, 2), true);
 		zone.AddComponent<HealthZoneMotion>();
 		zone.AddComponent<HealthZoneCollision>();
 		zone.AddComponent<UnityCollisionsAreDrunk>();
@@ -318,6 +326,7 @@ public static class SceneBuilder
 	static EnemyBeamController Beam(string name, GameObject owner)
 	{
 		GameObject beam = Obj(name, owner.transform.position + new Vector3(0, 0, -20), owner);
+		beam.layer = EnemyBeams;
 		beam.AddComponent<ParticleRenderer>();
 		beam.AddComponent<ParticleEmitter>();
 		beam.AddComponent<AudioSource>();
@@ -341,7 +350,7 @@ public static class SceneBuilder
 	static void Boss02(Vector3 at)
 	{
 		// The ground of the arena, where the fallen foundation lands.
-		Box(Obj("Landscape", at + new Vector3(0, -12, 0)), new Vector3(200, 6, 200)).gameObject.AddComponent<CollisionWithTerrain>();
+		Box(Obj("Landscape", at + new Vector3(0, -40, 0)), new Vector3(200, 6, 200)).gameObject.AddComponent<CollisionWithTerrain>();
 		GameObject boss = Obj("EnemyBoss02", at);
 		for (int i = 0; i < 2; i++) boss.AddComponent<AudioSource>();
 		EnemyBoss02Manager manager = boss.AddComponent<EnemyBoss02Manager>();
@@ -364,8 +373,10 @@ public static class SceneBuilder
 			part.shipSegment = i == 0 ? "first" : "second";
 			part.ignoreCollisions = i == 0 ? 1 : 0;
 			Obj(segments[i] + "Banner", at, seg).AddComponent<GameElementFade>();
+			// The segments are large: a hull reaches 25 toward the player, within the shots' range
+			// when the boss hovers 60 ahead.
 			GameObject hull = Obj(segments[i] + "Hull", seg.transform.position, seg);
-			Box(hull, new Vector3(6, 3, 5));
+			Box(hull, new Vector3(16, 16, 50));
 			hull.tag = "Enemies";
 			hull.AddComponent<EnemyRemoteCollision>().myParentName = segments[i];
 		}

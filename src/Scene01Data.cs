@@ -57,5 +57,8 @@ public class Scene01Data : MonoBehaviour {
 		//Initial move debugger
 		Debug.Log ("Spaceship & OVR Motion Controller Data (Scene 1)");
 		Debug.Log ("Number of legs in path: " + Scene01MotionController.moves);
+
+		//Raise the tutorial flag for the first level
+		GameManage.tutorialEnabled=1;
 	}
 }

@@ -14,6 +14,13 @@ public class BossTests
 		Play.Frames(1, "Fire1");
 	}
 
+	/// <summary>A shot of the player's that bursts on the named hull.</summary>
+	static void Hit(string hull)
+	{
+		Object.Instantiate(SceneBuilder.prefabs["PlasmaBullet"], GameObject.Find(hull).transform.position, Quaternion.identity);
+		Play.Frames(2);
+	}
+
 	[Fact]
 	public void AMinibossEngagesAndIsShotDownOrEscapesPastTheCamera()
 	{
@@ -61,26 +68,32 @@ public class BossTests
 	}
 
 	[Fact]
-	public void BossTwoLosesItsTurretsAndFoundationThenSegmentOneFalls()
+	public void BossTwoAttacksLosesItsTurretsAndFoundationAndItsKillEndsTheStop()
 	{
 		StartAct(2, 3);
 		EnemyBoss02SegmentCollider two = Play.Get<EnemyBoss02SegmentCollider>("Boss02SegmentTwo");
 		EnemyBoss02SegmentCollider one = Play.Get<EnemyBoss02SegmentCollider>("Boss02SegmentOne");
 		int full = one.shipHP;
 		Play.Frames(20 * 60, "Fire1");
+		Assert.Equal(22, Scene01MotionController.moveat);
+		Assert.True(GameManage.plhitsvs > 0);
 		Assert.True(two.shipHP < full);
+		// Segment one takes no hits until the foundation falls.
+		Hit("Boss02SegmentOneHull");
 		Assert.Equal(full, one.shipHP);
 		two.shipHP = 4001;
-		Play.Frames(60, "Fire1");
+		Hit("Boss02SegmentTwoHull");
 		Assert.Null(GameObject.Find("Boss02WeaponSmallLeft"));
 		two.shipHP = 1;
-		Play.Frames(8 * 60, "Fire1");
-		Assert.True(one.shipHP < full);
+		Hit("Boss02SegmentTwoHull");
+		Play.Frames(8 * 60);
 		one.shipHP = 1;
-		Play.Frames(60, "Fire1");
-		GameManage.damageexists = 1;
+		Hit("Boss02SegmentOneHull");
 		Assert.Equal(1, GameManage.bosskilled);
 		Assert.Equal(0.19f, Play.Get<AudioSource>("MusicHandler").volume);
-		Assert.NotEqual(6, Scene01MotionController.moveat);
+		// The kill leaves the stop leg 6 s, then the next leg loads.
+		Play.Frames(7 * 60);
+		GameManage.damageexists = 1;
+		Assert.Equal(23, Scene01MotionController.moveat);
 	}
 }

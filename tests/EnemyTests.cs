@@ -4,23 +4,30 @@ using Xunit;
 public class EnemyTests
 {
 	[Fact]
-	public void MinibossesResetAndReportTheirOwnHp()
+	public void MinibossesEngageAtTheirStopsWithTheirOwnHpAndFire()
 	{
-		// Enemy03Miniboss stands in scene 1, Enemy04Miniboss in scene 2.
+		// Enemy03Miniboss waits at scene 1's stop, Enemy04Miniboss at scene 2's first stop of act 1.
 		for (int level = 1; level <= 2; level++)
 		{
 			Play.Scene(level);
+			GameManage.damageexists = 0;
+			for (int tab = 0; tab < 2 * (level - 1); tab++) { Play.Frames(30); Play.Frames(1, "Tab"); }
 			Play.Frames(1, "Fire1");
-			Vector3 rig = GameObject.Find("OVRCameraController").transform.position;
-			GameObject.Find(level == 1 ? "Enemy03Miniboss" : "Enemy04Miniboss").transform.position = rig + new Vector3(0, 0, 30);
+			string name = level == 1 ? "Enemy03Miniboss" : "Enemy04Miniboss";
 			Enemy02ColliderHandle.shipHP = 7;
 			Enemy03ColliderHandle.shipHP = 1;
 			Enemy04ColliderHandle.shipHP = 1;
-			Play.Frames(3);
-			Assert.Equal(7, Enemy02ColliderHandle.shipHP);
-			if (level == 1) Assert.Equal(Enemy03ColliderHandle.shipStartHP, Enemy03ColliderHandle.shipHP);
-			else Assert.Equal(Enemy04ColliderHandle.shipStartHP, Enemy04ColliderHandle.shipHP);
+			for (int i = 0; i < 150 * 60 && !GameManage.enemyRadar.ToString().Contains(name); i++) Play.Frames(1);
+			Assert.Equal(level == 1 ? Enemy03ColliderHandle.shipStartHP : Enemy04ColliderHandle.shipStartHP,
+				level == 1 ? Enemy03ColliderHandle.shipHP : Enemy04ColliderHandle.shipHP);
+			// Scene 1 has no miniboss 02, whose HP miniboss 03 leaves alone.
+			if (level == 1) Assert.Equal(7, Enemy02ColliderHandle.shipHP);
 		}
+		// Miniboss 04 stays to fight and its fire reaches the player.
+		int hits = GameManage.plhitsvs;
+		Play.Frames(20 * 60);
+		GameManage.damageexists = 1;
+		Assert.True(GameManage.plhitsvs > hits);
 	}
 
 	[Fact]
@@ -81,6 +88,13 @@ public class EnemyTests
 			Assert.Equal(100 - kind.Value, ColliderHandle.shipHP);
 			Assert.False(shot);
 		}
+		// An enemy beam in its way does not stop it.
+		GameObject beam = GameObject.Find("PlasmaBeamLong");
+		beam.collider.enabled = true;
+		ColliderHandle.shipHP = 100;
+		beam.transform.position = Shots.At("EnemyBulletHoming").transform.position + new Vector3(0, 0, 19);
+		Play.Frames(20);
+		Assert.Equal(100 - EnemyBulletCollide.shotDamage, ColliderHandle.shipHP);
 		// A shot that is past the camera goes without a hit.
 		GameObject late = Shots.At("EnemyBullet");
 		late.transform.position = GameObject.Find("OVRCameraController").transform.position - new Vector3(0, 0, 3);

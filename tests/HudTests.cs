@@ -4,11 +4,12 @@ using Xunit;
 public class HudTests
 {
 	[Fact]
-	public void PointsRaiseTheShotLevelAndLowHealthShowsTheWarning()
+	public void TheTutorialShowsAndPointsRaiseTheShotLevelAndLowHealthShowsTheWarning()
 	{
 		Play.Scene(0);
 		Play.Frames(1, "Fire1");
-		Play.Frames(10);
+		Play.Frames(3 * 60);
+		Assert.True(GameObject.Find("TutorialPanel").renderer.enabled);
 		Assert.False(GameObject.Find("HealthWarning").renderer.enabled);
 		GameManage.shipPoints = 3600;
 		ColliderHandle.shipHP = 20;

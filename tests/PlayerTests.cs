@@ -56,8 +56,15 @@ public class PlayerTests
 		Play.Frames(32 * 60);
 		Assert.Equal(1, GameManage.wdRapidReload);
 		Play.Frames(30 * 60);
-		GameManage.damageexists = 1;
 		Assert.Equal(0, GameManage.wdRapidReload);
+		// Steered wide of the zone, the ship gains nothing and the zone goes once 50 behind.
+		Play.Scene(0);
+		GameManage.damageexists = 0;
+		Play.Frames(1, "Fire1");
+		Play.Frames(40 * 60, "HorizontalBtn=1");
+		GameManage.damageexists = 1;
+		Assert.Equal(100, ColliderHandle.shipHP);
+		Assert.Null(GameObject.Find("HealthZone"));
 	}
 
 	[Fact]

@@ -63,4 +63,19 @@ public class RailTests
 		Assert.True(GameObject.Find("Space_Shooter").transform.rotation.y > 0);
 		Assert.True(GameObject.Find("ReticuleHolder").transform.localPosition.x > 0);
 	}
+
+	[Fact]
+	public void TheHeadsetAimsInSchemeTwoAndMovesTheShipInSchemeZero()
+	{
+		// Space on the title moves from scheme 1 to 2, then to 0.
+		for (int presses = 1; presses <= 2; presses++)
+		{
+			Play.Scene(0);
+			for (int i = 0; i < presses; i++) { Play.Frames(1, "Space"); Play.Frames(1); }
+			Play.Frames(1, "Fire1");
+			Play.Frames(120, "Head_X=3");
+			Vector3 rig = Pos("OVRCameraController");
+			Assert.True((presses == 1 ? Pos("MouseTarget").x : Pos("Space_Shooter").x) - rig.x > 1);
+		}
+	}
 }

@@ -134,11 +134,12 @@ public class TitleTests
 	[Fact]
 	public void CameraModeOneShowsTheMainCameraAndForcesSchemeOne()
 	{
+		// The scene is built with the mode set, as CAMERAMODE=1 sets it for the example.
+		SceneBuilder.cameraMode = 1;
 		Play.Scene(0);
-		GameManage.controlScheme = 2;
-		CameraModeController cams = Play.Get<CameraModeController>("OVRCameraController");
-		cams.cameraMode = 1;
-		cams.setCameras();
+		SceneBuilder.cameraMode = 0;
+		PlayerPrefs.SetInt("controlScheme", 2);
+		Play.Frames(1);
 		Assert.True(GameObject.Find("MainCamera").camera.enabled);
 		Assert.Null(GameObject.Find("ScorePanel3D"));
 		Assert.Equal(1, GameManage.controlScheme);
