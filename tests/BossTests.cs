@@ -3,17 +3,6 @@ using Xunit;
 
 public class BossTests
 {
-	static void StartAct(int level, int act)
-	{
-		Play.Scene(level);
-		GameManage.damageexists = 0;
-		Play.Frames(30);
-		// After Play.Scene's reset (unitySucks) the first Tab selects act 0.
-		for (int i = 0; i <= act; i++) { Play.Frames(1, "Tab"); Play.Frames(5); }
-		Play.Frames(2);
-		Play.Frames(1, "Fire1");
-	}
-
 	/// <summary>A shot of the player's that bursts on the named hull.</summary>
 	static void Hit(string hull)
 	{
@@ -25,7 +14,7 @@ public class BossTests
 	public void AMinibossEngagesAndIsShotDownOrEscapesPastTheCamera()
 	{
 		// Miniboss 02 engages at scene 0's first stop, about 40 s in.
-		StartAct(0, 0);
+		Play.StartAct(0, 0);
 		Play.Frames(40 * 60, "Fire1");
 		Assert.Contains("Enemy02Miniboss", GameManage.enemyRadar.ToString());
 		Assert.True(Enemy02ColliderHandle.shipHP < Enemy02ColliderHandle.shipStartHP);
@@ -39,7 +28,7 @@ public class BossTests
 		Assert.Null(GameObject.Find("Enemy02Miniboss"));
 
 		// Left alone, it runs out its assault time and flies back past the camera.
-		StartAct(0, 0);
+		Play.StartAct(0, 0);
 		Play.Frames(40 * 60);
 		((EnemyShip02MotionManager)GameObject.Find("Enemy02Miniboss").GetComponent(typeof(EnemyShip02MotionManager))).zrassaultduration = 0;
 		Play.Frames(10 * 60);
@@ -51,7 +40,7 @@ public class BossTests
 	[Fact]
 	public void BossOneShotDownEndsItsStopLegAndLowersTheMusic()
 	{
-		StartAct(0, 3);
+		Play.StartAct(0, 3);
 		Play.Frames(20 * 60, "Fire1");
 		Assert.Equal(11, Scene01MotionController.moveat);
 		Assert.True(EnemyBoss01ColliderHandle.shipHP < EnemyBoss01ColliderHandle.shipStartHP);
@@ -70,7 +59,7 @@ public class BossTests
 	[Fact]
 	public void BossTwoAttacksLosesItsTurretsAndFoundationAndItsKillEndsTheStop()
 	{
-		StartAct(2, 3);
+		Play.StartAct(2, 3);
 		EnemyBoss02SegmentCollider two = Play.Get<EnemyBoss02SegmentCollider>("Boss02SegmentTwo");
 		EnemyBoss02SegmentCollider one = Play.Get<EnemyBoss02SegmentCollider>("Boss02SegmentOne");
 		int full = one.shipHP;

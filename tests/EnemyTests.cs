@@ -9,10 +9,7 @@ public class EnemyTests
 		// Enemy03Miniboss waits at scene 1's stop, Enemy04Miniboss at scene 2's first stop of act 1.
 		for (int level = 1; level <= 2; level++)
 		{
-			Play.Scene(level);
-			GameManage.damageexists = 0;
-			for (int tab = 0; tab < 2 * (level - 1); tab++) { Play.Frames(30); Play.Frames(1, "Tab"); }
-			Play.Frames(1, "Fire1");
+			Play.StartAct(level, level == 1 ? -1 : 1);
 			string name = level == 1 ? "Enemy03Miniboss" : "Enemy04Miniboss";
 			Enemy02ColliderHandle.shipHP = 7;
 			Enemy03ColliderHandle.shipHP = 1;

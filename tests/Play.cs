@@ -27,6 +27,18 @@ public static class Play
 		EnemyShip04MotionManager.ShootingEvery = 1;
 	}
 
+	/// <summary>Starts the level from the act with damage off; act -1 is the scene's own start.</summary>
+	public static void StartAct(int level, int act)
+	{
+		Scene(level);
+		GameManage.damageexists = 0;
+		Frames(30);
+		// After the reset (unitySucks) the first Tab selects act 0.
+		for (int i = 0; i <= act; i++) { Frames(1, "Tab"); Frames(5); }
+		Frames(2);
+		Frames(1, "Fire1");
+	}
+
 	public static void Frames(int count, params string[] tokens)
 	{
 		for (int i = 0; i < count; i++)
