@@ -117,7 +117,7 @@ namespace UnityEngine
 					// Engine components copy all their state; scripts copy what the engine
 					// serializes: public fields that are not [NonSerialized], and no UnityScript arrays.
 					bool script = this is MonoBehaviour;
-					if (script && (!f.IsPublic || f.IsNotSerialized || f.FieldType == typeof(UnityScript.Lang.Array))) continue;
+					if (script && (!f.IsPublic || f.IsDefined(typeof(NonSerializedAttribute), false) || f.FieldType == typeof(UnityScript.Lang.Array))) continue;
 					f.SetValue(copy, remap(f.GetValue(this)));
 				}
 		}
