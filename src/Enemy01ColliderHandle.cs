@@ -258,6 +258,7 @@ public class Enemy01ColliderHandle : MonoBehaviour {
 			explodeSpeaker.audio.volume = 0.1f;
 			explodeSpeaker.clip = myClipDestroy;
 			explodeSpeaker.Play();
+			Destroy (go2, 1.5f);
 			
 			}
 			}

@@ -103,8 +103,8 @@ public class Enemy02BulletCollide : MonoBehaviour
         Quaternion rotation = Quaternion.FromToRotation(Vector3.up, contact.normal);
         Vector3 position = contact.point;
         string base03 = null;
-        // Substring(0, 5) throws if the hit object's name is shorter than five characters.
-        base03 = collision.collider.gameObject.name.Substring(0, 5);
+        // A name shorter than five characters is compared whole.
+        base03 = collision.collider.gameObject.name.Length >= 5 ? collision.collider.gameObject.name.Substring(0, 5) : collision.collider.gameObject.name;
         // Shots that touch an object whose name starts with "Enemy" survive and keep flying
         // instead of exploding.
         if (base03!="Enemy")

@@ -144,7 +144,7 @@ public class Enemy02ColliderHandle : MonoBehaviour
         hullSound = (AudioSource)tempcomps[2];
         // durability adjust
         shipHP = (int)(shipHP + (shipHPVariance*getDuraSignMult()*shipHP));
-        Debug.Log ("DURA: " + name + " ship hp adj to "+shipHP+ " by "+(shipHPVariance*getDuraSignMult()*shipHP));
+        Debug.Log ("DURA: " + name + " ship hp adj to "+shipHP+ " by "+(shipHPVariance*getDuraSignMult()*shipStartHP));
     }
     public virtual void radarRemove()
     {
@@ -181,8 +181,8 @@ public class Enemy02ColliderHandle : MonoBehaviour
             Vector3 oldpos = transform.position;
             Transform explodeInstance = null;
             Transform explodeInstanceB = null;
-            // Created on every frame of the death sequence; the check at the end destroys it
-            // unless a sound was attached to it.
+            // Created on every frame of the death sequence; the check at the end destroys it at
+            // once unless a sound was attached to it, and then 2 s later.
             GameObject tempAudioHost = new GameObject("TempAudio");
             if (delayedKillCount>=delayedKillDur)
 	    {
@@ -262,7 +262,7 @@ public class Enemy02ColliderHandle : MonoBehaviour
 		}
 
 	    }
-            if (tempAudioHost.GetComponent(typeof(AudioSource)) == null) Destroy(tempAudioHost);
+            if (tempAudioHost.GetComponent(typeof(AudioSource)) == null) Destroy(tempAudioHost); else Destroy(tempAudioHost, 2f);
         }
     }
     public virtual void OnCollisionEnter(Collision collision)

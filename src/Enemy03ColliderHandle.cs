@@ -149,7 +149,7 @@ public class Enemy03ColliderHandle : MonoBehaviour
 			// Durability scales HP by ±15%; for example, with durability 2 the value 18500 becomes
 			// 21275.
 			shipHP = (int)(shipHP + shipHPVariance * getDuraSignMult () * shipHP);
-			Debug.Log ("DURA: " + name + " ship hp adj to " + shipHP + " by " + (shipHPVariance * getDuraSignMult () * shipHP));
+			Debug.Log ("DURA: " + name + " ship hp adj to " + shipHP + " by " + (shipHPVariance * getDuraSignMult () * shipStartHP));
 		}
 
 		public virtual void radarRemove ()
@@ -183,8 +183,8 @@ public class Enemy03ColliderHandle : MonoBehaviour
 				Vector3 bPos = transform.position;
 				Transform hitExplosion = null;
 				Transform hitExplosion2 = null;
-				// A new host object is created on every frame of the death sequence, including
-				// frames that play no sound.
+				// Created on every frame of the death sequence; the check at the end destroys it at
+				// once unless a sound was attached to it, and then 2 s later.
 				GameObject TempAudioHostDied = new GameObject ("TempAudio");
 				// The death sequence runs for 3 s from the killing blow. Each boom fires once,
 				// gated by the timer threshold and the step counter.
@@ -274,6 +274,7 @@ public class Enemy03ColliderHandle : MonoBehaviour
 				} else {
 					Destroy (gameObject);
 				}
+				if (TempAudioHostDied.GetComponent (typeof(AudioSource)) == null) Destroy (TempAudioHostDied); else Destroy (TempAudioHostDied, 2);
 			}
 		}
 	#endregion

@@ -171,7 +171,7 @@ public class Enemy04ColliderHandle : MonoBehaviour
         // Durability scales HP by 15% per step away from 1. Example: durability 2 gives 13000 +
         // 0.15*1*13000 = 14950; durability 0 gives 11050.
         shipHP = (int)(shipHP + shipHPVariance * getDuraSignMult() * shipHP);
-        Debug.Log("DURA: " + name + " ship hp adj to " + shipHP + " by " + (shipHPVariance * getDuraSignMult() * shipHP));
+        Debug.Log("DURA: " + name + " ship hp adj to " + shipHP + " by " + (shipHPVariance * getDuraSignMult() * shipStartHP));
     }
 
     public void radarRemove()
@@ -235,6 +235,7 @@ public class Enemy04ColliderHandle : MonoBehaviour
 						explodeSpeaker.audio.volume = 0.8f;
 						explodeSpeaker.clip = myClipAlt;
 						explodeSpeaker.Play();
+						Destroy(clone,2);
                     }
                 }
                 if(delayedKillCount > 2.25f)
@@ -291,6 +292,7 @@ public class Enemy04ColliderHandle : MonoBehaviour
 						explodeSpeaker.audio.volume = 1;
 						explodeSpeaker.clip = myClip;
 						explodeSpeaker.Play();
+						Destroy(clone,2);
                     }
                 }
             }

@@ -53,8 +53,8 @@ public class EnemyBeamController : MonoBehaviour
 	{
 		partRend.enabled = true;
 		partEmit.enabled = true;
-		// The collider is enabled as soon as firing starts, before the pre-delay ends.
-		collider.enabled = true;
+		// The collider stays off through the faint pre-delay; Update enables it after.
+		collider.enabled = false;
 		if(partShaft != null) 
 		{
 			partShaft.transform.renderer.enabled = true;

@@ -57,28 +57,31 @@ public void resetBeam()
         {
             float sf = 0;
             sf = Time.deltaTime * sweepRate;
-            // Moves at sweepRate degrees per second toward the command; within commandPrecision
-            // the command falls back to the minimum, so the beam sweeps back on its own.
+            // Moves at sweepRate degrees per second toward the command, never past it; within
+            // commandPrecision the command falls back to the minimum, so the beam sweeps back on
+            // its own.
+            float sx = Mathf.Min(sf, Mathf.Abs(commandSweepX - currentSweepX));
+            float sy = Mathf.Min(sf, Mathf.Abs(commandSweepY - currentSweepY));
             if(currentSweepX > commandSweepX + commandPrecision)
             {
-                transform.Rotate(-sf,0,0);
-                currentSweepX = currentSweepX - sf;
+                transform.Rotate(-sx,0,0);
+                currentSweepX = currentSweepX - sx;
             }
             else if(currentSweepX < commandSweepX - commandPrecision)
             {
-                transform.Rotate(sf,0,0);
-                currentSweepX = currentSweepX + sf;
+                transform.Rotate(sx,0,0);
+                currentSweepX = currentSweepX + sx;
             }
             else commandSweepX = minSweepX;
             if(currentSweepY > commandSweepY + commandPrecision)
             {
-                transform.Rotate(0,-sf,0);
-                currentSweepY = currentSweepY - sf;
+                transform.Rotate(0,-sy,0);
+                currentSweepY = currentSweepY - sy;
             }
             else if(currentSweepY < commandSweepY - commandPrecision)
             {
-                transform.Rotate(0,sf,0);
-                currentSweepY = currentSweepY + sf;
+                transform.Rotate(0,sy,0);
+                currentSweepY = currentSweepY + sy;
             }
             else commandSweepY = minSweepY;
         }

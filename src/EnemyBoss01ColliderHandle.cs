@@ -175,7 +175,7 @@ public class EnemyBoss01ColliderHandle: MonoBehaviour {
 		// removes 60%. Example: 11800 at durability 2 becomes 11800 + 0.6*11800*1 = 18880. The
 		// cast truncates toward zero.
 		shipHP = (int)((float)shipHP + (shipHPVariance*(float)shipHP)*getDuraSignMult());
-		Debug.Log("DURA: "+this.name+" ship hp adj to "+shipHP+" by "+(shipHPVariance*getDuraSignMult()*(float)shipHP));
+		Debug.Log("DURA: "+this.name+" ship hp adj to "+shipHP+" by "+(shipHPVariance*getDuraSignMult()*(float)shipStartHP));
 	}	
 	public virtual void Update ()
 	{
@@ -197,7 +197,8 @@ public class EnemyBoss01ColliderHandle: MonoBehaviour {
 			Transform explosion;
 			Transform explosion2;	
 			// This runs every frame during the death sequence, so a new "TempAudio" object is
-			// created each frame. Only three frames attach a source to theirs.
+			// created each frame. Only three frames attach a source to theirs; the check at the
+			// end destroys the others at once and those 2 s later.
 			GameObject ga = new GameObject("TempAudio");		
 			if (delayedKillCount < delayedKillDur) {
 				// Keeps the hull flashing for the whole death sequence by re-arming blink whenever
@@ -285,6 +286,7 @@ public class EnemyBoss01ColliderHandle: MonoBehaviour {
 				}
 			}
 			else	Destroy(gameObject);
+			if (ga.GetComponent(typeof(AudioSource)) == null) Destroy(ga); else Destroy(ga, 2);
 		}
 	}
 	public virtual void  OnCollisionEnter(Collision collision) {
@@ -382,6 +384,7 @@ public class EnemyBoss01ColliderHandle: MonoBehaviour {
 				explodeSpeaker.audio.volume = 0.5f;
 				explodeSpeaker.clip = myClip;
 				explodeSpeaker.Play();
+				Destroy(ga, 2);
 				MusicHandler.setVolume = 0.25f;
 				MusicHandler.setVolumeFor = 27;
 				// Sets shared scene, music and voice state for the defeat. Music is lowered to

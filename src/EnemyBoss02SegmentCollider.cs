@@ -345,7 +345,7 @@ public class EnemyBoss02SegmentCollider : MonoBehaviour
 			boom = (Transform)UnityEngine.Object.Instantiate(deathPrefab, boomPosition, transform.rotation);
 			UnityEngine.Object.Destroy(boom.gameObject, 3f);
 			// tempAudio is always null here because it was set to null above. A fresh TempAudio
-			// object is created on every sound stage and nothing shown destroys it.
+			// object is created on every sound stage and destroyed 2 s later.
 			if (tempAudio == null)
 				tempAudio = new GameObject("TempAudio");
 			tempAudio.transform.position = transform.position;
@@ -356,6 +356,7 @@ public class EnemyBoss02SegmentCollider : MonoBehaviour
 			explodeSpeaker.audio.volume = 0.8f;
 			explodeSpeaker.clip = myClipAlt;
 			explodeSpeaker.Play();
+			UnityEngine.Object.Destroy(tempAudio, 2f);
 		}
 		if (delayedKillCount > 3f && delayedKillBoomCount == 2f)
 		{
@@ -383,6 +384,7 @@ public class EnemyBoss02SegmentCollider : MonoBehaviour
 			explodeSpeaker.audio.volume = 0.4f;
 			explodeSpeaker.clip = myClipAlt;
 			explodeSpeaker.Play();
+			UnityEngine.Object.Destroy(tempAudio, 2f);
 		}
 		if (delayedKillCount > 4f && delayedKillBoomCount == 4f)
 		{
@@ -421,6 +423,7 @@ public class EnemyBoss02SegmentCollider : MonoBehaviour
 			explodeSpeaker.audio.volume = 1f;
 			explodeSpeaker.clip = myClip;
 			explodeSpeaker.Play();
+			UnityEngine.Object.Destroy(tempAudio, 2f);
 		}
 	}
 
@@ -538,6 +541,7 @@ public class EnemyBoss02SegmentCollider : MonoBehaviour
 				audioSource.audio.volume = 0.5f;
 				audioSource.clip = myClip;
 				audioSource.Play();
+				UnityEngine.Object.Destroy(tempAudio, 2f);
 				if (intKill == 0)
 				{
 					intPointValue = pointValue;

@@ -50,6 +50,7 @@ public class BossTests
 		Assert.Equal(0.25f, Play.Get<AudioSource>("MusicHandler").volume);
 		Play.Frames(3 * 60);
 		Assert.Equal(12, Scene01MotionController.moveat);
+		Assert.True(Engine.Objects.FindAll(g => g.name == "TempAudio").Count < 5);
 		// Then the rig flies the last leg and stops.
 		Play.Frames(14 * 60);
 		GameManage.damageexists = 1;
@@ -63,6 +64,13 @@ public class BossTests
 		EnemyBoss02SegmentCollider two = Play.Get<EnemyBoss02SegmentCollider>("Boss02SegmentTwo");
 		EnemyBoss02SegmentCollider one = Play.Get<EnemyBoss02SegmentCollider>("Boss02SegmentOne");
 		int full = one.shipHP;
+		// A beam sweeps to the angle it is given, then the command falls back to the minimum.
+		EnemyBoss02Manager boss = Play.Get<EnemyBoss02Manager>("EnemyBoss02");
+		EnemyBeamDriver left = Play.Get<EnemyBeamDriver>("BossBeamLeftDriver");
+		boss.fireBeam("left", 10.08f, 25, 1);
+		Play.Frames(2 * 60);
+		Assert.Equal(left.minSweepX, left.commandSweepX);
+		boss.fireBeam("left", 0, 0, 0);
 		Play.Frames(20 * 60, "Fire1");
 		Assert.Equal(22, Scene01MotionController.moveat);
 		Assert.True(GameManage.plhitsvs > 0);

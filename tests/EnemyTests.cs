@@ -19,6 +19,15 @@ public class EnemyTests
 				level == 1 ? Enemy03ColliderHandle.shipHP : Enemy04ColliderHandle.shipHP);
 			// Scene 1 has no miniboss 02, whose HP miniboss 03 leaves alone.
 			if (level == 1) Assert.Equal(7, Enemy02ColliderHandle.shipHP);
+			// Miniboss 03's three-second death leaves no pile of sound hosts behind.
+			if (level == 1)
+			{
+				Enemy03ColliderHandle.shipHP = 1;
+				Object.Instantiate(SceneBuilder.prefabs["PlasmaBullet"], GameObject.Find(name).transform.position, Quaternion.identity);
+				Play.Frames(4 * 60);
+				Assert.Null(GameObject.Find(name));
+				Assert.True(Engine.Objects.FindAll(g => g.name == "TempAudio").Count < 5);
+			}
 		}
 		// Miniboss 04 stays to fight and its fire reaches the player.
 		int hits = GameManage.plhitsvs;
@@ -92,6 +101,15 @@ public class EnemyTests
 		beam.transform.position = Shots.At("EnemyBulletHoming").transform.position + new Vector3(0, 0, 19);
 		Play.Frames(20);
 		Assert.Equal(100 - EnemyBulletCollide.shotDamage, ColliderHandle.shipHP);
+		// Something with a name shorter than five characters stops a shot too.
+		ColliderHandle.shipHP = 100;
+		GameObject rock = new GameObject("Rock");
+		rock.AddComponent<Collider>().size = new Vector3(4, 4, 0.5f);
+		GameObject stopped = Shots.At("EnemyBullet02");
+		rock.transform.position = stopped.transform.position - new Vector3(0, 0, 1.5f);
+		Play.Frames(20);
+		Assert.Equal(100, ColliderHandle.shipHP);
+		Assert.False(stopped);
 		// A shot that is past the camera goes without a hit.
 		GameObject late = Shots.At("EnemyBullet");
 		late.transform.position = GameObject.Find("OVRCameraController").transform.position - new Vector3(0, 0, 3);
@@ -105,7 +123,10 @@ public class EnemyTests
 		Play.Scene(0);
 		for (int act = 0; act <= 2; act++) { Play.Frames(1, "Tab"); Play.Frames(1); }
 		Play.Frames(1, "Fire1");
+		// The beam can hurt only once its faint warm-up is over.
 		Play.Frames(2);
+		Assert.False(GameObject.Find("PlasmaBeamLong").collider.enabled);
+		Play.Frames(40);
 		Assert.True(GameObject.Find("PlasmaBeamLong").collider.enabled);
 		Transform rig = GameObject.Find("OVRCameraController").transform;
 		rig.position = new Vector3(rig.position.x, rig.position.y, -8090);
