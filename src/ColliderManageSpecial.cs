@@ -254,6 +254,7 @@ public class ColliderManageSpecial : MonoBehaviour {
 		tempSpeaker.audio.volume = 0.25f;
 		tempSpeaker.clip = myClip;
 		tempSpeaker.Play();
+		Destroy(go2, 2);
 		Destroy(gameObject);
 		 if (GameManage.deeplog == 1) {
 			Debug.Log ("("+myUniqueTag+") Shooter Bullet: "+collision.collider.gameObject.name+" Contact enforced"); }

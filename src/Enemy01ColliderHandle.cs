@@ -187,13 +187,13 @@ public class Enemy01ColliderHandle : MonoBehaviour {
 	
 	public virtual void radarRemove() {
 		int k = 0;
-			// Removing while counting up skips the entry after each removed one, so back-to-back
-			// duplicate names may be left.
+			// After a removal the index steps back, so the entry that moves into the slot is
+			// checked too.
 			for (k=0;k<GameManage.enemyRadar.length; k++)
 			{
 				if (object.Equals(GameManage.enemyRadar[k], transform.gameObject.name))
 				{
-					GameManage.enemyRadar.RemoveAt(k);
+					GameManage.enemyRadar.RemoveAt(k--);
 				}
 			}
 	}

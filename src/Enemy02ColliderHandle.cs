@@ -152,11 +152,11 @@ public class Enemy02ColliderHandle : MonoBehaviour
         liRRemove = 0;
         while (liRRemove < GameManage.enemyRadar.length)
         {
-            // After a RemoveAt, the index still advances, so the entry that moved into this slot
-            // is not checked.
+            // After a RemoveAt, the index steps back first, so the entry that moved into this
+            // slot is checked too.
             if (RuntimeServices.EqualityOperator(GameManage.enemyRadar[liRRemove], gameObject.name))
             {
-                GameManage.enemyRadar.RemoveAt(liRRemove);
+                GameManage.enemyRadar.RemoveAt(liRRemove--);
             }
             ++liRRemove;
         }

@@ -155,11 +155,11 @@ public class Enemy03ColliderHandle : MonoBehaviour
 		public virtual void radarRemove ()
 		{
 			int i = 0;
-			// Removing at i shifts the later entries down, so an entry right after a match is not
-			// checked in this pass.
+			// Removing at i shifts the later entries down, so i steps back to check the entry that
+			// moved into its slot.
 			for (i = 0; i < GameManage.enemyRadar.length; i++) {
 				if (object.Equals (GameManage.enemyRadar [i], gameObject.name)) {
-					GameManage.enemyRadar.RemoveAt (i);
+					GameManage.enemyRadar.RemoveAt (i--);
 				}
 			}
 		}

@@ -177,9 +177,9 @@ public class Enemy04ColliderHandle : MonoBehaviour
     public void radarRemove()
     {
         int edex = 0;
-        // Removing while indexing forward skips the entry that shifts into the removed slot.
+        // After a removal the index steps back to the entry that shifts into the removed slot.
         for(edex = 0; edex < GameManage.enemyRadar.length; edex++)
-		    if(object.Equals(GameManage.enemyRadar[edex], gameObject.name)) GameManage.enemyRadar.RemoveAt(edex);
+		    if(object.Equals(GameManage.enemyRadar[edex], gameObject.name)) GameManage.enemyRadar.RemoveAt(edex--);
     }
 
     public void Update()

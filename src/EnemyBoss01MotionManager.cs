@@ -281,9 +281,8 @@ public class EnemyBoss01MotionManager : global::UnityEngine.MonoBehaviour {
 		this.firingDelay1+= aggr;
 		this.firingDelay2 += aggr;
 		this.firingDelay3 += aggr;
-		// The static motionTime1 grows again with every boss that runs Start, so extra charge
-		// delay builds up across instances until the clamp in Update applies.
-		motionTime1+= (this.motionTime1var * this.enemyManager.getAggrMult());
+		// The static motionTime1 is set anew from its 6 s base by every boss that runs Start.
+		motionTime1 = 6F + (this.motionTime1var * this.enemyManager.getAggrMult());
 		global::UnityEngine.Debug.Log((((("AGGR:" + this.name) + " charge freq adj :") + motionTime1) + " shot adj:") + aggr);
 	}
 	
@@ -324,9 +323,9 @@ public class EnemyBoss01MotionManager : global::UnityEngine.MonoBehaviour {
 		else {
 			if ((!((this.shipHullHP)==(EnemyBoss01ColliderHandle.shipHP)))) {
 				// The original HP is captured only once, on the first HP change after started is
-				// set. Before that, the indicator is not updated.
+				// set, as the HP seen before that change. Before that, the indicator is not updated.
 				if ((((this.shipOrigHP)==(-1)) && ((this.started)==(1)))) {
-					this.shipOrigHP = EnemyBoss01ColliderHandle.shipHP;
+					this.shipOrigHP = this.shipHullHP;
 					global::UnityEngine.Debug.Log((((this.name + " Motion manager picked up HP ") + this.shipOrigHP)));
 				}
 				this.shipHullHP = EnemyBoss01ColliderHandle.shipHP;

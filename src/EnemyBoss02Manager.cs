@@ -457,7 +457,7 @@ public class EnemyBoss02Manager : MonoBehaviour
 		// The aggression multipliers lengthen the charge interval and firing delays and raise the
 		// charge speed. For example, with getAggrMult() = 1, motionTime1 goes from 6 to 8 and
 		// firingDelay1 from 1 to 1.2.
-		motionTime1 += motionTime1var * enemyManager.getAggrMult();
+		motionTime1 = 6f + motionTime1var * enemyManager.getAggrMult();
 		UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("AGGR:", base.name), " charge freq adj :"), motionTime1));
 		firingDelay1 += firingVariance * enemyManager.getAggrMult();
 		firingDelay3 += firingVariance * enemyManager.getAggrMult();
@@ -526,12 +526,13 @@ public class EnemyBoss02Manager : MonoBehaviour
 		}
 		if (shipHullHP != totalHP)
 		{
-			// Original HP is captured on the first change after the attack starts. It is the
+			// Original HP is captured on the first change after the attack starts, as the total
+			// before it: the change's damage is added back to the segments' HP. It is the
 			// denominator for the health indicator. For example, 8000 + 3000 gives 11000, and a
 			// hull of 5500 shows 0.5 red.
 			if (shipOrigHP == -1 && started == 1)
 			{
-				shipOrigHP = 0;
+				shipOrigHP = shipHullHP - totalHP;
 				if (currentSegmentPhase == 2)
 				{
 					shipOrigHP += segmentTwoColl.shipHP;
@@ -773,7 +774,7 @@ public class EnemyBoss02Manager : MonoBehaviour
 					break;
 				}
 				started = 1;
-				Component[] componentsInChildren2 = segmentOne.GetComponentsInChildren(typeof(GameElementFade));
+				Component[] componentsInChildren2 = segmentTwo.GetComponentsInChildren(typeof(GameElementFade));
 				Component[] array2 = componentsInChildren2;
 				foreach (GameElementFade gameElementFade2 in array2)
 				{
@@ -792,7 +793,7 @@ public class EnemyBoss02Manager : MonoBehaviour
 		float ydisplace = dt * ytimedisplace;
 		if (started == 1)
 		{
-			GameManage.minibosshp = EnemyBoss01ColliderHandle.shipHP;
+			GameManage.minibosshp = shipHullHP;
 			timeexistence += dt;
 			if (zmark == 0f)
 			{
@@ -960,6 +961,8 @@ public class EnemyBoss02Manager : MonoBehaviour
 							tarspeed = -0.001f;
 							xstep = firingSequenceChargeSway;
 							motionFire = 1;
+							// Entering the charge sequence starts its shot count from zero.
+							if (firingSequence != 4) firingCount = 0;
 							firingSequence = 4;
 							if (!(zdistancefromplayer >= zchargespacing - 0.02f) && chargeCanonAt == 0)
 							{

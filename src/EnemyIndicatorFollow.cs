@@ -134,17 +134,17 @@ public class EnemyIndicatorFollow : MonoBehaviour
         }
         if (playerAssigned != null)
         {
-            // Face the player, then overwrite raw quaternion components; these are not Euler
-            // angles, so the result is not a normalized rotation.
+            // Face the player, then turn to a yaw of -180 and a pitch of 0 through the Euler
+            // angles, keeping the roll.
             transform.LookAt(playerAssigned.transform);
             int y2 = -180;
-            Quaternion rotation = transform.rotation;
+            Vector3 rotation = transform.rotation.eulerAngles;
             float num11 = rotation.y = y2;
-            Quaternion rotation2 = transform.rotation = rotation;
+            Quaternion rotation2 = transform.rotation = Quaternion.Euler(rotation);
             int x = 0;
-            rotation = transform.rotation;
+            rotation = transform.rotation.eulerAngles;
             float num12 = rotation.x = x;
-            rotation2 = (transform.rotation = rotation);
+            rotation2 = (transform.rotation = Quaternion.Euler(rotation));
         }
     }
 

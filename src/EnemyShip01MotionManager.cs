@@ -100,7 +100,7 @@ public void radarRemove() {
 	for (var i = 0 ; i < GameManage.enemyRadar.length ; i++) {
 		// Erase entry in indicator array
 		if (object.Equals(GameManage.enemyRadar[i], gameObject.name)) {
-			GameManage.enemyRadar.RemoveAt(i);
+			GameManage.enemyRadar.RemoveAt(i--);
 		}
 	}
 
@@ -396,14 +396,14 @@ public void Update() {
 	// (if the gameobject exists, which is the case for most instances)
 	if (shipHullHP != shipHull.shipHP) {
 
-		// The first HP change seen after start becomes the 100% reference for the indicator.
-		// Example: orig 40 and current 30 gives updateRed(0.25).
+		// On the first HP change seen after start, the HP seen before it becomes the 100%
+		// reference for the indicator. Example: orig 40 and current 30 gives updateRed(0.25).
 		if (shipOrigHP == -1 && started == 1) {
 
 			// Sanity check : Did we pick up the highest HP?
 
 			// Function : at Enemy01ColliderHandle
-			shipOrigHP = shipHull.shipHP;
+			shipOrigHP = shipHullHP;
 
 			// Update log
 			Debug.Log(name + " Motion manager picked up HP " + shipOrigHP);

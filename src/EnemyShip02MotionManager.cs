@@ -105,9 +105,8 @@ public class EnemyShip02MotionManager : MonoBehaviour
 		shipHull = ((Enemy02ColliderHandle)((Component)this).GetComponent("Enemy02ColliderHandle"));
 		trackMaster = GameObject.Find("OVRCameraController");
 		enemyManager = ((EnemyManager)trackMaster.GetComponent("EnemyManager"));
-		// ShootingEvery is static, so this addition is applied to the shared interval each time an
-		// instance starts.
-		ShootingEvery += ShootingEveryVariance * enemyManager.getAggrMult();
+		// ShootingEvery is static and shared, so each instance sets it anew from the 1 s base.
+		ShootingEvery = 1 + ShootingEveryVariance * enemyManager.getAggrMult();
 		Debug.Log("AGGR:" + ((UnityEngine.Object)this).name + " shot freq adj :" + ShootingEvery);
 	}
 	public virtual void radarRemove()
@@ -118,7 +117,7 @@ public class EnemyShip02MotionManager : MonoBehaviour
 		{
 			if(RuntimeServices.EqualityOperator(GameManage.enemyRadar[radarIndex], ((UnityEngine.Object)((Component)this).gameObject).name))
 			{
-				((System.Collections.CollectionBase)GameManage.enemyRadar).RemoveAt(radarIndex);
+				((System.Collections.CollectionBase)GameManage.enemyRadar).RemoveAt(radarIndex--);
 			}
 		}
 	}

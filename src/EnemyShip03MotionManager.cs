@@ -148,19 +148,19 @@ public class EnemyShip03MotionManager : MonoBehaviour {
 		trackMaster = GameObject.Find("OVRCameraController");
 		enemyManager = (EnemyManager) trackMaster.GetComponent("EnemyManager");
 		
-		// ShootingEvery is static, so this increase applies to every instance of this script and
-		// adds up again each time one starts.
-		ShootingEvery += ShootingEveryVariance * enemyManager.getAggrMult();
+		// ShootingEvery is static, so this applies to every instance of this script; each start
+		// sets it anew from the 1 s base.
+		ShootingEvery = 1 + ShootingEveryVariance * enemyManager.getAggrMult();
 		Debug.Log("AGGR:"+ this.name + " shot freq adj :" + ShootingEvery );
 	}
 	
 	public virtual void radarRemove () {
 		int pos = 0;
-		// Removing inside a forward loop shifts the next entry into the current index, so that
-		// entry is skipped; a name listed twice in a row can stay.
+		// Removing inside a forward loop shifts the next entry into the current index, so pos
+		// steps back to check it.
 		for (pos = 0; pos < GameManage.enemyRadar.length; pos++) {
 		    if (object.Equals(GameManage.enemyRadar[pos], gameObject.name) ) {
-				GameManage.enemyRadar.RemoveAt(pos);
+				GameManage.enemyRadar.RemoveAt(pos--);
 			}
 		}
 	}
@@ -372,10 +372,8 @@ public class EnemyShip03MotionManager : MonoBehaviour {
 				    if (x < trax-tarinccapx) incxer = tarincx; 
 					else if (x > trax+tarinccapx) incxer = -tarincx;
 				
-					// The y dead zone uses tarinccapx, the cap derived from the x step, not
-					// tarinccapy.
-					if (y < tray-tarinccapx) incyer = tarincy; 
-					else if (y > tray+tarinccapx) incyer = -tarincy;
+					if (y < tray-tarinccapy) incyer = tarincy; 
+					else if (y > tray+tarinccapy) incyer = -tarincy;
 					
 					// While tracking, the ship never steps beyond the sweep box, even if the
 					// player is outside it.

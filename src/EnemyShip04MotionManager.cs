@@ -129,7 +129,7 @@ public class EnemyShip04MotionManager : MonoBehaviour {
 		if(startSpline!=string.Empty)shipSpline=(shipSplineAnimator)GetComponent("shipSplineAnimator");
 		// With a variance of 1.2 and an aggression multiplier of 1, the default 1s interval
 		// becomes 2.2s.
-		ShootingEvery+=ShootingEveryVariance*enemyManager.getAggrMult();
+		ShootingEvery=1+ShootingEveryVariance*enemyManager.getAggrMult();
 		Debug.Log("AGGR:"+name+" shot freq adj :"+ShootingEvery);
       Enemy04Turret.showturret=0;
         }
@@ -139,10 +139,10 @@ public class EnemyShip04MotionManager : MonoBehaviour {
                 int x = 0;
                 x = 0;
                 // The length is read again on every pass, so removing an entry shortens the loop;
-                // the entry after a removed one is skipped.
+                // x steps back to check the entry after a removed one.
                 for (x = 0; x < GameManage.enemyRadar.length; x++)
                 {
-                    if (object.Equals(GameManage.enemyRadar[x], gameObject.name)) GameManage.enemyRadar.RemoveAt(x);
+                    if (object.Equals(GameManage.enemyRadar[x], gameObject.name)) GameManage.enemyRadar.RemoveAt(x--);
                 }
             }
 	// Update is called once per frame
@@ -159,8 +159,9 @@ public class EnemyShip04MotionManager : MonoBehaviour {
             Destroy(gameObject);
             return;
             }
-        // The hull HP is shared statically. The first change seen after start records the starting
-        // HP, so the indicator can show the fraction lost.
+        // The hull HP is shared statically. The first change seen after start (the reset when it
+        // starts without a spline) records the starting HP, so the indicator can show the fraction
+        // lost; a spline start records it at once.
         if(shipHullHP!=Enemy04ColliderHandle.shipHP){
             if(shipOrigHP==-1&&started==1){
                 shipOrigHP=Enemy04ColliderHandle.shipHP;
@@ -251,6 +252,7 @@ public class EnemyShip04MotionManager : MonoBehaviour {
                        Debug.Log(name+" (mb) has completed entry spline, begin attack routine!");
                        shipSpline.enableMovement=0;
         		        started=1;
+        		        shipOrigHP=Enemy04ColliderHandle.shipHP;
         		        GameManage.enemyRadar.push(gameObject.name);
         		        GameManage.minibosscount++;
         		        engineSound.clip=flyIn;
@@ -355,13 +357,12 @@ public class EnemyShip04MotionManager : MonoBehaviour {
 			            } else {
 			                float hz=trackPlayer.transform.position.x;
 			                float hy=trackPlayer.transform.position.y;
-			                // Despite the names, hz holds the player's x and hx holds z; the y
-			                // dead zone also uses tarinccapx.
+			                // Despite the names, hz holds the player's x and hx holds z.
 			                float hx=trackPlayer.transform.position.z;
 			                if(x<(hz-tarinccapx))targetposx=tarincx/2;
 			                else if(x>(hz+tarinccapx))targetposx=-tarincx/2;
-			                if(y<(hy-tarinccapx))targetposy=tarincy/2;
-			                else if(y>(hy+tarinccapx))targetposy=-tarincy/2;
+			                if(y<(hy-tarinccapy))targetposy=tarincy/2;
+			                else if(y>(hy+tarinccapy))targetposy=-tarincy/2;
 			                // Tracking is clamped to the box: any step that would push further
 			                // past an edge is cancelled.
 			                if(transform.position.x>=xupper){

@@ -6,6 +6,16 @@ public class EnemyTests
 	[Fact]
 	public void MinibossesEngageAtTheirStopsWithTheirOwnHpAndFire()
 	{
+		// Each start sets their shared fire intervals anew, so scenes started again fire as often.
+		float[] every = null;
+		for (int run = 0; run < 2; run++)
+		{
+			Play.Scene(0); Play.Frames(1);
+			Play.Scene(1); Play.Frames(1);
+			float[] now = { EnemyShip02MotionManager.ShootingEvery, EnemyShip03MotionManager.ShootingEvery, EnemyShip04MotionManager.ShootingEvery };
+			if (every != null) Assert.Equal(every, now);
+			every = now;
+		}
 		// Enemy03Miniboss waits at scene 1's stop, Enemy04Miniboss at scene 2's first stop of act 1.
 		for (int level = 1; level <= 2; level++)
 		{

@@ -20,11 +20,8 @@ public static class Play
 		ColliderHandle.shipHP = 100;
 		GameManage.shotLevel = 1;
 		GameManage.damageexists = 1;
-		// The dice and the minibosses' shared fire intervals (each spawn adds to them) start over, as
-		// in a fresh start, so what a scene does depends on it alone.
+		// The dice start over, as in a fresh start, so what a scene does depends on it alone.
 		Random.seed = 0;
-		EnemyShip02MotionManager.ShootingEvery = 1;
-		EnemyShip04MotionManager.ShootingEvery = 1;
 	}
 
 	/// <summary>Starts the level from the act with damage off; act -1 is the scene's own start.</summary>
