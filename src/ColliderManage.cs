@@ -170,13 +170,13 @@ public class ColliderManage : MonoBehaviour {
 		Quaternion rot = Quaternion.FromToRotation(Vector3.up, contact.normal);
 		Vector3 pos = contact.point;
 		
-		// The player ship, pickup zones, checkpoints and other bullets do not consume the bullet.
+		// The player ship, pickup zones, checkpoints and other bullets do not consume the bullet;
+		// each contact is judged afresh.
+		fcontinue = 1;
 		if (collision.collider.gameObject.name == "Space_Shooter") {fcontinue = 0;}
 		if (collision.collider.gameObject.name == "PointZone") {fcontinue = 0;}
 		if (collision.collider.gameObject.name == "HealthZone") {fcontinue = 0;}
 		if (collision.collider.gameObject.name == "Checkpoint01") {fcontinue = 0;}
-		// fcontinue is never reset to 1, so after one ignored contact every later contact is
-		// ignored too.
 		if (collision.gameObject.tag == "Bullets") {fcontinue = 0;}
 		
 		if (fcontinue == 1) {

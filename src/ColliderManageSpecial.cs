@@ -210,8 +210,9 @@ public class ColliderManageSpecial : MonoBehaviour {
 		
 		
 		
-		// Once set to 0 by the player ship, pickups, checkpoint or other bullets, fcontinue is
-		// never reset, so this shot stays silent on later hits.
+		// The player ship, pickups, checkpoint and other bullets set fcontinue to 0 for this
+		// contact only; each contact is judged afresh.
+		fcontinue = 1;
 		if (collision.collider.gameObject.name == "Space_Shooter")
 		{
 			fcontinue=0;

@@ -21,6 +21,22 @@ public class WeaponTests
 		Assert.Equal(new object[] { "Near", "Mid", "Far", "Near", "Mid", "Far", "Near", "Mid", "Far" }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<object>(Shooter.secondaryShotTargets)));
 		Play.Frames(2);
 		Assert.Equal(9, Engine.Objects.FindAll(g => g.name == "BulletSpecialShot(Clone)").Count);
+		Assert.True(Brushed("BulletSpecialShot"));
+	}
+
+	/// <summary>Whether a shot of the prefab that brushed the ship first still bursts on an enemy.</summary>
+	static bool Brushed(string prefab)
+	{
+		GameObject enemy = new GameObject("Hulk");
+		enemy.tag = "Enemies";
+		enemy.AddComponent<Collider>().size = new Vector3(2, 2, 2);
+		enemy.transform.position = GameObject.Find("Space_Shooter").transform.position + new Vector3(0, 40, 0);
+		GameObject shot = (GameObject)Object.Instantiate(SceneBuilder.prefabs[prefab], GameObject.Find("Space_Shooter").transform.position, Quaternion.identity);
+		Play.Frames(2);
+		shot.transform.position = enemy.transform.position;
+		Play.Frames(2);
+		Object.Destroy(enemy);
+		return !shot;
 	}
 
 	[Fact]
@@ -71,6 +87,7 @@ public class WeaponTests
 			hit |= Engine.Objects.Exists(g => g.name == "Explosion(Clone)");
 		}
 		Assert.True(hit);
+		Assert.True(Brushed("PlasmaBullet"));
 		dummy.transform.position += new Vector3(50, 0, 0);
 		Play.Frames(2);
 		Assert.Equal(0, ReticuleScope.lzlock);
