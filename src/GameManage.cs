@@ -196,17 +196,17 @@ public class GameManage : MonoBehaviour
 
 		case 1:
 		{
-			EnemyManager.aggressivity = (float)1.1;
-			EnemyManager.ability = (float)1.1;
-			EnemyManager.durability = (float)1.25;
+			EnemyManager.aggressivity = 1.1f;
+			EnemyManager.ability = 1.1f;
+			EnemyManager.durability = 1.25f;
 			break;
 		}
 
 		case 2:
 		{
-			EnemyManager.aggressivity = (float)1.6;
-			EnemyManager.ability = (float)1.6;
-			EnemyManager.durability = (float)1.8;
+			EnemyManager.aggressivity = 1.6f;
+			EnemyManager.ability = 1.6f;
+			EnemyManager.durability = 1.8f;
 			break;
 		}
 
@@ -234,7 +234,7 @@ public class GameManage : MonoBehaviour
 		SfxHandler.playClipAudio = audMouseDown;
 		SfxHandler.playClip = 1;
 		setDifficulty(curDiff);
-		unitySucks();
+		resetGameState();
 		GameObject trackLoading = null;
 		trackLoading = GameObject.Find("GameLoading");
 		// A "GameLoading" object must exist in every scene, or this throws before the load starts.
@@ -329,10 +329,10 @@ public class GameManage : MonoBehaviour
 	{
 		if (tdir == 1)
 		{
-			msensitivity = msensitivity + (float)0.1;
+			msensitivity = msensitivity + 0.1f;
 			// Steps of 0.1 are clamped to the range 0.2 to 2. The click sound plays only when the
 			// value actually moved, not when it was clamped.
-			if ((double)msensitivity > 2)
+			if (msensitivity > 2)
 			{
 				msensitivity = 2;
 			}
@@ -344,10 +344,10 @@ public class GameManage : MonoBehaviour
 		}
 		else
 		{
-			msensitivity = msensitivity - (float)0.1;
-			if ((double)msensitivity < 0.2f)
+			msensitivity = msensitivity - 0.1f;
+			if (msensitivity < 0.2f)
 			{
-				msensitivity = (float)0.2;
+				msensitivity = 0.2f;
 			}
 			else
 			{
@@ -364,7 +364,7 @@ public class GameManage : MonoBehaviour
 		{
 			controlScheme = 0;
 		}
-		Debug.Log((object)(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Control scheme #", controlScheme), " loaded")));
+		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Control scheme #", controlScheme), " loaded"));
 		StartCoroutine(updateCtrl("titleActCtrl", controlScheme));
 		PlayerPrefs.SetInt("controlScheme", controlScheme);
 		SfxHandler.playClipAudio = audMouseDown;
@@ -381,7 +381,7 @@ public class GameManage : MonoBehaviour
 		{
 			controllerKill = 1;
 		}
-		Debug.Log((object)(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Controller kill at ", controllerKill), " loaded")));
+		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Controller kill at ", controllerKill), " loaded"));
 		StartCoroutine(updateMoveMode("titleMoveCtrl", controllerKill));
 		PlayerPrefs.SetInt("controllerKillMode", controllerKill);
 		SfxHandler.playClipAudio = audMouseDown;
@@ -398,7 +398,7 @@ public class GameManage : MonoBehaviour
 		{
 			controllerKillAim = 1;
 		}
-		Debug.Log((object)(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Controller AIM kill at ", controllerKillAim), " loaded")));
+		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Controller AIM kill at ", controllerKillAim), " loaded"));
 		StartCoroutine(updateAimMode("titleAimCtrl", controllerKillAim));
 		PlayerPrefs.SetInt("controllerKillAim", controllerKillAim);
 		SfxHandler.playClipAudio = audMouseDown;
@@ -414,7 +414,7 @@ public class GameManage : MonoBehaviour
 			forceIntAct = 0;
 		}
 		Scene01MotionController.forceact = forceIntAct;
-		Debug.Log((object)(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Act #", forceIntAct), " loaded")));
+		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Act #", forceIntAct), " loaded"));
 		StartCoroutine(updateAct("titleAct", forceIntAct));
 		forcePubAct = forceIntAct;
 		SfxHandler.playClipAudio = audSkip;
@@ -434,7 +434,7 @@ public class GameManage : MonoBehaviour
 		GameObject trackLoading = null;
 		SfxHandler.playClipAudio = audMouseUp;
 		SfxHandler.playClip = 1;
-		unitySucks();
+		resetGameState();
 		switch (sceneNumber)
 		{
 		case 0:
@@ -478,7 +478,7 @@ public class GameManage : MonoBehaviour
 			}
 			trackLoading = GameObject.Find("GameLoading");
 			trackLoading.transform.renderer.enabled = true;
-			unitySucks();
+			resetGameState();
 			Application.LoadLevel(sceneNo);
 			break;
 		}
@@ -491,7 +491,7 @@ public class GameManage : MonoBehaviour
 			}
 			trackLoading = GameObject.Find("GameLoading");
 			trackLoading.transform.renderer.enabled = true;
-			unitySucks();
+			resetGameState();
 			Application.LoadLevel(sceneNo);
 			break;
 		}
@@ -504,7 +504,7 @@ public class GameManage : MonoBehaviour
 			}
 			trackLoading = GameObject.Find("GameLoading");
 			trackLoading.transform.renderer.enabled = true;
-			unitySucks();
+			resetGameState();
 			Application.LoadLevel(sceneNo);
 			break;
 		}
@@ -522,20 +522,19 @@ public class GameManage : MonoBehaviour
 			damageexists = 0;
 			SfxHandler.playClipAudio = audDamageOff;
 			SfxHandler.playClip = 1;
-			Debug.Log((object)"Damage is now off");
+			Debug.Log("Damage is now off");
 		}
 		else
 		{
 			damageexists = 1;
 			SfxHandler.playClipAudio = audDamageOn;
 			SfxHandler.playClip = 1;
-			Debug.Log((object)"Damage is now on");
+			Debug.Log("Damage is now on");
 		}
 	}
 
 	public virtual void updateRadar()
 	{
-		int maxxstep = 0;
 		enemyCount = enemyRadar.length;
 	}
 
@@ -545,27 +544,27 @@ public class GameManage : MonoBehaviour
 		float wdts = 0;
 		if (deeplog == 1)
 		{
-			Debug.Log((object)(RuntimeServices.op_Addition(RuntimeServices.op_Addition("***Start Player WD Assist update (", wdPowerupCount), ")")));
+			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("***Start Player WD Assist update (", wdPowerupCount), ")"));
 		}
 		if (wdPowerupList.length == 0 && deeplog == 1)
 		{
-			Debug.Log((object)"No WD Assists");
+			Debug.Log("No WD Assists");
 		}
 		// The loop both refreshes every active powerup flag and ages it. Each pass subtracts the
 		// time collected since the last pass, about 0.125 s. For example, a 5 s powerup expires
 		// after about 40 passes.
 		for (ixstep = 0; ixstep < wdPowerupList.length; ixstep++)
 		{
-			wdts = (float)RuntimeServices.UnboxSingle(wdPowerupDuration[ixstep]);
+			wdts = RuntimeServices.UnboxSingle(wdPowerupDuration[ixstep]);
 			if (deeplog == 1)
 			{
-				Debug.Log((object)(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("WD Powerup assist:", wdPowerupList[ixstep]), " @ "), wdts)));
+				Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("WD Powerup assist:", wdPowerupList[ixstep]), " @ "), wdts));
 			}
 			// wdPowerupCount holds the time gathered since the last call, because Update resets it
 			// to zero right after this method returns. Calling this method from anywhere else
 			// would subtract time that was already counted.
 			wdts = wdts - wdPowerupCount;
-			wdPowerupDuration[ixstep] = (object)wdts;
+			wdPowerupDuration[ixstep] = wdts;
 			switch (wdPowerupList[ixstep] as string)
 			{
 				case "reload":
@@ -602,9 +601,9 @@ public class GameManage : MonoBehaviour
 					break;
 				}
 			}
-			if ((double)wdts <= 0)
+			if (wdts <= 0)
 			{
-				Debug.Log((object)(RuntimeServices.op_Addition("WD Powerup assist has expired, disable:", wdPowerupList[ixstep])));
+				Debug.Log(RuntimeServices.op_Addition("WD Powerup assist has expired, disable:", wdPowerupList[ixstep]));
 				switch (wdPowerupList[ixstep] as string)
 				{
 					case "reload":
@@ -642,14 +641,14 @@ public class GameManage : MonoBehaviour
 		}
 		if (deeplog == 1)
 		{
-			Debug.Log((object)"***End Player WD Assist update");
+			Debug.Log("***End Player WD Assist update");
 		}
 	}
 
 	public virtual void updatePanel(string callObj, int setValue)
 	{
 		// setValue indexes the digit textures, so it must be between 0 and 9.
-		Texture textureset = (Texture)RuntimeServices.Coerce(texturearr[setValue], typeof(Texture));
+		Texture textureset = (Texture)texturearr[setValue];
 		trackPan = GameObject.Find(callObj);
 		trackPan.transform.renderer.material.mainTexture = textureset;
 	}
@@ -660,19 +659,19 @@ public class GameManage : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator updateAct(string callObj, int setValue)
 	{
-		yield return new WaitForSeconds((float)0.1);
-		Texture textureset = (Texture)RuntimeServices.Coerce(acttexturearr[setValue], typeof(Texture));
+		yield return new WaitForSeconds(0.1f);
+		Texture textureset = (Texture)acttexturearr[setValue];
 		trackPan = GameObject.Find(callObj);
 		trackPan.transform.renderer.material.mainTexture = textureset;
 	}
 
 	public virtual IEnumerator updateCtrl(string callObj, int setValue)
 	{
-		yield return new WaitForSeconds((float)0.1);
-		Texture textureset = (Texture)RuntimeServices.Coerce(ctrltexturearr[setValue], typeof(Texture));
+		yield return new WaitForSeconds(0.1f);
+		Texture textureset = (Texture)ctrltexturearr[setValue];
 		trackPan = GameObject.Find(callObj);
 		trackPan.transform.renderer.material.mainTexture = textureset;
-		textureset = (Texture)RuntimeServices.Coerce(ctrlInstTexturearr[setValue], typeof(Texture));
+		textureset = (Texture)ctrlInstTexturearr[setValue];
 		trackPan = GameObject.Find("MovementIndicator");
 		if (trackPan != null)
 		{
@@ -682,31 +681,30 @@ public class GameManage : MonoBehaviour
 
 	public virtual IEnumerator updateMoveMode(string callObj, int setValue)
 	{
-		yield return new WaitForSeconds((float)0.1);
-		Texture textureset = (Texture)RuntimeServices.Coerce(ctrlMoveTexturearr[setValue], typeof(Texture));
+		yield return new WaitForSeconds(0.1f);
+		Texture textureset = (Texture)ctrlMoveTexturearr[setValue];
 		trackPan = GameObject.Find(callObj);
 		trackPan.transform.renderer.material.mainTexture = textureset;
 	}
 
 	public virtual IEnumerator updateDiffPanel(string callObj, int setValue)
 	{
-		yield return new WaitForSeconds((float)0.1);
-		Texture textureset = (Texture)RuntimeServices.Coerce(diffTexturearr[setValue], typeof(Texture));
+		yield return new WaitForSeconds(0.1f);
+		Texture textureset = (Texture)diffTexturearr[setValue];
 		trackPan = GameObject.Find(callObj);
 		trackPan.transform.renderer.material.mainTexture = textureset;
 	}
 
 	public virtual IEnumerator updateAimMode(string callObj, int setValue)
 	{
-		yield return new WaitForSeconds((float)0.1);
-		Texture textureset = (Texture)RuntimeServices.Coerce(ctrlAimTexturearr[setValue], typeof(Texture));
+		yield return new WaitForSeconds(0.1f);
+		Texture textureset = (Texture)ctrlAimTexturearr[setValue];
 		trackPan = GameObject.Find(callObj);
 		trackPan.transform.renderer.material.mainTexture = textureset;
 	}
 
 	public virtual void updateScore(int scoreValue)
 	{
-		string panelName = "pointsPanel";
 		int ydig = 0;
 		string scoreStr = null;
 		scoreStr = scoreValue.ToString();
@@ -715,10 +713,10 @@ public class GameManage : MonoBehaviour
 		// only their low five digits, and a negative value would break int.Parse on '-'.
 		scoreStr = RuntimeServices.op_Addition("0000", scoreStr);
 		scoreStr = scoreStr.Substring(scoreStr.Length - 5, 5);
-		Debug.Log((object)(RuntimeServices.op_Addition("Score Panel Goes to:", scoreStr)));
+		Debug.Log(RuntimeServices.op_Addition("Score Panel Goes to:", scoreStr));
 		for (ydig = 0; ydig <= 4; ydig++)
 		{
-			Texture textureset = (Texture)RuntimeServices.Coerce(texturearr[int.Parse(scoreStr.Substring(ydig, 1))], typeof(Texture));
+			Texture textureset = (Texture)texturearr[int.Parse(scoreStr.Substring(ydig, 1))];
 			switch (ydig)
 			{
 				case 0:
@@ -766,18 +764,18 @@ public class GameManage : MonoBehaviour
 		scoreStr = scoreStr.Substring(scoreStr.Length - 3, 3);
 		if (deeplog == 1)
 		{
-			Debug.Log((object)(RuntimeServices.op_Addition("Health Panel Goes to:", scoreStr)));
+			Debug.Log(RuntimeServices.op_Addition("Health Panel Goes to:", scoreStr));
 		}
 		for (ydig = 0; ydig <= 2; ydig++)
 		{
-			updatePanel(RuntimeServices.op_Addition(panelName, (object)(ydig + 1)), int.Parse(scoreStr.Substring(ydig, 1)));
+			updatePanel(RuntimeServices.op_Addition(panelName, ydig + 1), int.Parse(scoreStr.Substring(ydig, 1)));
 		}
 		// The health bar fill comes from the alpha cutoff, with 150 HP treated as empty-to-full.
 		// For example, 100 HP gives (50/150)*0.95 - 0.1 ≈ 0.217, and 0 HP gives 0.85.
-		float ciholdf = (((float)150 - scoreValue) / 150) * (float).95;
-		float ctoHold = ciholdf - (float).15 + (float).05;
+		float ciholdf = ((150f - scoreValue) / 150) * 0.95f;
+		float ctoHold = ciholdf - 0.15f + 0.05f;
 		trackHlth.transform.renderer.material.SetFloat("_Cutoff", ctoHold);
-		Debug.Log((object)(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NEW PB: (", scoreValue), ") Health coef:"), ctoHold)));
+		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NEW PB: (", scoreValue), ") Health coef:"), ctoHold));
 	}
 
 	public virtual void updateMouse(int scoreValue)
@@ -790,11 +788,11 @@ public class GameManage : MonoBehaviour
 		scoreStr = scoreStr.Substring(scoreStr.Length - 3, 3);
 		if (deeplog == 1)
 		{
-			Debug.Log((object)(RuntimeServices.op_Addition("Mouse Panel Goes to:", scoreStr)));
+			Debug.Log(RuntimeServices.op_Addition("Mouse Panel Goes to:", scoreStr));
 		}
 		for (ydig = 0; ydig <= 2; ydig++)
 		{
-			updatePanel(RuntimeServices.op_Addition(panelName, (object)(ydig + 1)), int.Parse(scoreStr.Substring(ydig, 1)));
+			updatePanel(RuntimeServices.op_Addition(panelName, ydig + 1), int.Parse(scoreStr.Substring(ydig, 1)));
 		}
 	}
 
@@ -809,17 +807,16 @@ public class GameManage : MonoBehaviour
 		scoreStr = scoreStr.Substring(scoreStr.Length - 2, 2);
 		if (deeplog == 1)
 		{
-			Debug.Log((object)(RuntimeServices.op_Addition("sumCountDown Panel Goes to:", scoreStr)));
+			Debug.Log(RuntimeServices.op_Addition("sumCountDown Panel Goes to:", scoreStr));
 		}
 		for (ydig = 0; ydig <= 1; ydig++)
 		{
-			updatePanel(RuntimeServices.op_Addition(panelName, (object)(ydig + 1)), int.Parse(scoreStr.Substring(ydig, 1)));
+			updatePanel(RuntimeServices.op_Addition(panelName, ydig + 1), int.Parse(scoreStr.Substring(ydig, 1)));
 		}
 	}
 
 	public virtual void updateSummary(int scoreValue, string panelName)
 	{
-		string panelText = panelName;
 		int ydig = 0;
 		string scoreStr = null;
 		scoreStr = scoreValue.ToString();
@@ -827,11 +824,11 @@ public class GameManage : MonoBehaviour
 		scoreStr = scoreStr.Substring(scoreStr.Length - 5, 5);
 		if (deeplog == 1)
 		{
-			Debug.Log((object)(RuntimeServices.op_Addition(RuntimeServices.op_Addition(panelName, " Panel Goes to:"), scoreStr)));
+			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(panelName, " Panel Goes to:"), scoreStr));
 		}
 		for (ydig = 0; ydig <= 4; ydig++)
 		{
-			updatePanel(RuntimeServices.op_Addition(panelText, (object)(ydig + 1)), int.Parse(scoreStr.Substring(ydig, 1)));
+			updatePanel(RuntimeServices.op_Addition(panelName, ydig + 1), int.Parse(scoreStr.Substring(ydig, 1)));
 		}
 	}
 
@@ -900,7 +897,7 @@ public class GameManage : MonoBehaviour
 		else
 		{
 			controlScheme = 1;
-			Debug.Log((object)"No CS Key");
+			Debug.Log("No CS Key");
 			PlayerPrefs.SetInt("controlScheme", 1);
 		}
 		if (PlayerPrefs.HasKey("controllerKillMode"))
@@ -910,7 +907,7 @@ public class GameManage : MonoBehaviour
 		else
 		{
 			controllerKill = 1;
-			Debug.Log((object)"No CK Key");
+			Debug.Log("No CK Key");
 			PlayerPrefs.SetInt("controllerKillMode", 1);
 		}
 		if (PlayerPrefs.HasKey("controllerKillAim"))
@@ -920,7 +917,7 @@ public class GameManage : MonoBehaviour
 		else
 		{
 			controllerKillAim = 1;
-			Debug.Log((object)"No CKA Key");
+			Debug.Log("No CKA Key");
 			PlayerPrefs.SetInt("controllerKillAim", 1);
 		}
 		if (PlayerPrefs.HasKey("difficultySetting"))
@@ -930,48 +927,48 @@ public class GameManage : MonoBehaviour
 		else
 		{
 			curDiff = 1;
-			Debug.Log((object)"No DST Key");
+			Debug.Log("No DST Key");
 			PlayerPrefs.SetInt("difficultySetting", 1);
 		}
 		if (RuntimeServices.EqualityOperator(controlScheme, null))
 		{
 			controlScheme = 1;
-			Debug.Log((object)"NULL CS Key!!");
+			Debug.Log("NULL CS Key!!");
 		}
 		if (RuntimeServices.EqualityOperator(controllerKill, null))
 		{
 			controllerKill = 1;
-			Debug.Log((object)"NULL CK Key!!");
+			Debug.Log("NULL CK Key!!");
 		}
 		if (RuntimeServices.EqualityOperator(controllerKillAim, null))
 		{
 			controllerKillAim = 1;
-			Debug.Log((object)"NULL CKA Key!!");
+			Debug.Log("NULL CKA Key!!");
 		}
 		// Stored prefs may be outside the valid ranges, so each one is forced back into its valid
 		// range before it is used as an array index.
 		if (controlScheme < 0 || controlScheme > 2)
 		{
-			Debug.Log((object)"****ERROR! CS out of bounds!");
+			Debug.Log("****ERROR! CS out of bounds!");
 			controlScheme = 1;
 		}
 		if (controllerKill < 0 || controllerKill > 1)
 		{
-			Debug.Log((object)"****ERROR! CK out of bounds!");
+			Debug.Log("****ERROR! CK out of bounds!");
 			controllerKill = 1;
 		}
 		if (controllerKillAim < 0 || controllerKillAim > 1)
 		{
-			Debug.Log((object)"****ERROR! CKA out of bounds!");
+			Debug.Log("****ERROR! CKA out of bounds!");
 			controllerKillAim = 1;
 		}
 		if (curDiff < 0 || curDiff > 3)
 		{
 			curDiff = 1;
 		}
-		Debug.Log((object)(RuntimeServices.op_Addition("CS:", controlScheme)));
-		Debug.Log((object)(RuntimeServices.op_Addition("CK:", controllerKill)));
-		Debug.Log((object)(RuntimeServices.op_Addition("DS:", curDiff)));
+		Debug.Log(RuntimeServices.op_Addition("CS:", controlScheme));
+		Debug.Log(RuntimeServices.op_Addition("CK:", controllerKill));
+		Debug.Log(RuntimeServices.op_Addition("DS:", curDiff));
 		if (PlayerPrefs.HasKey("controlSensitivity"))
 		{
 			// A stored value is used only if the key exists. Otherwise the 0.6 default applies
@@ -980,19 +977,19 @@ public class GameManage : MonoBehaviour
 		}
 		else
 		{
-			PlayerPrefs.GetFloat("controlSensitivity", (float)0.6);
-			msensitivity = (float)0.6;
-			Debug.Log((object)"No MSEN Key");
+			PlayerPrefs.GetFloat("controlSensitivity", 0.6f);
+			msensitivity = 0.6f;
+			Debug.Log("No MSEN Key");
 		}
 		if (RuntimeServices.EqualityOperator(msensitivity, null))
 		{
-			Debug.Log((object)"****ERROR!! MSEN Key is NULL");
-			msensitivity = (float)0.6;
+			Debug.Log("****ERROR!! MSEN Key is NULL");
+			msensitivity = 0.6f;
 		}
-		if ((double)msensitivity < 0 || (double)msensitivity > 3)
+		if (msensitivity < 0 || msensitivity > 3)
 		{
-			Debug.Log((object)"****ERROR!! MSEN Key is out of bounds!");
-			msensitivity = (float)0.6;
+			Debug.Log("****ERROR!! MSEN Key is out of bounds!");
+			msensitivity = 0.6f;
 		}
 		StartCoroutine(updateCtrl("titleActCtrl", controlScheme));
 		StartCoroutine(updateMoveMode("titleMoveCtrl", controllerKill));
@@ -1004,7 +1001,7 @@ public class GameManage : MonoBehaviour
 		{
 			if (controllerKill == 1)
 			{
-				Debug.Log((object)"WARNING!!! Controllers DISABLED!!!");
+				Debug.Log("WARNING!!! Controllers DISABLED!!!");
 			}
 			trackLoading = GameObject.Find("SelectFooterScene1");
 			trackLoading.transform.renderer.material.mainTexture = scenetx0;
@@ -1039,18 +1036,18 @@ public class GameManage : MonoBehaviour
 		// Fire1-free start in Update, except in scene 0.
 		if (autoStartScene == 1)
 		{
-			Debug.Log((object)"Started scene will autostart, prevent other restarts");
+			Debug.Log("Started scene will autostart, prevent other restarts");
 			PlayerPrefs.SetInt("autoStartScene", 0);
 			PlayerPrefs.Save();
 			if (sceneNumber == 0)
 			{
-				Debug.Log((object)"This is the first scene: it never autostarts!");
+				Debug.Log("This is the first scene: it never autostarts!");
 				autoStartScene = 0;
 			}
 		}
 		else
 		{
-			Debug.Log((object)"Started scene will NOT autostart");
+			Debug.Log("Started scene will NOT autostart");
 		}
 		PlayerPrefs.Save();
 		trackLoading = GameObject.Find("GameLoading");
@@ -1069,7 +1066,7 @@ public class GameManage : MonoBehaviour
 	/// Application.LoadLevel, so every scene change must call it first, or kills, counters and
 	/// powerups carry over into the next level.
 	/// </summary>
-	public virtual void unitySucks()
+	public virtual void resetGameState()
 	{
 		MusicHandler.playClipLooped = 0;
 		MusicHandler.playClip = 0;
@@ -1121,11 +1118,11 @@ public class GameManage : MonoBehaviour
 		}
 		if (autoStartScene == 1)
 		{
-			Debug.Log((object)"Next scene will autostart, prevent other restarts");
+			Debug.Log("Next scene will autostart, prevent other restarts");
 		}
 		else
 		{
-			Debug.Log((object)"Next scene will NOT autostart");
+			Debug.Log("Next scene will NOT autostart");
 		}
 		PlayerPrefs.Save();
 	}
@@ -1135,8 +1132,8 @@ public class GameManage : MonoBehaviour
 		// The entry is taken by index without a bounds check, so pClipIdx must be below
 		// messagecontainer.length. The Update caller only passes messageat while messages >
 		// messageat, so messages must not exceed the real container length.
-		UnityScript.Lang.Array messagew = (UnityScript.Lang.Array)RuntimeServices.Coerce(messagecontainer[pClipIdx], typeof(UnityScript.Lang.Array));
-		Debug.Log((object)(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Play audio message for Z", messagew[0]), " named "), messagew[1])));
+		UnityScript.Lang.Array messagew = (UnityScript.Lang.Array)messagecontainer[pClipIdx];
+		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Play audio message for Z", messagew[0]), " named "), messagew[1]));
 		switch (sceneNumber)
 		{
 			case 0:
@@ -1297,8 +1294,8 @@ public class GameManage : MonoBehaviour
 
 	public virtual void handleMusic(int pClipIdx)
 	{
-		UnityScript.Lang.Array musicw = (UnityScript.Lang.Array)RuntimeServices.Coerce(musiccontainer[pClipIdx], typeof(UnityScript.Lang.Array));
-		Debug.Log((object)(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Play music for Z", musicw[0]), " named "), musicw[1])));
+		UnityScript.Lang.Array musicw = (UnityScript.Lang.Array)musiccontainer[pClipIdx];
+		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Play music for Z", musicw[0]), " named "), musicw[1]));
 		switch (musicw[1] as string)
 		{
 			case "main":
@@ -1392,17 +1389,17 @@ public class GameManage : MonoBehaviour
 		if (RuntimeServices.EqualityOperator(controlScheme, null))
 		{
 			controlScheme = 0;
-			Debug.Log((object)"***ERROR RUN!! CS is NULL!!!");
+			Debug.Log("***ERROR RUN!! CS is NULL!!!");
 		}
 		if (RuntimeServices.EqualityOperator(controllerKill, null))
 		{
 			controllerKill = 1;
-			Debug.Log((object)"***ERROR RUN!! CK is NULL!!!");
+			Debug.Log("***ERROR RUN!! CK is NULL!!!");
 		}
 		if (RuntimeServices.EqualityOperator(controllerKillAim, null))
 		{
 			controllerKillAim = 1;
-			Debug.Log((object)"***ERROR RUN!! CKA is NULL!!!");
+			Debug.Log("***ERROR RUN!! CKA is NULL!!!");
 		}
 		if (RuntimeServices.EqualityOperator(curDiff, null))
 		{
@@ -1410,28 +1407,28 @@ public class GameManage : MonoBehaviour
 		}
 		if (controlScheme < 0 || controlScheme > 2)
 		{
-			Debug.Log((object)"***ERROR RUN! CS is OOB");
+			Debug.Log("***ERROR RUN! CS is OOB");
 			controlScheme = 0;
 		}
 		if (controllerKill < 0 || controllerKill > 1)
 		{
-			Debug.Log((object)"***ERROR RUN! CK is OOB");
+			Debug.Log("***ERROR RUN! CK is OOB");
 			controllerKill = 1;
 		}
 		if (controllerKillAim < 0 || controllerKillAim > 1)
 		{
-			Debug.Log((object)"***ERROR RUN! CKA is OOB");
+			Debug.Log("***ERROR RUN! CKA is OOB");
 			controllerKillAim = 1;
 		}
 		if (RuntimeServices.EqualityOperator(msensitivity, null))
 		{
-			Debug.Log((object)"****ERROR RUN! MSEN is NULL?!");
-			msensitivity = (float)0.6;
+			Debug.Log("****ERROR RUN! MSEN is NULL?!");
+			msensitivity = 0.6f;
 		}
-		if ((double)msensitivity < 0 || (double)msensitivity > 3)
+		if (msensitivity < 0 || msensitivity > 3)
 		{
-			Debug.Log((object)"****ERROR RUN! MSEN is OOB");
-			msensitivity = (float)0.6;
+			Debug.Log("****ERROR RUN! MSEN is OOB");
+			msensitivity = 0.6f;
 		}
 		if (Input.GetKeyDown(KeyCode.PageUp))
 		{
@@ -1449,8 +1446,8 @@ public class GameManage : MonoBehaviour
 			PlayerPrefs.SetFloat("controlSensitivity", msensitivity);
 			// Sensitivity runs from 0.2 to 2.0 and is shown as a percentage of 2. For example, 0.6
 			// shows as 30 and 2.0 shows as 100.
-			int chgxslicePan = (int)Mathf.Round(100 * (intMouseSensitivity / 2));
-			updateMouse(chgxslicePan);
+			int sensitivityShown = (int)Mathf.Round(100 * (intMouseSensitivity / 2));
+			updateMouse(sensitivityShown);
 		}
 		if (gameover == 1)
 		{
@@ -1468,7 +1465,7 @@ public class GameManage : MonoBehaviour
 				updateSummary(plhitsvs, "sumHitsVs");
 				if (objectivecomplete == 0)
 				{
-					Debug.Log((object)"NOT COMPLETED: Reset auto start scene to zero to prevent unwanted jumpstart");
+					Debug.Log("NOT COMPLETED: Reset auto start scene to zero to prevent unwanted jumpstart");
 					PlayerPrefs.SetInt("autoStartScene", 0);
 					PlayerPrefs.Save();
 					trackPan = GameObject.Find("GameEndFooter");
@@ -1476,7 +1473,7 @@ public class GameManage : MonoBehaviour
 				}
 				else
 				{
-					Debug.Log((object)"COMPLETED: Leave auto start scene");
+					Debug.Log("COMPLETED: Leave auto start scene");
 					if (sceneNumber == 2)
 					{
 						PlayerPrefs.SetInt("autoStartScene", 0);
@@ -1488,7 +1485,7 @@ public class GameManage : MonoBehaviour
 						snPass = 99;
 					}
 				}
-				Debug.Log((object)(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Ships destroyed:  ", plkills), "; Hits on enemies:"), plhits), "/"), plshots), "; Hits against:"), plhitsvs), " ")));
+				Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Ships destroyed:  ", plkills), "; Hits on enemies:"), plhits), "/"), plshots), "; Hits against:"), plhitsvs), " "));
 				gameoverpan = 1;
 			}
 			if (Input.GetKey(KeyCode.Escape))
@@ -1507,7 +1504,7 @@ public class GameManage : MonoBehaviour
 				holdingEscape = 0;
 			}
 			int nextSceneCall = 0;
-			int scToHold = 0;
+			int nextScene = 0;
 			GameObject trackLoading = null;
 			switch (snPass)
 			{
@@ -1517,22 +1514,21 @@ public class GameManage : MonoBehaviour
 				{
 					// Levels wrap 0 to 1, 1 to 2, and 2 back to 0. A failed level (nextSceneCall
 					// 2) reloads the same scene instead.
-					scToHold = sceneNumber + 1;
-					if (scToHold > 2)
+					nextScene = sceneNumber + 1;
+					if (nextScene > 2)
 					{
-						scToHold = 0;
+						nextScene = 0;
 					}
 					if (objectivecomplete == 1)
 					{
 						sceneJumpCount += Time.deltaTime;
 						// The countdown is redrawn only when a whole second passes. With sceneJump
 						// at 20 it shows 19, 18 and so on, and it jumps when the count reaches 20.
-						int lastSccounT = Mathf.FloorToInt(sceneJumpCount);
-						if (lastSceneCount < lastSccounT)
+						int wholeSeconds = Mathf.FloorToInt(sceneJumpCount);
+						if (lastSceneCount < wholeSeconds)
 						{
 							lastSceneCount = Mathf.FloorToInt(sceneJumpCount);
-							int sjHold = sceneJump - lastSceneCount;
-							updateEndTimer(sjHold);
+							updateEndTimer(sceneJump - lastSceneCount);
 						}
 						if (lastSceneCount >= sceneJump)
 						{
@@ -1554,13 +1550,13 @@ public class GameManage : MonoBehaviour
 					{
 						if (nextSceneCall == 2)
 						{
-							scToHold = sceneNumber;
+							nextScene = sceneNumber;
 						}
-						Debug.Log((object)(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("GameManage: s", sceneNumber), " Jump to scene "), scToHold)));
+						Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("GameManage: s", sceneNumber), " Jump to scene "), nextScene));
 						trackLoading = GameObject.Find("GameLoading");
 						trackLoading.transform.renderer.enabled = true;
-						unitySucks();
-						Application.LoadLevel(scToHold);
+						resetGameState();
+						Application.LoadLevel(nextScene);
 					}
 					break;
 				}
@@ -1575,8 +1571,8 @@ public class GameManage : MonoBehaviour
 					{
 						trackLoading = GameObject.Find("GameLoading");
 						trackLoading.transform.renderer.enabled = true;
-						Debug.Log((object)"GameManage: s1 Restart scene");
-						unitySucks();
+						Debug.Log("GameManage: s1 Restart scene");
+						resetGameState();
 						Application.LoadLevel(0);
 					}
 					break;
@@ -1594,8 +1590,8 @@ public class GameManage : MonoBehaviour
 				MusicHandler.playClip = 0;
 				PlayerPrefs.SetInt("autoStartScene", 0);
 				PlayerPrefs.Save();
-				unitySucks();
-				Debug.Log((object)"Restart Level, which means also prevent autostart");
+				resetGameState();
+				Debug.Log("Restart Level, which means also prevent autostart");
 				autoStartScene = 0;
 				Application.LoadLevel(0);
 			}
@@ -1705,7 +1701,7 @@ public class GameManage : MonoBehaviour
 					if (autoStartScene == 1)
 					{
 						autoStartScene = 0;
-						Debug.Log((object)"Scene autostarted");
+						Debug.Log("Scene autostarted");
 					}
 					energyCharge();
 				}
@@ -1735,7 +1731,7 @@ public class GameManage : MonoBehaviour
 						{
 							shotLevel = 12;
 						}
-						Debug.Log((object)(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Level up at ", shipPoints), "pts, shot level: "), shotLevel)));
+						Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Level up at ", shipPoints), "pts, shot level: "), shotLevel));
 						Sfx2Handler.playClipAudio = shipLevelUp;
 						Sfx2Handler.playClip = 1;
 					}
@@ -1748,9 +1744,8 @@ public class GameManage : MonoBehaviour
 					// The level bar fills in twelfths through the alpha cutoff. For example, shot
 					// level 3 gives a scale of 0.25 and a cutoff of 0.75, and level 12 gives a
 					// cutoff of 0.
-					trackLevelBarActScale = (float)1 * shotLevel / 12;
-					float ctoHoldLevl = 1f;
-					ctoHoldLevl = ctoHoldLevl - trackLevelBarActScale;
+					trackLevelBarActScale = 1f * shotLevel / 12;
+					float ctoHoldLevl = 1f - trackLevelBarActScale;
 					trackLevelBar.transform.renderer.material.SetFloat("_Cutoff", ctoHoldLevl);
 				}
 				if (messages > 0 && messages > messageat)
@@ -1759,11 +1754,11 @@ public class GameManage : MonoBehaviour
 					// played flag. Only the entry at messageat is checked, so entries must be
 					// stored in ascending Z order, or a later entry blocks every one after it
 					// until its own threshold is passed.
-					UnityScript.Lang.Array msgp = (UnityScript.Lang.Array)RuntimeServices.Coerce(messagecontainer[messageat], typeof(UnityScript.Lang.Array));
-					float convZloc = (float)RuntimeServices.UnboxSingle(msgp[0]);
-					if ((double)Scene01MotionController.plcurrentz > (double)convZloc)
+					UnityScript.Lang.Array msgp = (UnityScript.Lang.Array)messagecontainer[messageat];
+					float convZloc = RuntimeServices.UnboxSingle(msgp[0]);
+					if (Scene01MotionController.plcurrentz > convZloc)
 					{
-						Debug.Log((object)(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Message Threshold Reached ", Scene01MotionController.plcurrentz), "; Play clip:"), msgp[1])));
+						Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Message Threshold Reached ", Scene01MotionController.plcurrentz), "; Play clip:"), msgp[1]));
 						handleMessage(messageat);
 					}
 				}
@@ -1771,11 +1766,11 @@ public class GameManage : MonoBehaviour
 				{
 					// Music entries use the same layout and the same ascending-Z rule as messages,
 					// tracked separately through musicat.
-					UnityScript.Lang.Array msgp = (UnityScript.Lang.Array)RuntimeServices.Coerce(musiccontainer[musicat], typeof(UnityScript.Lang.Array));
-					float convZloc = (float)RuntimeServices.UnboxSingle(msgp[0]);
-					if ((double)Scene01MotionController.plcurrentz > (double)convZloc)
+					UnityScript.Lang.Array msgp = (UnityScript.Lang.Array)musiccontainer[musicat];
+					float convZloc = RuntimeServices.UnboxSingle(msgp[0]);
+					if (Scene01MotionController.plcurrentz > convZloc)
 					{
-						Debug.Log((object)(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Music Threshold Reached ", Scene01MotionController.plcurrentz), "; Play clip:"), msgp[1])));
+						Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Music Threshold Reached ", Scene01MotionController.plcurrentz), "; Play clip:"), msgp[1]));
 						handleMusic(musicat);
 					}
 				}
@@ -1784,12 +1779,11 @@ public class GameManage : MonoBehaviour
 				// scenes below 2, because those advance on a timer.
 				if (objectivecomplete == 1)
 				{
-					Debug.Log((object)"End the level, modify game over screen and display");
+					Debug.Log("End the level, modify game over screen and display");
 					trackPan = GameObject.Find("GameEndTitle");
 					GameObject trackLoading;
 					if (sceneNumber < 2)
 					{
-						trackLoading = null;
 						trackLoading = GameObject.Find("sumCountDown1");
 						trackLoading.transform.renderer.enabled = true;
 						trackLoading = GameObject.Find("sumCountDown2");
@@ -1834,7 +1828,7 @@ public class GameManage : MonoBehaviour
 					gameover = 1;
 				}
 				wdPowerupCount += Time.deltaTime;
-				if ((double)wdPowerupCount >= (double)wdPowerupUpdate)
+				if (wdPowerupCount >= wdPowerupUpdate)
 				{
 					updatePowerups();
 					wdPowerupCount = 0;
@@ -1847,10 +1841,10 @@ public class GameManage : MonoBehaviour
 				{
 					// The game is ended only after Escape is held past holdEscapeDelay (2 s).
 					// Letting go resets the timer.
-					if ((double)holdingEscape > (double)holdEscapeDelay)
+					if (holdingEscape > holdEscapeDelay)
 					{
-						Debug.Log((object)(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Held Escape for:", holdingEscape), "s")));
-						Debug.Log((object)"Cut the game short, modify game over screen and display");
+						Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Held Escape for:", holdingEscape), "s"));
+						Debug.Log("Cut the game short, modify game over screen and display");
 						trackPan = GameObject.Find("GameEndTitle");
 						trackPan.transform.renderer.material.mainTexture = titleGameEnded;
 						trackPan = GameObject.Find("GameEndFooter");

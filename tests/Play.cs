@@ -16,7 +16,7 @@ public static class Play
 		File.Delete(PlayerPrefs.path);
 		Engine.sceneBuilder = SceneBuilder.Build;
 		Engine.LoadLevel(level);
-		((GameManage)GameObject.Find("OVRCameraController").GetComponent(typeof(GameManage))).unitySucks();
+		((GameManage)GameObject.Find("OVRCameraController").GetComponent(typeof(GameManage))).resetGameState();
 		ColliderHandle.shipHP = 100;
 		GameManage.shotLevel = 1;
 		GameManage.damageexists = 1;
@@ -30,7 +30,7 @@ public static class Play
 		Scene(level);
 		GameManage.damageexists = 0;
 		Frames(30);
-		// After the reset (unitySucks) the first Tab selects act 0.
+		// After the reset (resetGameState) the first Tab selects act 0.
 		for (int i = 0; i <= act; i++) { Frames(1, "Tab"); Frames(5); }
 		Frames(2);
 		Frames(1, "Fire1");

@@ -29,14 +29,6 @@ namespace Boo.Lang.Runtime
 			return a.Equals(b);
 		}
 
-		/// <summary>Converts a value to the type asked for: numbers between number types, others by cast.</summary>
-		public static object Coerce(object value, Type toType)
-		{
-			if (value == null || toType.IsInstanceOfType(value)) return value;
-			if (IsNumber(value) && toType.IsPrimitive) return Convert.ChangeType(value, toType);
-			throw new InvalidCastException("Cannot coerce " + value.GetType().Name + " to " + toType.Name);
-		}
-
 		public static float UnboxSingle(object value) { return Convert.ToSingle(value); }
 	}
 }
