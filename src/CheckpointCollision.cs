@@ -96,9 +96,7 @@ public class CheckpointCollision : MonoBehaviour
 
 			if (miniboss == 1)
 			{
-				var	switcher1	= GameManage.minibosskilled;
-
-				if (switcher1 == 1)
+				if (GameManage.minibosskilled == 1)
 				{
 					if (killit	== 0)
 					{
@@ -143,7 +141,7 @@ public class CheckpointCollision : MonoBehaviour
 
 				
 				
-				if (switcher1 == -1)
+				if (GameManage.minibosskilled == -1)
 				{
 
 						// The first -1 arms the checkpoint by clearing the flag and waiting for
@@ -216,7 +214,7 @@ public class CheckpointCollision : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider collision)
 	{
-		int flag	= 0;
+		int passed	= 0;
 
 		// Only the object named Space_Shooter triggers checkpoints.
 		if (collision.gameObject.name == "Space_Shooter")
@@ -227,7 +225,7 @@ public class CheckpointCollision : MonoBehaviour
  				if (GameManage.shipPoints >= 200)
 				{
 					Debug.Log("Enough waypoints reached (Points "+GameManage.shipPoints+"), Enemies not fully prepared!");
-					flag	= 1;
+					passed	= 1;
 				}
 				else
 				{
@@ -235,7 +233,7 @@ public class CheckpointCollision : MonoBehaviour
 					ColliderManage.homingFactor	= 1;
 				}
 
-				if (flag == 1)
+				if (passed == 1)
 				{
 					CommunicationHandler.playClipAudio	= myClipPass;
 					CommunicationHandler.playClip		= 1;

@@ -15,10 +15,10 @@ public class ColliderLookCommand : MonoBehaviour {
 	public float commandDelay = 1.4f;
 	private float commandCounter =0;
 	private int commandComplete = 0;
-	private float origColor;
+	private float origAlpha;
 
 	public virtual void Start() {
-		origColor = renderer.material.color.a;
+		origAlpha = renderer.material.color.a;
 	}
 	
 	public virtual void Update () {
@@ -37,10 +37,9 @@ public class ColliderLookCommand : MonoBehaviour {
 				Debug.Log("Preparing to run "+commandName+" stare at "+name+" for "+commandCounter);
 				
 				// Full opacity marks the item as being stared at.
-				int newcolor = 1;
-				Color newcolor2 = renderer.material.color; 
-				newcolor2.a = newcolor;
-				renderer.material.color = newcolor2;
+				Color staredColor = renderer.material.color;
+				staredColor.a = 1;
+				renderer.material.color = staredColor;
 			
 			} else if (commandComplete == 0) {
 					// Known commands clear the counter again, so continued staring repeats the
@@ -51,10 +50,9 @@ public class ColliderLookCommand : MonoBehaviour {
 					switch (commandName) {
 		            case "act":
 		            		Debug.Log("Call act change ("+name+")");
-		            		float newcolor3 = origColor;
-							Color newcolor4 = renderer.material.color; 
-							newcolor4.a = newcolor3;
-							renderer.material.color = newcolor4;
+							Color actColor = renderer.material.color;
+							actColor.a = origAlpha;
+							renderer.material.color = actColor;
 							GameManage.lookCommandCall = "act";
 							commandCounter = 0;
 							commandComplete = 0;
@@ -70,10 +68,9 @@ public class ColliderLookCommand : MonoBehaviour {
 		            case "movement":
 		            case "diff":
 		            	Debug.Log("Call "+commandName+" ("+name+")");
-		            	float newcolor5 = origColor;
-						Color newcolor6 = renderer.material.color; 
-						newcolor6.a = newcolor5;
-						renderer.material.color = newcolor6;
+						Color commandColor = renderer.material.color;
+						commandColor.a = origAlpha;
+						renderer.material.color = commandColor;
 						GameManage.lookCommandCall = commandName;
 		            	commandCounter = 0;
 						commandComplete = 0;
@@ -92,10 +89,9 @@ public class ColliderLookCommand : MonoBehaviour {
 	/// </summary>
 	public virtual void OnTriggerExit(Collider other) {
 		if (other.name == reticuleScopeName) {
-			float newcolor13 = origColor;
-			Color newcolor14 = renderer.material.color; 
-			newcolor14.a = newcolor13;
-			renderer.material.color = newcolor14;
+			Color color = renderer.material.color;
+			color.a = origAlpha;
+			renderer.material.color = color;
 			commandCounter = 0;
 			commandComplete = 0;
 		}

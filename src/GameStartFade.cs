@@ -30,21 +30,12 @@ public class GameStartFade : MonoBehaviour {
 		if (GameManage.levelstate==0) shownow=1; 
 		else shownow=0;
 		if (fadecomplete==-1) {
-			float midup = Time.deltaTime;
-			float localup=0;
-			float tmp=0;
 			// The step is faderate*60 per second. At 0.025, a full fade from 0 to 1 takes about
 			// 0.67 s at any frame rate.
-			tmp=faderate*60;
-			localup=midup*tmp;
-			fadeat=fadeat+localup;
-			float temp = fadeat;
-			Color tempColor;
-			Color curTemp = renderer.material.color;
-			tempColor=curTemp;
-			tempColor.a=temp;
-			curTemp=tempColor;
-			renderer.material.color=curTemp;
+			fadeat=fadeat+Time.deltaTime*(faderate*60);
+			Color color = renderer.material.color;
+			color.a=fadeat;
+			renderer.material.color=color;
 			if (fadeat <= 0) {
 				fadeat=0;
 				fadecomplete=1;

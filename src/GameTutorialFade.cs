@@ -18,21 +18,16 @@ public class GameTutorialFade : MonoBehaviour
 	
 	public virtual void  Start ()
 	{
-		float tempF2 = 0;
-		
-		Color tempColor;
-		Color curTemp = renderer.material.color;
-		tempColor=curTemp;
-		tempColor.a=tempF2;
-		curTemp=tempColor;
-		renderer.material.color=curTemp;
+		Color color = renderer.material.color;
+		color.a=0;
+		renderer.material.color=color;
 		
 		transform.renderer.enabled=false;
 	}
 	
 	public virtual void Update ()
 	{
-		float midup=Time.deltaTime;
+		float dt=Time.deltaTime;
 		
 		// Paused outside play or after game over, and fadeCue stops counting too.
 		if (GameManage.gameover==1 || GameManage.levelstate!=1) {
@@ -46,7 +41,7 @@ public class GameTutorialFade : MonoBehaviour
 		// Waits fadeIn seconds, then fades in. A fadeOut of 0 keeps the panel hidden for good. An
 		// inspector value in fadeCue counts as time already waited.
 		if (fadeOut!=0 && fadecomplete==0 && showstate==1) {
-			fadeCue=fadeCue + midup;
+			fadeCue=fadeCue + dt;
 			if (fadeCue >= fadeIn) {
 				transform.renderer.enabled=true;
 				fadecomplete=-1;
@@ -56,7 +51,7 @@ public class GameTutorialFade : MonoBehaviour
 			
 		}
 		if (fadeOut!=0 && fadecomplete==1 && showstate==1) {
-			fadeCue=fadeCue + midup;
+			fadeCue=fadeCue + dt;
 			if (fadeCue >= fadeOut) {
 				fadecomplete=-1;
 				faderate=-0.025F;
@@ -65,19 +60,11 @@ public class GameTutorialFade : MonoBehaviour
 			
 		}
 			if ((fadecomplete == -1)) {
-			float localup = 0;
-			float tmp = 0;
-			tmp=(faderate * 60);
-			localup=(midup * tmp);
-			fadeat=(fadeat + localup);
+			fadeat=(fadeat + dt * (faderate * 60));
 			{
-				float temp = fadeat;
-				Color tempColor;
-				Color curTemp = renderer.material.color;
-				tempColor=curTemp;
-				tempColor.a=temp;
-				curTemp=tempColor;
-				renderer.material.color=curTemp;
+				Color color = renderer.material.color;
+				color.a=fadeat;
+				renderer.material.color=color;
 			}
 			// showstate 0 blocks both phases, so the panel shows only once.
 			if ((fadeat <= 0)) {

@@ -31,21 +31,12 @@ public class InvincibilityFade : MonoBehaviour
 		}
 		else shownow=0;
 		if (fadecomplete == -1) {
-			float midup = Time.deltaTime;
-			float localup = 0;
-			float tmp = 0; 
 			// At 0.025*60 per second, a full fade takes about 0.67 s. Overshoot is clamped to 0 or
 			// 1.
-			tmp=(faderate * 60);
-			localup=(midup * tmp);
-			fadeat=(fadeat + localup);
-			float temp = fadeat;
-			Color tempColor;
-			Color curTemp = renderer.material.color;
-			tempColor=curTemp;
-			tempColor.a=temp;
-			curTemp=tempColor;
-			renderer.material.color=curTemp;
+			fadeat=(fadeat + Time.deltaTime * (faderate * 60));
+			Color color = renderer.material.color;
+			color.a=fadeat;
+			renderer.material.color=color;
 			if ((fadeat <= 0)) {
 				fadeat=0;
 				fadecomplete=1;

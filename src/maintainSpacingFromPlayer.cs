@@ -19,13 +19,11 @@ public class maintainSpacingFromPlayer : MonoBehaviour {
 	public virtual void Update () {
 		
 		// Keeps that offset from the camera's z each frame, leaving x and y untouched.
-		float maintain = actualSpace + Scene01MotionController.plcamz;
+		Vector3 position = transform.position;
 		
-		Vector3 mantain = transform.position;
+		position.z = actualSpace + Scene01MotionController.plcamz;
 		
-		mantain.z = maintain;
-		
-		transform.position = mantain;
+		transform.position = position;
 	
 	}
 }

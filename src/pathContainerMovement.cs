@@ -42,11 +42,9 @@ public class pathContainerMovement : MonoBehaviour {
 				
 					// Once within playerSpacing the object rides along at a fixed z offset from
 					// the camera for playerTrailFor seconds, then is destroyed.
-					float cMove = Scene01MotionController.plcamz + playerSpacing;
-			
-					Vector3 mantain = transform.position;
-					mantain.z = cMove;
-					transform.position = mantain;
+					Vector3 position = transform.position;
+					position.z = Scene01MotionController.plcamz + playerSpacing;
+					transform.position = position;
 					
 					if (playerTrailAt > playerTrailFor)
 					{
