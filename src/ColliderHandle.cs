@@ -63,32 +63,26 @@ public class ColliderHandle : MonoBehaviour {
 	/// </summary>
 	public virtual void blinkShip () {
 		if (blinkingstep == 0) {
-		float newred = 1.0f;
-		Color newcolor = renderer.material.color; 
-		newcolor.r = newred;
-		renderer.material.color = newcolor;
-		float newgreen = 0.1f;
-		Color newcolor2 = renderer.material.color; 
-		newcolor2.g = newgreen;
-		renderer.material.color = newcolor2;
-		float newblue = 0.1f;
-		Color newcolor3 = renderer.material.color; 
-		newcolor3.b = newblue;
-		renderer.material.color = newcolor3;
+		Color withRed = renderer.material.color;
+		withRed.r = 1.0f;
+		renderer.material.color = withRed;
+		Color withGreen = renderer.material.color;
+		withGreen.g = 0.1f;
+		renderer.material.color = withGreen;
+		Color withBlue = renderer.material.color;
+		withBlue.b = 0.1f;
+		renderer.material.color = withBlue;
 		blinkingstep = 1;
 		} else {
-		float newred2 = ocr; //let the logic in setColor control this color
-		Color newcolor4 = renderer.material.color; 
-		newcolor4.r = newred2;
-		renderer.material.color = newcolor4;
-		float newgreen2 = ocg;
-		Color newcolor5 = renderer.material.color; 
-		newcolor5.g = newgreen2;
-		renderer.material.color = newcolor5;
-		float newblue2 = ocb;
-		Color newcolor6 = renderer.material.color; 
-		newcolor6.b = newblue2;
-		renderer.material.color = newcolor6;
+		Color withRed = renderer.material.color;
+		withRed.r = ocr; //let the logic in setColor control this color
+		renderer.material.color = withRed;
+		Color withGreen = renderer.material.color;
+		withGreen.g = ocg;
+		renderer.material.color = withGreen;
+		Color withBlue = renderer.material.color;
+		withBlue.b = ocb;
+		renderer.material.color = withBlue;
 		blinkingstep = 0;
 		}
 	}
@@ -98,18 +92,15 @@ public class ColliderHandle : MonoBehaviour {
 	/// change made during the blink still takes effect.
 	/// </summary>
 	public virtual void endBlinkShip () {
-		float newred3 = cr;
-		Color newcolor7 = renderer.material.color; 
-		newcolor7.r = newred3;
-		renderer.material.color = newcolor7;
-		float newgreen3 = cg;
-		Color newcolor8 = renderer.material.color; 
-		newcolor8.g = newgreen3;
-		renderer.material.color = newcolor8;
-		float newblue3 = cb;
-		Color newcolor9 = renderer.material.color; 
-		newcolor9.b = newblue3;
-		renderer.material.color = newcolor9;
+		Color withRed = renderer.material.color;
+		withRed.r = cr;
+		renderer.material.color = withRed;
+		Color withGreen = renderer.material.color;
+		withGreen.g = cg;
+		renderer.material.color = withGreen;
+		Color withBlue = renderer.material.color;
+		withBlue.b = cb;
+		renderer.material.color = withBlue;
 	}
 
 	/// <summary>
@@ -141,18 +132,15 @@ public class ColliderHandle : MonoBehaviour {
 			break;
 		
 		}
-				float newred = cr;
-				Color newcolor = renderer.material.color; 
-				newcolor.r = newred;
-				renderer.material.color = newcolor;
-				float newgreen = cg;
-				Color newcolor2 = renderer.material.color; 
-				newcolor2.g = newgreen;
-				renderer.material.color = newcolor2;
-				float newblue = cb;
-				Color newcolor3 = renderer.material.color; 
-				newcolor3.b = newblue;
-				renderer.material.color = newcolor3;
+				Color withRed = renderer.material.color;
+				withRed.r = cr;
+				renderer.material.color = withRed;
+				Color withGreen = renderer.material.color;
+				withGreen.g = cg;
+				renderer.material.color = withGreen;
+				Color withBlue = renderer.material.color;
+				withBlue.b = cb;
+				renderer.material.color = withBlue;
 	}
 
 	/// <summary>

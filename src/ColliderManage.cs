@@ -53,8 +53,6 @@ public class ColliderManage : MonoBehaviour {
 	/// </summary>
 	public virtual void radarFollow(int precalc) {
 		
-		int min = 0;
-		GameObject tempTrackTarget = null;
 		float distMin = 0;
 		float newDistMin = 999;
 		homingActFactor = homingFactor;
@@ -138,18 +136,6 @@ public class ColliderManage : MonoBehaviour {
 		
 		if (homing == 1 && priorityTarget == 1) {
 		
-			float newy = 0;
-			float newx = 0;
-		
-			float minustransy = 0;
-			float minustransx = 0;
-		
-			minustransx = homeRateActx * 60;
-			minustransy = homeRateActy * 60;
-
-			newx = tHoming * minustransx;
-			newy = tHoming * minustransy;
-
 			if (GameManage.gameover != 1 && trackTarget != null) {
 								homingFor += tHoming;
 								if (homingFor >= homingRefresh) {

@@ -150,15 +150,10 @@ public class ColliderManageSpecial : MonoBehaviour {
 		{
 		float xStep = 0;
 		float yStep = 0;
-		float xStep2 = 0;
-		float yStep2 = 0;
 		// Rates are scaled by 60 and deltaTime so the nudge per second does not depend on frame
 		// rate; the x rate drives y movement and the y rate drives x.
-		yStep2 = homeRateActx*60f;
-		xStep2 = homeRateActy*60f;
-		
-		yStep = ftime*yStep2;
-		xStep = ftime*xStep2;
+		yStep = ftime*(homeRateActx*60f);
+		xStep = ftime*(homeRateActy*60f);
 		
 		 if ((GameManage.gameover!=1)&&(trackTarget!=null))
 		 {
@@ -242,20 +237,20 @@ public class ColliderManageSpecial : MonoBehaviour {
 		if (fcontinue == 1)
 		{
 		
-		Transform tempo = null;
-		tempo = (Transform)Instantiate (explosionPrefab, position, rotation);
-		Destroy (tempo.gameObject, 0.25f);
+		Transform explosion = null;
+		explosion = (Transform)Instantiate (explosionPrefab, position, rotation);
+		Destroy (explosion.gameObject, 0.25f);
 		// Sound plays on a separate object because this shot is destroyed right after.
-		GameObject go2 = new GameObject("TempAudio");
-		go2.transform.position = transform.position;
-		AudioSource tempSpeaker = go2.AddComponent(typeof(AudioSource)) as AudioSource;
+		GameObject audioHost = new GameObject("TempAudio");
+		audioHost.transform.position = transform.position;
+		AudioSource tempSpeaker = audioHost.AddComponent(typeof(AudioSource)) as AudioSource;
 		tempSpeaker.audio.loop = false;
 		tempSpeaker.audio.rolloffMode = AudioRolloffMode.Linear;
 		tempSpeaker.audio.maxDistance = 350;
 		tempSpeaker.audio.volume = 0.25f;
 		tempSpeaker.clip = myClip;
 		tempSpeaker.Play();
-		Destroy(go2, 2);
+		Destroy(audioHost, 2);
 		Destroy(gameObject);
 		 if (GameManage.deeplog == 1) {
 			Debug.Log ("("+myUniqueTag+") Shooter Bullet: "+collision.collider.gameObject.name+" Contact enforced"); }

@@ -49,19 +49,16 @@ public class MouseLookCustom : MonoBehaviour
 			else if (offsetAimX<-horizCap) offsetAimX=-horizCap;
 			if (offsetAimY>verticalCap) offsetAimY=verticalCap;
 			else if (offsetAimY<-verticalCap) offsetAimY=-verticalCap;
-			float newX=Scene01MotionController.plcamx+offsetAimX;
-			Vector3 tmp1=aimTarget.transform.position;
-			tmp1.x=newX;
-			aimTarget.transform.position=tmp1;
+			Vector3 withX=aimTarget.transform.position;
+			withX.x=Scene01MotionController.plcamx+offsetAimX;
+			aimTarget.transform.position=withX;
 			// forceOffsetY is added after the clamp, so Y can reach 25 with the default 5.
-			float newY=Scene01MotionController.plcamy+offsetAimY+forceOffsetY;
-			Vector3 tmp2=aimTarget.transform.position;
-			tmp2.y=newY;
-			aimTarget.transform.position=tmp2;
-			float newZ=Scene01MotionController.plcamz+ReticuleScope.resetPanelPosition;
-			Vector3 tmp3=aimTarget.transform.position;
-			tmp3.z=newZ;
-			aimTarget.transform.position=tmp3;		
+			Vector3 withY=aimTarget.transform.position;
+			withY.y=Scene01MotionController.plcamy+offsetAimY+forceOffsetY;
+			aimTarget.transform.position=withY;
+			Vector3 withZ=aimTarget.transform.position;
+			withZ.z=Scene01MotionController.plcamz+ReticuleScope.resetPanelPosition;
+			aimTarget.transform.position=withZ;		
 			transform.LookAt(aimTarget.transform.position);
 		}
 		else if ((inputScheme==0) || (inputScheme==1)) {
@@ -81,18 +78,15 @@ public class MouseLookCustom : MonoBehaviour
 			else if (offsetAimX<-horizCap) offsetAimX=-horizCap;
 			if (offsetAimY>verticalCap) offsetAimY=verticalCap;
 			else if (offsetAimY<-verticalCap) offsetAimY=-verticalCap;
-			float newX=Scene01MotionController.plcamx+offsetAimX;
-			Vector3 tmp1=aimTarget.transform.position;
-			tmp1.x=newX;
-			aimTarget.transform.position=tmp1;
-			float newY=Scene01MotionController.plcamy+offsetAimY;
-			Vector3 tmp2=aimTarget.transform.position;
-			tmp2.y=newY;
-			aimTarget.transform.position=tmp2;
-			float newZ=Scene01MotionController.plcamz+45;
-			Vector3 tmp3=aimTarget.transform.position;
-			tmp3.z=newZ;
-			aimTarget.transform.position=tmp3;		
+			Vector3 withX=aimTarget.transform.position;
+			withX.x=Scene01MotionController.plcamx+offsetAimX;
+			aimTarget.transform.position=withX;
+			Vector3 withY=aimTarget.transform.position;
+			withY.y=Scene01MotionController.plcamy+offsetAimY;
+			aimTarget.transform.position=withY;
+			Vector3 withZ=aimTarget.transform.position;
+			withZ.z=Scene01MotionController.plcamz+45;
+			aimTarget.transform.position=withZ;		
 			transform.LookAt(aimTarget.transform.position);
 		}
 		// Runs for every scheme. rotation.x and .y are quaternion parts, not degrees, so y 0.07 /
@@ -103,20 +97,16 @@ public class MouseLookCustom : MonoBehaviour
 		camvert=(transform.rotation.x/holdCap);
 		// Without an active gun, the reticule holder keeps its last position.
 		if (Shooter.gunActive ==1) {
-			float newX=camhoriz*reticuleOffset;
-			Vector3 tmp1=retholder.transform.localPosition;
-			tmp1.x=newX;
-			retholder.transform.localPosition=tmp1;
-			float newY=-camvert*reticuleOffset;
-			Vector3 tmp2=retholder.transform.localPosition;
-			tmp2.y=newY;
-			retholder.transform.localPosition=tmp2;		
+			Vector3 withX=retholder.transform.localPosition;
+			withX.x=camhoriz*reticuleOffset;
+			retholder.transform.localPosition=withX;
+			Vector3 withY=retholder.transform.localPosition;
+			withY.y=-camvert*reticuleOffset;
+			retholder.transform.localPosition=withY;		
 		}
-		int fixRoll=0;
-		float newRoll=fixRoll;
-		Quaternion tmpRotation=transform.rotation;
+		Quaternion rotation=transform.rotation;
 		// Clears the raw quaternion z part after LookAt to strip roll.
-		tmpRotation.z=newRoll;
-		transform.rotation=tmpRotation;
+		rotation.z=0;
+		transform.rotation=rotation;
 	}
 }

@@ -144,13 +144,13 @@ public class Ship01MotionManager : MonoBehaviour
 
     public virtual void Update()
     {
-        Vector3 vector = default(Vector3);
-        float num = 0f;
-        float num2 = 0f;
-        float num3 = 0f;
-        float num4 = 0f;
-        float num5 = 0f;
-        float num6 = 0f;
+        Vector3 position = default(Vector3);
+        float followX = 0f;
+        float followY = 0f;
+        float shipX = 0f;
+        float shipY = 0f;
+        float offsetX = 0f;
+        float offsetY = 0f;
         float deltaTime = Time.deltaTime;
         int controlScheme = GameManage.controlScheme;
         if (controlScheme != 0)
@@ -268,10 +268,10 @@ public class Ship01MotionManager : MonoBehaviour
             kbdeltastep = deltaTime * (kbtarinc * 1.5f * 60f);
             // In scheme 0 the base offset is the follow object's distance from the camera,
             // multiplied by xrangem and yrangem. Input then adds only a bounded nudge on top.
-            num = followObject.position.x - Scene01MotionController.plcamx;
-            num2 = followObject.position.y - Scene01MotionController.plcamy;
-            num5 = num * xrangem;
-            num6 = num2 * yrangem;
+            followX = followObject.position.x - Scene01MotionController.plcamx;
+            followY = followObject.position.y - Scene01MotionController.plcamy;
+            offsetX = followX * xrangem;
+            offsetY = followY * yrangem;
             if ((Input.GetAxis("HorizontalAx") == 0f && Input.GetAxis("VerticalAx") == 0f) || GameManage.controllerKill == 1)
             {
                 // The target is set directly from the axis rather than built up, so releasing
@@ -332,28 +332,28 @@ public class Ship01MotionManager : MonoBehaviour
         {
             kbdeltay = tarkbdeltay;
         }
-        num5 += kbdeltax;
-        num6 += kbdeltay;
+        offsetX += kbdeltax;
+        offsetY += kbdeltay;
         // The final clamp keeps the ship within the screen bounds of x in [-5, 5] and y in [-3,
         // 3.2] around the camera, in every scheme.
-        if (num5 < lwdeltax)
+        if (offsetX < lwdeltax)
         {
-            num5 = lwdeltax;
+            offsetX = lwdeltax;
         }
-        if (num6 < lwdeltay)
+        if (offsetY < lwdeltay)
         {
-            num6 = lwdeltay;
+            offsetY = lwdeltay;
         }
-        if (num5 > gtdeltax)
+        if (offsetX > gtdeltax)
         {
-            num5 = gtdeltax;
+            offsetX = gtdeltax;
         }
-        if (num6 > gtdeltay)
+        if (offsetY > gtdeltay)
         {
-            num6 = gtdeltay;
+            offsetY = gtdeltay;
         }
-        num3 = Scene01MotionController.plcamx + num5;
-        num4 = Scene01MotionController.plcamy + num6;
+        shipX = Scene01MotionController.plcamx + offsetX;
+        shipY = Scene01MotionController.plcamy + offsetY;
         // Once levelstate reaches 1, started stays 1 even if the level state changes later.
         if (GameManage.levelstate == 1)
         {
@@ -548,10 +548,10 @@ public class Ship01MotionManager : MonoBehaviour
             {
                 zmark = transform.position.z;
             }
-            vector.z = Scene01MotionController.plcamz + curzspacing;
-            vector.x = num3;
-            vector.y = num4;
-            transform.position = vector;
+            position.z = Scene01MotionController.plcamz + curzspacing;
+            position.x = shipX;
+            position.y = shipY;
+            transform.position = position;
         }
     }
 }

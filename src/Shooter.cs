@@ -42,7 +42,7 @@ public class Shooter : MonoBehaviour {
 	
 	private int gunCount = 3;
 	
-	private float shotIntverval = .1625f;
+	private float shotInterval = .1625f;
 	private float shotTimer;
 	
 	//prefs
@@ -149,80 +149,80 @@ public class Shooter : MonoBehaviour {
 			GameObject g0 = null;
 	        GameObject g1 = null;
 			
-			UnityScript.Lang.Array herehere = GameManage.enemyRadar;
+			UnityScript.Lang.Array radar = GameManage.enemyRadar;
 			
 			// Bubble sort of GameManage.enemyRadar in place by distance from
 			// pulverizerDistanceSource, nearest first. After a swap the pass starts again from the
 			// first pair. Every name must resolve to a live object or Find returns null and this
 			// throws.
-			for (int xs = 0; xs < (herehere.Count-1); xs++)
+			for (int xs = 0; xs < (radar.Count-1); xs++)
 			{
-			  g0 = GameObject.Find(System.Convert.ToString(herehere[xs+0]));
+			  g0 = GameObject.Find(System.Convert.ToString(radar[xs+0]));
 			  f0 = Vector3.Distance(pulverizerDistanceSource.transform.position, g0.transform.position);
-			  g1 = GameObject.Find(System.Convert.ToString(herehere[xs+1]));
+			  g1 = GameObject.Find(System.Convert.ToString(radar[xs+1]));
 			  f1 = Vector3.Distance(pulverizerDistanceSource.transform.position, g1.transform.position);
 			  if (!(f1 >= f0))
 			  {
-				string cTarget1 = System.Convert.ToString(herehere[xs]);
-				herehere[xs] = herehere[xs+1];
-				herehere[xs+1] = cTarget1;
+				string farther = System.Convert.ToString(radar[xs]);
+				radar[xs] = radar[xs+1];
+				radar[xs+1] = farther;
 				xs = -1;
 			  }
 			}
 			
 			
-			int esa = 0;
-			int ea = 0;
+			int radarIndex = 0;
+			int passes = 0;
 			// Fills the remaining slots by cycling through the sorted radar list, so with fewer
 			// enemies than slots the nearest ones are targeted more than once.
 			while (maxTargets > 0)
 			{
 				// An empty radar list leaves only the locked target, if any.
-				if (herehere.Count == 0) maxTargets = 0;
+				if (radar.Count == 0) maxTargets = 0;
 				// Hard cap of 30 passes so the fill loop always ends even when no candidate is
 				// accepted.
-				if (ea >= 30)
+				if (passes >= 30)
 				{
 					Debug.Log("*** ERROR SA EMERGENCY LOOK BREAK ***");
 					maxTargets = 0;
 				}
 				
-				if ((herehere.Count-1) >= esa)
+				if ((radar.Count-1) >= radarIndex)
 				{
 					// comparedTarget stays empty, so this test only skips an entry whose name is
 					// empty.
-					if (System.Convert.ToString(herehere[esa]) != comparedTarget)
+					if (System.Convert.ToString(radar[radarIndex]) != comparedTarget)
 					{
 						if(GameManage.deeplog == 1)
 						{  
-							g0 = GameObject.Find(System.Convert.ToString(herehere[esa]));
+							g0 = GameObject.Find(System.Convert.ToString(radar[radarIndex]));
 							f0 = Vector3.Distance(transform.position, g0.transform.position);
-							Debug.Log("SA add aux target "+maxTargets+" : "+herehere[esa]+ " @ "+f0);
+							Debug.Log("SA add aux target "+maxTargets+" : "+radar[radarIndex]+ " @ "+f0);
 
 						}
 						
 						secondaryShotTarStatus.push(0);
-						secondaryShotTargets.push(herehere[esa]);
+						secondaryShotTargets.push(radar[radarIndex]);
 						maxTargets--;
 					}
 					else
 					{
-						if (herehere.Count == 1)
+						if (radar.Count == 1)
 						{
 							secondaryShotTarStatus.push(0);
-							secondaryShotTargets.push(herehere[esa]);
+							secondaryShotTargets.push(radar[radarIndex]);
 							maxTargets--;
 							if(GameManage.deeplog == 1) Debug.Log("*** ADDED SINGLE LOCKED ON TO PREVENT INF LOOP ***");
 						}	
 					}
-					esa++;
+					radarIndex++;
 				}
 				else
 				{
-					esa = 0;
+					radarIndex = 0;
 				}
 			
-				ea++;
+				passes++;
 			}
 			
 			// Nine muzzle offsets in a ring around the ship plus one at the centre; pairs are x
@@ -355,9 +355,7 @@ public class Shooter : MonoBehaviour {
 
 			// Fraction of charge still missing, 1 just after firing and 0 or below when ready;
 			// with 13 s interval and 6.5 s elapsed it is 0.5.
-			float aux0 = (currentSecInterval - (secondaryShotTimer))/currentSecInterval;
-			
-			float rawScale = aux0;
+			float rawScale = (currentSecInterval - (secondaryShotTimer))/currentSecInterval;
 			
 			trackPulvBar.transform.renderer.material.SetFloat("_Cutoff", rawScale);
 		}
@@ -367,7 +365,7 @@ public class Shooter : MonoBehaviour {
 	    if (GameManage.levelstate == 1)
 	    {
 	    // Pressing Fire1 primes the timer so the first held frame fires at once.
-	    if(Input.GetButtonDown("Fire1")) shotTimer = shotIntverval;
+	    if(Input.GetButtonDown("Fire1")) shotTimer = shotInterval;
 		
 		
 		if(Input.GetButtonDown("Fire2"))
@@ -388,7 +386,7 @@ public class Shooter : MonoBehaviour {
 		// The very first interval only sets firstShot, so the first held burst after start is
 		// swallowed.
 		shotTimer += deltaTime;
-		if(!(shotTimer<shotIntverval))
+		if(!(shotTimer<shotInterval))
 		{
 		if((firstShot == 1)&&(gunActive == 1))
 		{
@@ -411,20 +409,18 @@ public class Shooter : MonoBehaviour {
 			else if (ColliderHandle.shipHP >= 30) gunCount = 2;
 			else if (ColliderHandle.shipHP >= 1) gunCount = 1;
 			
-			int guns = gunCount;
-			
-			 if(guns == 3)
+			 if(gunCount == 3)
 			 {
 				createShot(-.25f, "green");
 				createShot(0, "blue");
 				createShot(.25f, "green");
 			 }
-			 else if(guns == 2)
+			 else if(gunCount == 2)
 			 {
 				createShot(-.35f, "green");
 				createShot(.35f, "green");
 			 }
-			 else if(guns == 1)
+			 else if(gunCount == 1)
 			 {
 				createShot(0, "blue");
 			 }

@@ -20,21 +20,21 @@ public class UnityCollisionsAreDrunk : MonoBehaviour {
 	{
 		//Unity is drunk so it cannot hold the position of a parameter.
 		
-		Vector3 drunkShit = transform.position;
+		Vector3 position = transform.position;
 		
 		// Each axis is restored and written separately, reading the position back between writes.
-		drunkShit.x = trashX;		
-		transform.position = drunkShit;
+		position.x = trashX;		
+		transform.position = position;
 		
-		drunkShit = transform.position;
+		position = transform.position;
 	
-		drunkShit.y = trashY;
-		transform.position = drunkShit;
+		position.y = trashY;
+		transform.position = position;
 		
-		drunkShit = transform.position;
+		position = transform.position;
 		
-		drunkShit.z = trashZ;
-		transform.position = drunkShit;
+		position.z = trashZ;
+		transform.position = position;
 		
 		//debug
 		
