@@ -708,17 +708,14 @@ public class EnemyBoss01MotionManager : global::UnityEngine.MonoBehaviour {
 			_z = (td*ztimedisplace);
 			_x = (td*xtimedisplace);
 			_y = (td*ytimedisplace);
-			float zz = (this.transform.position.z + _z);
 			pos = this.transform.position;
-			pos.z = zz;
+			pos.z = (this.transform.position.z + _z);
 			this.transform.position = pos;
-			float xx = (this.transform.position.x + _x);
 			pos = this.transform.position;
-			pos.x = xx;
+			pos.x = (this.transform.position.x + _x);
 			this.transform.position = pos;
-			float yy = (this.transform.position.y + _y);
 			pos = this.transform.position;
-			pos.y = yy;
+			pos.y = (this.transform.position.y + _y);
 			this.transform.position = pos;
 		}
 	}

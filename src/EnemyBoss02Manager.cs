@@ -604,11 +604,9 @@ public class EnemyBoss02Manager : MonoBehaviour
 					bcRight.sweepRate *= 1.1f;
 					bcLeft.sweepRate *= 1.1f;
 					firingCountCharge = 3;
-					Component[] componentsInChildren = segmentOne.GetComponentsInChildren(typeof(GameElementFade));
-					Component[] array = componentsInChildren;
-					foreach (GameElementFade gameElementFade in array)
+					foreach (GameElementFade fade in segmentOne.GetComponentsInChildren(typeof(GameElementFade)))
 					{
-						gameElementFade.fadeIn = 0.01f;
+						fade.fadeIn = 0.01f;
 					}
 				}
 			}
@@ -674,13 +672,11 @@ public class EnemyBoss02Manager : MonoBehaviour
 				spinY = UnityEngine.Random.Range(-6f, -3f) * Time.deltaTime;
 				spinZ = UnityEngine.Random.Range(-6f, -3f) * Time.deltaTime;
 			}
-			float sunkY = base.transform.position.y - sinkStep;
 			Vector3 sinkPosition = base.transform.position;
-			sinkPosition.y = sunkY;
+			sinkPosition.y = base.transform.position.y - sinkStep;
 			base.transform.position = sinkPosition;
-			float driftZ = base.transform.position.z + driftStep;
 			Vector3 driftPosition = base.transform.position;
-			driftPosition.z = driftZ;
+			driftPosition.z = base.transform.position.z + driftStep;
 			base.transform.position = driftPosition;
 			base.transform.Rotate(spinX, spinY, spinZ);
 			return;
@@ -743,11 +739,9 @@ public class EnemyBoss02Manager : MonoBehaviour
 						tarspeed = zspeed;
 						break;
 					}
-					Component[] componentsInChildren = segmentTwo.GetComponentsInChildren(typeof(GameElementFade));
-					Component[] array = componentsInChildren;
-					foreach (GameElementFade gameElementFade in array)
+					foreach (GameElementFade fade in segmentTwo.GetComponentsInChildren(typeof(GameElementFade)))
 					{
-						gameElementFade.fadeIn = 0.01f;
+						fade.fadeIn = 0.01f;
 					}
 					if (indicatorSpawn != null)
 					{
@@ -774,11 +768,9 @@ public class EnemyBoss02Manager : MonoBehaviour
 					break;
 				}
 				started = 1;
-				Component[] componentsInChildren2 = segmentTwo.GetComponentsInChildren(typeof(GameElementFade));
-				Component[] array2 = componentsInChildren2;
-				foreach (GameElementFade gameElementFade2 in array2)
+				foreach (GameElementFade fade in segmentTwo.GetComponentsInChildren(typeof(GameElementFade)))
 				{
-					gameElementFade2.fadeIn = 0.01f;
+					fade.fadeIn = 0.01f;
 				}
 			}
 		}
@@ -1140,17 +1132,14 @@ public class EnemyBoss02Manager : MonoBehaviour
 			zdisplace = dt * ztimedisplace;
 			xdisplace = dt * xtimedisplace;
 			ydisplace = dt * ytimedisplace;
-			float newZ = base.transform.position.z + zdisplace;
 			Vector3 zPosition = base.transform.position;
-			zPosition.z = newZ;
+			zPosition.z = base.transform.position.z + zdisplace;
 			base.transform.position = zPosition;
-			float newX = base.transform.position.x + xdisplace;
 			Vector3 xPosition = base.transform.position;
-			xPosition.x = newX;
+			xPosition.x = base.transform.position.x + xdisplace;
 			base.transform.position = xPosition;
-			float newY = base.transform.position.y + ydisplace;
 			Vector3 yPosition = base.transform.position;
-			yPosition.y = newY;
+			yPosition.y = base.transform.position.y + ydisplace;
 			base.transform.position = yPosition;
 		}
 	}

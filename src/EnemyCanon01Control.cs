@@ -57,12 +57,9 @@ public class EnemyCanon01Control : MonoBehaviour
             if (gunBeamFired == 1)
             {
                 gunBeamFired = 0;
-                Component[] componentsInChildren = GetComponentsInChildren(typeof(EnemyBeamController));
-                int num = 0;
-                Component[] array = componentsInChildren;
-                for (int length = array.Length; num < length; num++)
+                foreach (EnemyBeamController beam in GetComponentsInChildren(typeof(EnemyBeamController)))
                 {
-                    ((EnemyBeamController)array[num]).stopBeam();
+                    beam.stopBeam();
                 }
             }
             // Marks the canon done so later frames return early; the object itself is not
@@ -80,12 +77,9 @@ public class EnemyCanon01Control : MonoBehaviour
             if (gunBeamFired == 0)
             {
                 gunBeamFired = 1;
-                Component[] componentsInChildren2 = GetComponentsInChildren(typeof(EnemyBeamController));
-                int num2 = 0;
-                Component[] array2 = componentsInChildren2;
-                for (int length2 = array2.Length; num2 < length2; num2++)
+                foreach (EnemyBeamController beam in GetComponentsInChildren(typeof(EnemyBeamController)))
                 {
-                    ((EnemyBeamController)array2[num2]).fireBeam();
+                    beam.fireBeam();
                 }
             }
         }

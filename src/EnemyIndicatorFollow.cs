@@ -29,18 +29,15 @@ public class EnemyIndicatorFollow : MonoBehaviour
     /// </summary>
     public virtual void updateRed(float myVal)
     {
-        float num = myVal;
-        Color color = myPanel.transform.renderer.material.color;
-        float num2 = color.r = num;
-        Color color2 = myPanel.transform.renderer.material.color = color;
-        float num3 = (1f - myVal) * 0.5f;
-        Color color3 = myPanel.transform.renderer.material.color;
-        float num4 = color3.g = num3;
-        Color color4 = myPanel.transform.renderer.material.color = color3;
-        float num5 = (1f - myVal) * 0.5f;
-        Color color5 = myPanel.transform.renderer.material.color;
-        float num6 = color5.b = num5;
-        Color color6 = myPanel.transform.renderer.material.color = color5;
+        Color withRed = myPanel.transform.renderer.material.color;
+        withRed.r = myVal;
+        myPanel.transform.renderer.material.color = withRed;
+        Color withGreen = myPanel.transform.renderer.material.color;
+        withGreen.g = (1f - myVal) * 0.5f;
+        myPanel.transform.renderer.material.color = withGreen;
+        Color withBlue = myPanel.transform.renderer.material.color;
+        withBlue.b = (1f - myVal) * 0.5f;
+        myPanel.transform.renderer.material.color = withBlue;
         if (hasHealth == 1)
         {
             // alphaMax divides out, so the cutoff equals myVal.
@@ -65,19 +62,17 @@ public class EnemyIndicatorFollow : MonoBehaviour
     {
         if (enemyAssigned != null && playerAssigned != null)
         {
-            float num;
+            float healthAlpha;
             float distanceToPlayer;
             // Snap onto the enemy first, then raise by indicatorOffset so the marker hovers above
             // it.
             Vector3 position = transform.position = enemyAssigned.transform.position;
-            float y = position.y + indicatorOffset;
-            Vector3 position2 = transform.position;
-            float num2 = position2.y = y;
-            Vector3 vector = transform.position = position2;
+            Vector3 raised = transform.position;
+            raised.y = position.y + indicatorOffset;
+            transform.position = raised;
             // Remembers that an enemy was once assigned so its later loss destroys the marker,
             // while a marker never assigned one survives.
             wasNotNull = 1;
-            distanceToPlayer = (num = 0f);
             distanceToPlayer = Vector3.Distance(playerAssigned.transform.position, transform.position);
             // Within 30 units alpha scales from 0 at 4 units to 1 at 30; e.g. 17 units gives 0.5.
             // At 4 or closer alpha is left unchanged.
@@ -85,43 +80,39 @@ public class EnemyIndicatorFollow : MonoBehaviour
             {
                 if (distanceToPlayer > flrDistance)
                 {
-                    float num3 = (distanceToPlayer - flrDistance) / (capDistance - flrDistance);
-                    Color color = myPanel.transform.renderer.material.color;
-                    float num4 = color.a = num3;
-                    Color color2 = myPanel.transform.renderer.material.color = color;
+                    Color withAlpha = myPanel.transform.renderer.material.color;
+                    withAlpha.a = (distanceToPlayer - flrDistance) / (capDistance - flrDistance);
+                    myPanel.transform.renderer.material.color = withAlpha;
                     if (hasHealth == 1)
                     {
                         // Health panel alpha is distance over 10, clamped to 0.6..1; e.g. 8 units
                         // gives 0.8.
-                        num = distanceToPlayer / 10f;
-                        if (num > 1f)
+                        healthAlpha = distanceToPlayer / 10f;
+                        if (healthAlpha > 1f)
                         {
-                            num = 1f;
+                            healthAlpha = 1f;
                         }
-                        if (num < 0.6f)
+                        if (healthAlpha < 0.6f)
                         {
-                            num = 0.6f;
+                            healthAlpha = 0.6f;
                         }
-                        float num5 = num;
-                        Color color3 = healthPanel.transform.renderer.material.color;
-                        float num6 = color3.a = num5;
-                        Color color4 = healthPanel.transform.renderer.material.color = color3;
+                        Color healthColor = healthPanel.transform.renderer.material.color;
+                        healthColor.a = healthAlpha;
+                        healthPanel.transform.renderer.material.color = healthColor;
                     }
                 }
             }
             else
             {
                 // Beyond capDistance both panels are fully opaque.
-                int num7 = 1;
-                Color color5 = myPanel.transform.renderer.material.color;
-                float num8 = color5.a = num7;
-                Color color6 = myPanel.transform.renderer.material.color = color5;
+                Color withAlpha = myPanel.transform.renderer.material.color;
+                withAlpha.a = 1;
+                myPanel.transform.renderer.material.color = withAlpha;
                 if (hasHealth == 1)
                 {
-                    int num9 = 1;
-                    Color color7 = healthPanel.transform.renderer.material.color;
-                    float num10 = color7.a = num9;
-                    Color color8 = healthPanel.transform.renderer.material.color = color7;
+                    Color healthColor = healthPanel.transform.renderer.material.color;
+                    healthColor.a = 1;
+                    healthPanel.transform.renderer.material.color = healthColor;
                 }
             }
         }
@@ -137,14 +128,12 @@ public class EnemyIndicatorFollow : MonoBehaviour
             // Face the player, then turn to a yaw of -180 and a pitch of 0 through the Euler
             // angles, keeping the roll.
             transform.LookAt(playerAssigned.transform);
-            int y2 = -180;
             Vector3 rotation = transform.rotation.eulerAngles;
-            float num11 = rotation.y = y2;
-            Quaternion rotation2 = transform.rotation = Quaternion.Euler(rotation);
-            int x = 0;
+            rotation.y = -180;
+            transform.rotation = Quaternion.Euler(rotation);
             rotation = transform.rotation.eulerAngles;
-            float num12 = rotation.x = x;
-            rotation2 = (transform.rotation = Quaternion.Euler(rotation));
+            rotation.x = 0;
+            transform.rotation = Quaternion.Euler(rotation);
         }
     }
 

@@ -794,14 +794,11 @@ public class EnemyManager : MonoBehaviour {
 		object path = getPath(srcPath);
 		UnityScript.Lang.Array pathLegs = (path as UnityScript.Lang.Array);
 		{
-			var _enum = pathLegs.GetEnumerator();
-			while (_enum.MoveNext()) {
-				object pathLeg = _enum.Current;
+			foreach (object pathLeg in pathLegs) {
 				UnityScript.Lang.Array lPath = ( pathLeg as UnityScript.Lang.Array);
-				// Despite its name, newStalk holds the guns flag at index 8 and is passed as the
-				// guns argument. The stalk value is taken from index 1 at the call below, so both
-				// keep their own slots.
-				int newStalk = (int) lPath[8];
+				// newGuns holds the guns flag at index 8; the stalk value is taken from index 1 at the
+				// call below, so both keep their own slots.
+				int newGuns = (int) lPath[8];
 				float newRateX = (float) lPath[2];
 				float newRateY = (float) lPath[3];
 				float newRateZ = (float) lPath[4];
@@ -811,7 +808,7 @@ public class EnemyManager : MonoBehaviour {
 				float time = (float) lPath[0];
 				//PUSHING
 				time *= timeMult;
-				createPathLeg(dstPath, time, (int) lPath[1], newRateX, newRateY, newRateZ, pitRot, rollRot, yawRot, newStalk);
+				createPathLeg(dstPath, time, (int) lPath[1], newRateX, newRateY, newRateZ, pitRot, rollRot, yawRot, newGuns);
 			}
 		}
 	}
@@ -825,14 +822,11 @@ public class EnemyManager : MonoBehaviour {
 		object path = getPath(srcPath);
 		UnityScript.Lang.Array pathLegs = (path as UnityScript.Lang.Array);
 		{
-			var _enum = pathLegs.GetEnumerator();
-			while (_enum.MoveNext()) {
-				object pathLeg = _enum.Current;
+			foreach (object pathLeg in pathLegs) {
 				UnityScript.Lang.Array lPath = ( pathLeg as UnityScript.Lang.Array);
 				int newGuns = 0;
-				int guns = cpGuns;
 
-				switch(guns) {
+				switch(cpGuns) {
 				    case 1:
 				        newGuns = 1;
 				        break;

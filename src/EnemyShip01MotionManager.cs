@@ -67,11 +67,11 @@ public void Start() {
 		}
 	}
 
-	// 2014-06-05 : Aggressiveness of enemy variance increases the shot frequency and brain fart variance
+	// 2014-06-05 : Aggressiveness of enemy variance increases the shot frequency and reaction delay variance
 	ShootingEvery 		+= (ShootingEveryVariance * enemyManager.getAggrMult());
-	ShootingBrainFart 	= ShootingBrainFart * enemyManager.getAggrMult();
+	ShootingReactionDelay 	= ShootingReactionDelay * enemyManager.getAggrMult();
 	if (GameManage.deeplog == 1) {
-		Debug.Log("AGGR:" + name + " shot freq adj :" + ShootingEvery + " brain fart :" + ShootingBrainFart);
+		Debug.Log("AGGR:" + name + " shot freq adj :" + ShootingEvery + " brain fart :" + ShootingReactionDelay);
 	}
 	
 	// lockon 1 makes every enemyFire call use projectile2.
@@ -217,7 +217,7 @@ public GameObject circleShot;
 
 public float ShootingEvery = 1.0f;
 public float ShootingEveryVariance = 1.4f;
-private float ShootingBrainFart = 0.4f;
+private float ShootingReactionDelay = 0.4f;
 
 private float ShootingTmr = 0.8f;
 private float ShootingForce = 10f;
@@ -282,12 +282,12 @@ public void enemyFire(int shotType) {
 
 	// TEMPORARY DICE ROLL for # of shots
 
-	var ctmp = 0.0f;
-	var ctmpchance = 0.0f;
+	var diceRoll = 0.0f;
+	var fireChance = 0.0f;
 
 	// The gun fires with a chance of 70 * abilMult out of the integer range 1..99. Example:
 	// abilMult 1 fires on rolls up to 70.
-	ctmpchance = (70 * abilMult);
+	fireChance = (70 * abilMult);
 
 
 	// Enemy sounds
@@ -295,8 +295,8 @@ public void enemyFire(int shotType) {
 	shotSound.Play();
 
 	if (gunType == "gun") {
-		ctmp = UnityEngine.Random.Range(1,100);
-		if (ctmp <= ctmpchance) {
+		diceRoll = UnityEngine.Random.Range(1,100);
+		if (diceRoll <= fireChance) {
 			// Rigidbody of enemy projectile
 			Rigidbody shot = null;
 
@@ -808,8 +808,7 @@ public void Update() {
 				
 				
 				if (epLegShootControl == 1) {
-					var shootBehaviour = gunType;
-					switch (shootBehaviour) {
+					switch (gunType) {
 						case "gun":
 							ShootingTmr += timedisplace;
 							if (ShootingTmr > ShootingEvery) {
@@ -854,8 +853,7 @@ public void Update() {
 					}
 					
 				}  else {
-					var shootBehaviour = gunType;
-					switch (shootBehaviour) {
+					switch (gunType) {
 						case "gun":
 							// Outside shooting legs, the timer is held at the interval so the
 							// first frame of a shooting leg fires at once.
@@ -1002,8 +1000,7 @@ public void Update() {
 				
 				
 				if (epLegShootControl == 1) {
-					var shootBehaviour = gunType;
-					switch (shootBehaviour) {
+					switch (gunType) {
 						case "gun":
 							ShootingTmr += timedisplace;
 							if (ShootingTmr > ShootingEvery) {
@@ -1046,16 +1043,15 @@ public void Update() {
 					}
 					
 				}  else {
-					var shootBehaviour = gunType;
-					switch (shootBehaviour) {
+					switch (gunType) {
 						case "gun":
-							// Spline legs start the timer short by the brain fart, so the first
+							// Spline legs start the timer short by the reaction delay, so the first
 							// shot comes that much after a shooting leg begins.
-							ShootingTmr = ShootingEvery - ShootingBrainFart;
+							ShootingTmr = ShootingEvery - ShootingReactionDelay;
 						break;
 
 						case "circle":
-							ShootingTmr = ShootingEvery - ShootingBrainFart;
+							ShootingTmr = ShootingEvery - ShootingReactionDelay;
 						break;
 						
 						case "beam":

@@ -9,11 +9,10 @@ public class EnemyThrustSpin : MonoBehaviour
     // Update is called once per frame
     public virtual void Update()
     {
-        bool tru = true;
-        if (transform.renderer.enabled == tru)
+        if (transform.renderer.enabled)
         {
-            float num = Time.time * escrollSpeed;
-            renderer.material.SetTextureOffset("_MainTex", new Vector2(0, -num));
+            float offset = Time.time * escrollSpeed;
+            renderer.material.SetTextureOffset("_MainTex", new Vector2(0, -offset));
         }
     }
 
@@ -94,7 +93,6 @@ public class FollowSomething : MonoBehaviour
     // Update is called once per frame
     public virtual void Update()
     {
-        bool tru = true;
         if (followObject != string.Empty){
             if (trackObject != null)
             {
@@ -103,7 +101,7 @@ public class FollowSomething : MonoBehaviour
                 {
                     // When hiding is allowed, this object is shown only while the target is
                     // visible and neither guard flag is set.
-                    if (DONOTMURDERCHILDRENONSTARTUP == 0 && preventSabotage == 0 && trackObject.renderer.enabled == tru){
+                    if (DONOTMURDERCHILDRENONSTARTUP == 0 && preventSabotage == 0 && trackObject.renderer.enabled){
                         checkOK = 1;
                         }
                 }

@@ -116,11 +116,11 @@ public class EnemyShip04MotionManager : MonoBehaviour {
 	public virtual void  Start (){
 		// Hidden until Update finds the player close enough to spawn it.
 		renderer.enabled=false;
-		Component[] adioSources = GetComponents(typeof(AudioSource));
+		Component[] audioSources = GetComponents(typeof(AudioSource));
 		// Expects at least two AudioSources on this object, with the engine first and shots
 		// second; otherwise this indexing throws.
-		engineSound=(AudioSource)adioSources[0];
-		shotSound=(AudioSource)adioSources[1];
+		engineSound=(AudioSource)audioSources[0];
+		shotSound=(AudioSource)audioSources[1];
 		tarinccapx=tarincx*tarinccapfact;
 		tarinccapy=tarincy*tarinccapfact;
 		shipHull=(Enemy04ColliderHandle)GetComponent("Enemy04ColliderHandle");
