@@ -483,7 +483,7 @@ public class EnemyBoss02Manager : MonoBehaviour
 		Vector3 position = base.transform.position;
 		position.z -= 10f;
 		position.y += 1f;
-		GameObject gameObject = UnityEngine.Object.Instantiate(ramCharge, position, base.transform.rotation) as GameObject;
+		UnityEngine.Object.Instantiate(ramCharge, position, base.transform.rotation);
 	}
 
 	/// <summary>
