@@ -44,23 +44,21 @@ public class BeamShaftMotion : MonoBehaviour
 				{	
 					// Alpha rises by 0.5 per second and is capped at 0.65. Starting from 0, it
 					// reaches the cap after 1.3 seconds.
-					float c				= renderer.material.color.a + 0.5f * Time.deltaTime;
 					Color	newColor	= renderer.material.color;
-	          		newColor.a			= c;
+	          		newColor.a			= renderer.material.color.a + 0.5f * Time.deltaTime;
 	            	renderer.material.color = newColor;
 
 					if (renderer.material.color.a > 0.65f)
 					{
-						float max		= 0.65f;
-						Color	newColor1	= renderer.material.color;
-	          			newColor1.a			= max;
-	            		renderer.material.color = newColor1;
+						Color	withAlpha	= renderer.material.color;
+	          			withAlpha.a			= 0.65f;
+	            		renderer.material.color = withAlpha;
 					}
 				}
 				
 				// The offset follows Time.time, not the time since the beam appeared.
-				float	ccc	= Time.time*scrollSpeed;
-				renderer.material.SetTextureOffset("_MainTex", new Vector2(0, -ccc));
+				float	offset	= Time.time*scrollSpeed;
+				renderer.material.SetTextureOffset("_MainTex", new Vector2(0, -offset));
 				transparent	= 0;
 			}
 			else
@@ -69,10 +67,9 @@ public class BeamShaftMotion : MonoBehaviour
 				// showing fades in again.
 				if (transparent == 0)
 				{
-					float hidden	= 0;
 					Color	newColor	= renderer.material.color;
 
-					newColor.a	= hidden;
+					newColor.a	= 0;
 					renderer.material.color	= newColor;
 
 				}

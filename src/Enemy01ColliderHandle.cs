@@ -61,40 +61,33 @@ public class Enemy01ColliderHandle : MonoBehaviour {
 	/// blinking is above 0.
 	/// </summary>
 	public virtual void blinkShip() {
-		float tempvar;
 		Color tempcolor;
 		if (blinkingstep==0) {
-			tempvar = 1f;
 			tempcolor = this.renderer.material.color;
-			tempcolor.r = tempvar;
+			tempcolor.r = 1f;
 			this.renderer.material.color = tempcolor;
 			
-			tempvar = 1f;
 			tempcolor = this.renderer.material.color;
-			tempcolor.g = tempvar;
+			tempcolor.g = 1f;
 			this.renderer.material.color = tempcolor;
 			
-			tempvar = 0f;
 			tempcolor = this.renderer.material.color;
-			tempcolor.b = tempvar;
+			tempcolor.b = 0f;
 			this.renderer.material.color = tempcolor;
 			
 			blinkingstep=1;
 		}
 		else {
 			tempcolor = this.renderer.material.color;
-			tempvar = ocr;
-			tempcolor.r = tempvar;
+			tempcolor.r = ocr;
 			this.renderer.material.color = tempcolor;
 			
 			tempcolor = this.renderer.material.color;
-			tempvar = ocg;
-			tempcolor.g = tempvar;
+			tempcolor.g = ocg;
 			this.renderer.material.color = tempcolor;
 			
 			tempcolor = this.renderer.material.color;
-			tempvar = ocb;
-			tempcolor.b = tempvar;
+			tempcolor.b = ocb;
 			this.renderer.material.color = tempcolor;
 		
 			blinkingstep=0;
@@ -105,19 +98,16 @@ public class Enemy01ColliderHandle : MonoBehaviour {
 	/// Ends on the colour from setColor, not the saved colour, so hit damage tint shows.
 	/// </summary>
 	public virtual void endBlinkShip() {
-		var tempvar = cr;
 		var tempcolor = this.renderer.material.color;
-		tempcolor.r = tempvar;
+		tempcolor.r = cr;
 		this.renderer.material.color = tempcolor;
 		
-		tempvar = cg;
 		tempcolor = this.renderer.material.color;
-		tempcolor.g = tempvar;
+		tempcolor.g = cg;
 		this.renderer.material.color = tempcolor;
 		
-		tempvar = cb;
 		tempcolor = this.renderer.material.color;
-		tempcolor.b = tempvar;
+		tempcolor.b = cb;
 		this.renderer.material.color = tempcolor;
 	}
 	
@@ -126,7 +116,6 @@ public class Enemy01ColliderHandle : MonoBehaviour {
 	/// repeated hits keep darkening them with no lower limit.
 	/// </summary>
 	public virtual void setColor(float paroffsetVal, float offsetVal) {
-		var tempvar = 1f;
 		var tempcolor = this.renderer.material.color;
 		if (colSwitch=="r")
 		{
@@ -147,18 +136,15 @@ public class Enemy01ColliderHandle : MonoBehaviour {
 		cg = cg+offsetVal;
 		}
 		
-		tempvar = cr;
-		tempcolor.r = tempvar;
+		tempcolor.r = cr;
 		this.renderer.material.color = tempcolor;
 		
-		tempvar = cg;
 		tempcolor = this.renderer.material.color;
-		tempcolor.g = tempvar;
+		tempcolor.g = cg;
 		this.renderer.material.color = tempcolor;
 		
-		tempvar = cb;
 		tempcolor = this.renderer.material.color;
-		tempcolor.b = tempvar;
+		tempcolor.b = cb;
 		this.renderer.material.color = tempcolor;
 		
 		

@@ -89,12 +89,12 @@ public class Enemy02BulletCollide : MonoBehaviour
     // Collisions with enemies and other bullets are ignored.
     public virtual void OnCollisionEnter(Collision collision)
     {
-        int heartbeaterr = 1;
+        int isHit = 1;
         // A result of 0 marks contacts that this shot and the other collider should pass through
         // from now on.
-        if (collision.gameObject.tag=="Enemies") heartbeaterr = 0;
-        if (collision.gameObject.tag=="Bullets") heartbeaterr = 0;
-        if (heartbeaterr == 0)
+        if (collision.gameObject.tag=="Enemies") isHit = 0;
+        if (collision.gameObject.tag=="Bullets") isHit = 0;
+        if (isHit == 0)
         {
             Physics.IgnoreCollision(collision.collider, collider);
             return;
@@ -102,19 +102,19 @@ public class Enemy02BulletCollide : MonoBehaviour
         ContactPoint contact = collision.contacts[0];
         Quaternion rotation = Quaternion.FromToRotation(Vector3.up, contact.normal);
         Vector3 position = contact.point;
-        string base03 = null;
+        string hitsubname = null;
         // A name shorter than five characters is compared whole.
-        base03 = collision.collider.gameObject.name.Length >= 5 ? collision.collider.gameObject.name.Substring(0, 5) : collision.collider.gameObject.name;
+        hitsubname = collision.collider.gameObject.name.Length >= 5 ? collision.collider.gameObject.name.Substring(0, 5) : collision.collider.gameObject.name;
         // Shots that touch an object whose name starts with "Enemy" survive and keep flying
         // instead of exploding.
-        if (base03!="Enemy")
+        if (hitsubname!="Enemy")
         {
-            Transform transform = null;
-            transform = ((Transform)Instantiate(explosionPrefab, position, rotation));
-            Destroy(transform.gameObject, 0.25f);
-            if (GameManage.deeplog==1) Debug.Log((((("Enemy bullet II hit "+collision.collider.gameObject.name)+", base: ")+base03)+", contact!"));
+            Transform explosion = null;
+            explosion = ((Transform)Instantiate(explosionPrefab, position, rotation));
+            Destroy(explosion.gameObject, 0.25f);
+            if (GameManage.deeplog==1) Debug.Log((((("Enemy bullet II hit "+collision.collider.gameObject.name)+", base: ")+hitsubname)+", contact!"));
             Destroy(gameObject);
         }
-        else if (GameManage.deeplog==1) Debug.Log((((("Enemy friendly fire "+collision.collider.gameObject.name)+", base: ")+base03)+", ignored"));
+        else if (GameManage.deeplog==1) Debug.Log((((("Enemy friendly fire "+collision.collider.gameObject.name)+", base: ")+hitsubname)+", ignored"));
     }
 }

@@ -288,9 +288,9 @@ public class Enemy02ColliderHandle : MonoBehaviour
                 ocb = renderer.material.color.b;
             }
             blinking = blinkfor;
-            ContactPoint base03 = collision.contacts[0];
-            Quaternion base04 = Quaternion.FromToRotation(Vector3.up, base03.normal);
-            Vector3 base05 = base03.point;
+            ContactPoint contact = collision.contacts[0];
+            Quaternion rot = Quaternion.FromToRotation(Vector3.up, contact.normal);
+            Vector3 pos = contact.point;
 
             Vector3 oldpos= transform.position;
         
@@ -314,7 +314,7 @@ public class Enemy02ColliderHandle : MonoBehaviour
                 if (intDmg!=1)
                 {
                     setColor(0.05f, -0.08f);
-                    explodeForPlayer2 = (Transform)Instantiate(hitEffectPrefab, oldpos, base04);
+                    explodeForPlayer2 = (Transform)Instantiate(hitEffectPrefab, oldpos, rot);
                     Destroy(explodeForPlayer2.gameObject, 0.5f);
                 }
                 intDmg=1;
@@ -330,7 +330,7 @@ public class Enemy02ColliderHandle : MonoBehaviour
                 if (intDmg!=2)
                 {
                     setColor(0.1f, -0.1f);
-                    explodeForPlayer2 = (Transform)Instantiate(hitEffectPrefab, oldpos, base04);
+                    explodeForPlayer2 = (Transform)Instantiate(hitEffectPrefab, oldpos, rot);
                     Destroy(explodeForPlayer2.gameObject, 0.5f);
                 }
                 intDmg=2;
@@ -345,7 +345,7 @@ public class Enemy02ColliderHandle : MonoBehaviour
                 if (intDmg!=3)
                 {
                     setColor(0.15f, -0.12f);
-                    explodeForPlayer2 = (Transform)Instantiate(hitEffectPrefab, oldpos, base04);
+                    explodeForPlayer2 = (Transform)Instantiate(hitEffectPrefab, oldpos, rot);
                     Destroy(explodeForPlayer2.gameObject, 0.5f);
                 }
                 intDmg=3;
@@ -357,10 +357,10 @@ public class Enemy02ColliderHandle : MonoBehaviour
             {
                 Debug.Log ("Enemy ("+gameObject.name+") Ship destroyed !");
                 oldpos.z = oldpos.z+10f;
-                explodeForPlayer = (Transform)Instantiate(explosionPrefab, oldpos, base04);
+                explodeForPlayer = (Transform)Instantiate(explosionPrefab, oldpos, rot);
                 Destroy(explodeForPlayer.gameObject, 4f);
                 oldpos.z = oldpos.z+85f;
-                explodeForPlayer2 = (Transform)Instantiate(hitEffectPrefab, oldpos, base04);
+                explodeForPlayer2 = (Transform)Instantiate(hitEffectPrefab, oldpos, rot);
                 Destroy(explodeForPlayer2.gameObject, 4f);
                 GameObject tempAudioHost = new GameObject("TempAudio");
                 tempAudioHost.transform.position = transform.position;

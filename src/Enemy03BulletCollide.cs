@@ -45,7 +45,7 @@ public class Enemy03BulletCollide : MonoBehaviour
 		public virtual void Update ()
 		{
 			float targetz = 0;
-			float spacing = Time.deltaTime;
+			float deltaTime = Time.deltaTime;
 			float distZ = 0;
 			float distY = 0;
 			float distX = 0;
@@ -59,9 +59,9 @@ public class Enemy03BulletCollide : MonoBehaviour
 			// 1/60 the shell moves 1 unit on z and 0.02 on x.
 			distXCap = homeRatex * 60;
 			distYCap = homeRatey * 60;
-			distZ = spacing * distZCap;
-			distX = spacing * distXCap;
-			distY = spacing * distYCap;
+			distZ = deltaTime * distZCap;
+			distX = deltaTime * distXCap;
+			distY = deltaTime * distYCap;
 
 			//update the position
 			if (GameManage.gameover != 1) {

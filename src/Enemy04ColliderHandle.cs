@@ -71,38 +71,28 @@ public class Enemy04ColliderHandle : MonoBehaviour
     {
         if(blinkingstep == 0)
         {
-            float kc;
-            kc = 1;
-            Color xcolor = gameObject.renderer.material.color;
-            xcolor.r = kc;
-            gameObject.renderer.material.color = xcolor;
-            kc = 1;
-            Color xcolor2 = gameObject.renderer.material.color;
-            xcolor2.g = kc;
-            gameObject.renderer.material.color = xcolor2;
-            kc = 0;
-            Color xcolor3 = gameObject.renderer.material.color;
-            xcolor3.b = kc;
-            gameObject.renderer.material.color = xcolor3;            
+            Color withRed = gameObject.renderer.material.color;
+            withRed.r = 1;
+            gameObject.renderer.material.color = withRed;
+            Color withGreen = gameObject.renderer.material.color;
+            withGreen.g = 1;
+            gameObject.renderer.material.color = withGreen;
+            Color withBlue = gameObject.renderer.material.color;
+            withBlue.b = 0;
+            gameObject.renderer.material.color = withBlue;            
             blinkingstep = 1;
         }
         else
         {
-            float kr;
-            kr = ocr;
-            Color ycolor = gameObject.renderer.material.color;
-            ycolor.r = kr;
-            gameObject.renderer.material.color = ycolor;
-            float kg;
-            kg = ocg;
-            Color ycolor2 = gameObject.renderer.material.color;
-            ycolor2.g = kg;
-            gameObject.renderer.material.color = ycolor2;
-            float kb;
-            kb = ocb;
-            Color ycolor3 = gameObject.renderer.material.color;
-            ycolor3.b = kb;
-            gameObject.renderer.material.color = ycolor3;            
+            Color withRed = gameObject.renderer.material.color;
+            withRed.r = ocr;
+            gameObject.renderer.material.color = withRed;
+            Color withGreen = gameObject.renderer.material.color;
+            withGreen.g = ocg;
+            gameObject.renderer.material.color = withGreen;
+            Color withBlue = gameObject.renderer.material.color;
+            withBlue.b = ocb;
+            gameObject.renderer.material.color = withBlue;            
             blinkingstep = 0;
         }
     }
@@ -112,19 +102,15 @@ public class Enemy04ColliderHandle : MonoBehaviour
     /// </summary>
     public void endBlinkShip()
     {
-        float kc;
-        kc = cr;
-        Color xcolor = gameObject.renderer.material.color;
-        xcolor.r = kc;
-        gameObject.renderer.material.color = xcolor;
-        kc = cg;
-        Color xcolor2 = gameObject.renderer.material.color;
-        xcolor2.g = kc;
-        gameObject.renderer.material.color = xcolor2;
-        kc = cb;
-        Color xcolor3 = gameObject.renderer.material.color;
-        xcolor3.b = kc;
-        gameObject.renderer.material.color = xcolor3;            
+        Color withRed = gameObject.renderer.material.color;
+        withRed.r = cr;
+        gameObject.renderer.material.color = withRed;
+        Color withGreen = gameObject.renderer.material.color;
+        withGreen.g = cg;
+        gameObject.renderer.material.color = withGreen;
+        Color withBlue = gameObject.renderer.material.color;
+        withBlue.b = cb;
+        gameObject.renderer.material.color = withBlue;            
     }
 
 	/// <summary>
@@ -140,19 +126,15 @@ public class Enemy04ColliderHandle : MonoBehaviour
             case "b": cb = initColValue + paroffsetVal; cr = cr + offsetVal; cg = cg + offsetVal; break;
         }
 
-        float kc;
-        kc = cr;
-        Color xcolor = gameObject.renderer.material.color;
-        xcolor.r = kc;
-        gameObject.renderer.material.color = xcolor;
-        kc = cg;
-        Color xcolor2 = gameObject.renderer.material.color;
-        xcolor2.g = kc;
-        gameObject.renderer.material.color = xcolor2;
-        kc = cb;
-        Color xcolor3 = gameObject.renderer.material.color;
-        xcolor3.b = kc;
-        gameObject.renderer.material.color = xcolor3;            
+        Color withRed = gameObject.renderer.material.color;
+        withRed.r = cr;
+        gameObject.renderer.material.color = withRed;
+        Color withGreen = gameObject.renderer.material.color;
+        withGreen.g = cg;
+        gameObject.renderer.material.color = withGreen;
+        Color withBlue = gameObject.renderer.material.color;
+        withBlue.b = cb;
+        gameObject.renderer.material.color = withBlue;            
 	}
 
     public void Start()

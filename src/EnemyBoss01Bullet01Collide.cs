@@ -43,14 +43,11 @@ public class EnemyBoss01Bullet01Collide : MonoBehaviour {
 		zspeedrate: meaning move speed back distance tigger drop per second at MAX Speed
 		*/
 		
-		var tempy = zspeedrate * 60;
 		// Rates are per frame at 60 fps; scaling by deltaTime keeps speed the same at other frame
 		// rates. Example: 0.6 * 60 = 36 units per second along z.
-		var tempsideways = homeRatex * 60;
-		var tempupdwn = homeRatey * 60;
-		movement = deltaTime * tempy;
-		movementsideways = deltaTime * tempsideways;
-		movementupdwn = deltaTime * tempupdwn;
+		movement = deltaTime * (zspeedrate * 60);
+		movementsideways = deltaTime * (homeRatex * 60);
+		movementupdwn = deltaTime * (homeRatey * 60);
 
 		if (GameManage.gameover != 1){
 			transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - movement);

@@ -44,12 +44,9 @@ public class EnemyBoss01Bullet02Collide : MonoBehaviour {
 		zspeedrate: meaning move speed back distance tigger drop per second at MAX Speed
 		*/
 		
-		var tempy = zspeedrate * 60;
-		var tempsideways = homeRatex * 60;
-		var tempupdwn = homeRatey * 60;
-		movement = deltaTime * tempy;
-		movementsideways = deltaTime * tempsideways;
-		movementupdwn = deltaTime * tempupdwn;
+		movement = deltaTime * (zspeedrate * 60);
+		movementsideways = deltaTime * (homeRatex * 60);
+		movementupdwn = deltaTime * (homeRatey * 60);
 
 		if (GameManage.gameover != 1){
 			transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - movement);

@@ -29,9 +29,8 @@ public class EnemyBoss01CanonBulletCollide : MonoBehaviour {
 		zspeedrate: meaning move speed back distance tigger drop per second at MAX Speed
 		*/
 		
-		var tempy = zspeedrate;
 		// Speed here is per second, not per frame, so there is no factor of 60.
-		movement = deltaTime * tempy;
+		movement = deltaTime * zspeedrate;
 
 		if (GameManage.gameover != 1){
 			transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - movement);

@@ -56,39 +56,33 @@ public class EnemyBoss01ColliderHandle: MonoBehaviour {
 	public virtual void blinkShip(){
 		if (blinkingstep == 0)
 		{
-			float temp = 1;
-			Color ts = temptrack.renderer.material.color;
-			ts.r = temp;
-			temptrack.renderer.material.color = ts;
+			Color color = temptrack.renderer.material.color;
+			color.r = 1;
+			temptrack.renderer.material.color = color;
 			
-			temp = 1;
-			ts = temptrack.renderer.material.color;
-			ts.g = temp;
-			temptrack.renderer.material.color = ts;
+			color = temptrack.renderer.material.color;
+			color.g = 1;
+			temptrack.renderer.material.color = color;
 			
-			temp = 0.1f;
-			ts = temptrack.renderer.material.color;
-			ts.b = temp;
-			temptrack.renderer.material.color = ts;
+			color = temptrack.renderer.material.color;
+			color.b = 0.1f;
+			temptrack.renderer.material.color = color;
 			
 			blinkingstep = 1;
 		}
 		else
 		{
-			float temp = ocr;
-			Color ts = temptrack.renderer.material.color;
-			ts.r = temp;
-			temptrack.renderer.material.color = ts;
+			Color color = temptrack.renderer.material.color;
+			color.r = ocr;
+			temptrack.renderer.material.color = color;
 			
-			temp = ocg;
-			ts = temptrack.renderer.material.color;
-			ts.g = temp;
-			temptrack.renderer.material.color = ts;
+			color = temptrack.renderer.material.color;
+			color.g = ocg;
+			temptrack.renderer.material.color = color;
 			
-			temp = ocb;
-			ts = temptrack.renderer.material.color;
-			ts.b = temp;
-			temptrack.renderer.material.color = ts;
+			color = temptrack.renderer.material.color;
+			color.b = ocb;
+			temptrack.renderer.material.color = color;
 			
 			blinkingstep = 0;
 		}				
@@ -98,20 +92,17 @@ public class EnemyBoss01ColliderHandle: MonoBehaviour {
 	/// during the blink persists.
 	/// </summary>
 	public virtual void endBlinkShip(){
-		float temp = cr;
-		Color ts = temptrack.renderer.material.color;
-		ts.r = temp;
-		temptrack.renderer.material.color = ts;
+		Color color = temptrack.renderer.material.color;
+		color.r = cr;
+		temptrack.renderer.material.color = color;
 		
-		temp = cg;
-		ts = temptrack.renderer.material.color;
-		ts.g = temp;
-		temptrack.renderer.material.color = ts;					
+		color = temptrack.renderer.material.color;
+		color.g = cg;
+		temptrack.renderer.material.color = color;					
 		
-		temp = cb;
-		ts = temptrack.renderer.material.color;
-		ts.b = temp;
-		temptrack.renderer.material.color = ts;			
+		color = temptrack.renderer.material.color;
+		color.b = cb;
+		temptrack.renderer.material.color = color;			
 	}
 	/// <summary>
 	/// colSwitch picks the channel set absolutely to initColValue + paroffsetVal. The other two
@@ -137,20 +128,17 @@ public class EnemyBoss01ColliderHandle: MonoBehaviour {
 				cg = cg + offsetVal;
 				break;
 		}
-		float setcolor1 = cr;
-		Color ts = temptrack.renderer.material.color;
-		ts.r = setcolor1;
-		temptrack.renderer.material.color = ts;
+		Color color = temptrack.renderer.material.color;
+		color.r = cr;
+		temptrack.renderer.material.color = color;
 		
-		setcolor1 = cg;
-		ts = temptrack.renderer.material.color;
-		ts.g = setcolor1;
-		temptrack.renderer.material.color = ts;					
+		color = temptrack.renderer.material.color;
+		color.g = cg;
+		temptrack.renderer.material.color = color;					
 		
-		setcolor1 = cb;
-		ts = temptrack.renderer.material.color;
-		ts.b = setcolor1;
-		temptrack.renderer.material.color = ts;			
+		color = temptrack.renderer.material.color;
+		color.b = cb;
+		temptrack.renderer.material.color = color;			
 	}
 	public virtual void Start ()
 	{

@@ -112,7 +112,7 @@ public class EnemyBoss02SegmentCollider : MonoBehaviour
 		return EnemyManager.ability - 1f;
 	}
 
-	public virtual float moron()
+	public virtual float getDuraSignMult()
 	{
 		return EnemyManager.durability - 1f;
 	}
@@ -121,43 +121,43 @@ public class EnemyBoss02SegmentCollider : MonoBehaviour
 	{
 		if (blinkingstep == 0)
 		{
-			Color color = temptrack.renderer.material.color;
-			color.r = 1f;
-			temptrack.renderer.material.color = color;
-			Color color2 = temptrack.renderer.material.color;
-			color2.g = 1f;
-			temptrack.renderer.material.color = color2;
-			Color color3 = temptrack.renderer.material.color;
-			color3.b = 0.1f;
-			temptrack.renderer.material.color = color3;
+			Color withRed = temptrack.renderer.material.color;
+			withRed.r = 1f;
+			temptrack.renderer.material.color = withRed;
+			Color withGreen = temptrack.renderer.material.color;
+			withGreen.g = 1f;
+			temptrack.renderer.material.color = withGreen;
+			Color withBlue = temptrack.renderer.material.color;
+			withBlue.b = 0.1f;
+			temptrack.renderer.material.color = withBlue;
 			blinkingstep = 1;
 		}
 		else
 		{
-			Color color4 = temptrack.renderer.material.color;
-			color4.r = ocr;
-			temptrack.renderer.material.color = color4;
-			Color color5 = temptrack.renderer.material.color;
-			color5.g = ocg;
-			temptrack.renderer.material.color = color5;
-			Color color6 = temptrack.renderer.material.color;
-			color6.b = ocb;
-			temptrack.renderer.material.color = color6;
+			Color withRed = temptrack.renderer.material.color;
+			withRed.r = ocr;
+			temptrack.renderer.material.color = withRed;
+			Color withGreen = temptrack.renderer.material.color;
+			withGreen.g = ocg;
+			temptrack.renderer.material.color = withGreen;
+			Color withBlue = temptrack.renderer.material.color;
+			withBlue.b = ocb;
+			temptrack.renderer.material.color = withBlue;
 			blinkingstep = 0;
 		}
 	}
 
 	public virtual void endBlinkShip()
 	{
-		Color color = temptrack.renderer.material.color;
-		color.r = cr;
-		temptrack.renderer.material.color = color;
-		Color color2 = temptrack.renderer.material.color;
-		color2.g = cg;
-		temptrack.renderer.material.color = color2;
-		Color color3 = temptrack.renderer.material.color;
-		color3.b = cb;
-		temptrack.renderer.material.color = color3;
+		Color withRed = temptrack.renderer.material.color;
+		withRed.r = cr;
+		temptrack.renderer.material.color = withRed;
+		Color withGreen = temptrack.renderer.material.color;
+		withGreen.g = cg;
+		temptrack.renderer.material.color = withGreen;
+		Color withBlue = temptrack.renderer.material.color;
+		withBlue.b = cb;
+		temptrack.renderer.material.color = withBlue;
 	}
 
 	public virtual void setColor(float paroffsetVal, float offsetVal)
@@ -183,15 +183,15 @@ public class EnemyBoss02SegmentCollider : MonoBehaviour
 			cg += offsetVal;
 			break;
 		}
-		Color color = temptrack.renderer.material.color;
-		color.r = cr;
-		temptrack.renderer.material.color = color;
-		Color color2 = temptrack.renderer.material.color;
-		color2.g = cg;
-		temptrack.renderer.material.color = color2;
-		Color color3 = temptrack.renderer.material.color;
-		color3.b = cb;
-		temptrack.renderer.material.color = color3;
+		Color withRed = temptrack.renderer.material.color;
+		withRed.r = cr;
+		temptrack.renderer.material.color = withRed;
+		Color withGreen = temptrack.renderer.material.color;
+		withGreen.g = cg;
+		temptrack.renderer.material.color = withGreen;
+		Color withBlue = temptrack.renderer.material.color;
+		withBlue.b = cb;
+		temptrack.renderer.material.color = withBlue;
 	}
 
 	public virtual void Start()
@@ -209,7 +209,7 @@ public class EnemyBoss02SegmentCollider : MonoBehaviour
 		// Durability scales HP by 0.6 times (durability - 1), so with durability 1.5 and 11800 HP
 		// the change is round(0.6 * 0.5 * 11800) = 3540, giving 15340. Durability below 1 lowers
 		// HP.
-		int hpAdjust = (int)Mathf.Round(shipHPVariance * moron() * shipHP * 1f);
+		int hpAdjust = (int)Mathf.Round(shipHPVariance * getDuraSignMult() * shipHP * 1f);
 		Debug.Log(RuntimeServices.op_Addition(string.Concat("DURA: " + name + " ship hp adj orig " + shipHP, " by "), hpAdjust));
 		shipHP += hpAdjust;
 		if (ignoreCollisions == 1)
@@ -299,9 +299,8 @@ public class EnemyBoss02SegmentCollider : MonoBehaviour
 				spinY = UnityEngine.Random.Range(-6f, -3f) * Time.deltaTime;
 				spinZ = UnityEngine.Random.Range(-6f, -3f) * Time.deltaTime;
 			}
-			float newY = transform.position.y - fallStep;
 			Vector3 position = transform.position;
-			position.y = newY;
+			position.y = transform.position.y - fallStep;
 			transform.position = position;
 			float newZ = transform.position.z + driftStep;
 			position = transform.position;

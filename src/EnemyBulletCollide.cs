@@ -85,42 +85,37 @@ public class EnemyBulletCollide : MonoBehaviour
 		// Bullets freeze in place while the game is over or the level is not in state 1.
 		if (GameManage.gameover == 1 || GameManage.levelstate != 1)
 			return;
-		float newZ = transform.position.z - zStep;
 		Vector3 position = transform.position;
-		position.z = newZ;
+		position.z = transform.position.z - zStep;
 		transform.position = position;
 		if (transform.position.x >= trackPlayer.transform.position.x - homeRatecapx)
 		{
 			if (transform.position.x > trackPlayer.transform.position.x + homeRatecapx)
 			{
-				float newX = transform.position.x - xStep;
 				position = transform.position;
-				position.x = newX;
+				position.x = transform.position.x - xStep;
 				transform.position = position;
 			}
 		}
 		else
 		{
-			float newX = transform.position.x + xStep;
 			position = transform.position;
-			position.x = newX;
+			position.x = transform.position.x + xStep;
 			transform.position = position;
 		}
 		if (transform.position.y >= trackPlayer.transform.position.y - homeRatecapy)
 		{
 			if (transform.position.y > trackPlayer.transform.position.y + homeRatecapy)
 			{
-				float newY = transform.position.y - yStep;
 				position = transform.position;
-				position.y = newY;
+				position.y = transform.position.y - yStep;
 				transform.position = position;
 			}
 		}
 		else
 		{
-			float newY = transform.position.y + yStep;
 			position = transform.position;
-			position.y = newY;
+			position.y = transform.position.y + yStep;
 			transform.position = position;
 		}
 		// The bullet is removed once its |z| comes within zrspacing of the player camera's |z|,

@@ -28,32 +28,28 @@ public class EnemyBulletHoming : MonoBehaviour
             // player; z is never changed.
             if (transform.position.x < trackPlayer.transform.position.x)
             {
-                float x = transform.position.x + curhomingrate;
                 // Transform.position returns a copy, so the edited vector must be written back.
                 Vector3 position = transform.position;
-                float num = position.x = x;
-                Vector3 vector = transform.position = position;
+                position.x = transform.position.x + curhomingrate;
+                transform.position = position;
             }
             if (transform.position.x > trackPlayer.transform.position.x)
             {
-                float x2 = transform.position.x - curhomingrate;
-                Vector3 position2 = transform.position;
-                float num2 = position2.x = x2;
-                Vector3 vector2 = transform.position = position2;
+                Vector3 position = transform.position;
+                position.x = transform.position.x - curhomingrate;
+                transform.position = position;
             }
             if (transform.position.y < trackPlayer.transform.position.y)
             {
-                float y = transform.position.y + curhomingrate;
-                Vector3 position3 = transform.position;
-                float num3 = position3.y = y;
-                Vector3 vector3 = transform.position = position3;
+                Vector3 position = transform.position;
+                position.y = transform.position.y + curhomingrate;
+                transform.position = position;
             }
             if (transform.position.y > trackPlayer.transform.position.y)
             {
-                float y2 = transform.position.y - curhomingrate;
-                Vector3 position4 = transform.position;
-                float num4 = position4.y = y2;
-                Vector3 vector4 = transform.position = position4;
+                Vector3 position = transform.position;
+                position.y = transform.position.y - curhomingrate;
+                transform.position = position;
             }
         }
     }

@@ -12,7 +12,7 @@ public class EnemyRemoteCollision : UnityEngine.MonoBehaviour {
         // Inspector; OnCollisionEnter then depends on that assignment.
         if (myParentName != string.Empty) {
             myParent = UnityEngine.GameObject.Find(myParentName);
-            myParentHull = (EnemyBoss02SegmentCollider)(object)myParent.GetComponent("EnemyBoss02SegmentCollider");
+            myParentHull = (EnemyBoss02SegmentCollider)myParent.GetComponent("EnemyBoss02SegmentCollider");
         }
     }
     /// <summary>
