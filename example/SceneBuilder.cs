@@ -154,7 +154,7 @@ public static class SceneBuilder
 		Obj("EnemyIndicator", Vector3.zero, indicator);
 		Obj("EnemyHealth", Vector3.zero, indicator);
 		Engine.MakePrefab(indicator);
-		((EnemyIndicatorFollow)indicator.GetComponent(typeof(EnemyIndicatorFollow))).hasHealth = 1;
+		indicator.GetComponent<EnemyIndicatorFollow>().hasHealth = 1;
 	}
 
 	// ---- HUD ----
@@ -246,7 +246,7 @@ public static class SceneBuilder
 		Transform[] nodes = new Transform[4];
 		for (int i = 0; i < 4; i++)
 			nodes[i] = Obj("SplineNode" + i, RailAt(level, m[1]) + new Vector3(8 - 5 * i, 3 - 2 * i, 30 - 10 * i), container).transform;
-		((shipSplineAnimator)splineShip.GetComponent(typeof(shipSplineAnimator))).splineNodes = nodes;
+		splineShip.GetComponent<shipSplineAnimator>().splineNodes = nodes;
 		// With neither path nor spline a ship stalks the player; this one fires circle shots. The
 		// beamer flies its path with its beam.
 		Enemy01("Enemy01Stalker", RailAt(level, m[0] + 35)).gunType = "circle";
@@ -317,7 +317,7 @@ public static class SceneBuilder
 	{
 		GameObject g = Enemy(name, at, typeof(EnemyShip01MotionManager), typeof(Enemy01ColliderHandle), typeof(shipSplineAnimator));
 		Obj("Enemy01ThrustPlume", at, g).AddComponent<EnemyThrustSpin>();
-		EnemyShip01MotionManager motion = (EnemyShip01MotionManager)g.GetComponent(typeof(EnemyShip01MotionManager));
+		EnemyShip01MotionManager motion = g.GetComponent<EnemyShip01MotionManager>();
 		motion.projectile = Body("EnemyBullet");
 		motion.projectile2 = Body("EnemyBulletHoming");
 		return motion;
@@ -340,7 +340,7 @@ public static class SceneBuilder
 		GameObject boss = Enemy("EnemyBoss01", at, typeof(EnemyBoss01MotionManager), typeof(EnemyBoss01ColliderHandle));
 		foreach (string part in new[] { "scorpion-body", "scorpion-cannon", "scorpion-hitzone" }) Obj(part, at, boss);
 		Obj("BossBanner", at, boss).AddComponent<GameElementFade>();
-		EnemyBoss01MotionManager motion = (EnemyBoss01MotionManager)boss.GetComponent(typeof(EnemyBoss01MotionManager));
+		EnemyBoss01MotionManager motion = boss.GetComponent<EnemyBoss01MotionManager>();
 		motion.projectile = Body("EnemyBossBullet01");
 		motion.projectile2 = Body("EnemyBossBullet02");
 		motion.projectile3 = Body("EnemyBossBullet01");
@@ -404,7 +404,7 @@ public static class SceneBuilder
 	/// <summary>Fills the public fields the scene would: blank clips and textures, prefabs by field name, the rig and the ship.</summary>
 	static void Wire()
 	{
-		Shooter shooter = (Shooter)ship.GetComponent(typeof(Shooter));
+		Shooter shooter = ship.GetComponent<Shooter>();
 		shooter.projectile = Body("PlasmaBullet");
 		shooter.projectile3 = Body("PlasmaBullet");
 		shooter.projectile2 = Body("PlasmaBulletBlue");

@@ -30,7 +30,7 @@ public class BossTests
 		// Left alone, it runs out its assault time and flies back past the camera.
 		Play.StartAct(0, 0);
 		Play.Frames(40 * 60);
-		((EnemyShip02MotionManager)GameObject.Find("Enemy02Miniboss").GetComponent(typeof(EnemyShip02MotionManager))).zrassaultduration = 0;
+		Play.Get<EnemyShip02MotionManager>("Enemy02Miniboss").zrassaultduration = 0;
 		Play.Frames(10 * 60);
 		GameManage.damageexists = 1;
 		Assert.Equal(-1, GameManage.minibosskilled);

@@ -16,7 +16,7 @@ public static class Play
 		File.Delete(PlayerPrefs.path);
 		Engine.sceneBuilder = SceneBuilder.Build;
 		Engine.LoadLevel(level);
-		((GameManage)GameObject.Find("OVRCameraController").GetComponent(typeof(GameManage))).resetGameState();
+		Get<GameManage>("OVRCameraController").resetGameState();
 		ColliderHandle.shipHP = 100;
 		GameManage.shotLevel = 1;
 		GameManage.damageexists = 1;
@@ -47,7 +47,7 @@ public static class Play
 
 	public static T Get<T>(string objectName) where T : Component
 	{
-		return (T)GameObject.Find(objectName).GetComponent(typeof(T));
+		return GameObject.Find(objectName).GetComponent<T>();
 	}
 }
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -18,7 +19,7 @@ public class WeaponTests
 			GameManage.enemyRadar.Push(n);
 		}
 		Play.Frames(1, "Fire2");
-		Assert.Equal(new object[] { "Near", "Mid", "Far", "Near", "Mid", "Far", "Near", "Mid", "Far" }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<object>(Shooter.secondaryShotTargets)));
+		Assert.Equal(new object[] { "Near", "Mid", "Far", "Near", "Mid", "Far", "Near", "Mid", "Far" }, Shooter.secondaryShotTargets.Cast<object>().ToArray());
 		Play.Frames(2);
 		Assert.Equal(9, Engine.Objects.FindAll(g => g.name == "BulletSpecialShot(Clone)").Count);
 		Assert.True(Brushed("BulletSpecialShot"));
