@@ -210,12 +210,9 @@ public class ColliderHandle : MonoBehaviour {
 	public virtual void OnCollisionStay(Collision collision) {
 		int isBeam = 0;
 		
-		int tempBossBeam = 0;
-		
 				for(int i=0; i < possibleBeams.Length; i++) {
 					if (collision.collider.gameObject.name == possibleBeams[i]) {        
 						isBeam = 1;
-						tempBossBeam = 1;
 						beamController = collision.collider.gameObject.GetComponent<EnemyBeamController>();
 						tempBeamRate = beamController.damageRate;
 						tempBeamDamage = beamController.shotDamage;
